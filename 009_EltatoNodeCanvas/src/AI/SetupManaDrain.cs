@@ -1,0 +1,26 @@
+using Eltato.AI;
+using NodeCanvas.Framework;
+using ParadoxNotion.Design;
+using UnityEngine;
+
+namespace Eltato.NodeCanvas.AI
+{
+    [Category("Eltato/AI")]
+    public partial class SetupManaDrain : ActionTask<ManaDrain>
+    {
+        /// <summary>
+        /// Copies every setting onto the ManaDrain in one frame and finishes at once.
+        /// </summary>
+        protected override void OnExecute()
+        {
+            agent.Owner = owner.value;
+            agent.OrbManaPercentAmount = orbManaPercentAmount.value;
+            agent.SpawnOrbsTime = spawnOrbsTime.value;
+            agent.OrbSpeed = orbSpeed.value;
+            agent.OrbRotationSpeed = orbRotationSpeed.value;
+            agent.OrbDisappearDistance = orbDisappearDistance.value;
+            agent.Duration = duration.value;
+            EndAction(true);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Eltato.Data;
+using Eltato.NodeCanvas.AI;
+
+namespace Eltato.NodeCanvas.AI
+{
+    /// <summary>
+    /// Bat tuning from the Cave area; virtual so subclasses can extend setup.
+    /// </summary>
+    public class BatInit : InitEnemy
+    {
+        protected override EnemyData Init()
+        {
+            BatSettings settings = GameSettings.Areas.Cave.Bat;
+            SetupVariables(settings);
+
+            return settings;
+        }
+
+        /// <summary>
+        /// Derived bat types can override this to copy more fields.
+        /// </summary>
+        protected virtual void SetupVariables(BatSettings settings)
+        {
+            speed.value = settings.Speed;
+            eyeBlinkDelay.value = settings.EyeBlinkDelay;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Eltato.Data;
+using UnityEngine;
+
+namespace Eltato.NodeCanvas.AI
+{
+	public partial class BowManInit : InitEnemy
+	{
+		/// <summary>
+		/// Loads the bow-man settings, applies them, and returns them as the enemy data.
+		/// </summary>
+		protected override EnemyData Init()
+		{
+			BowManSettings settings = GameSettings.Areas.Cathedral.BowMan;
+			SetupVariables(settings);
+			return settings;
+		}
+
+		private void SetupVariables(BowManSettings settings)
+		{
+			patrolSpeedRange.value = settings.PatrolSpeedRange;
+			attackSpeedRange.value = settings.AttackSpeedRange;
+			minimalDistance.value = settings.MinimalDistance;
+			attackCooldown.value = settings.AttackCooldown;
+			deathWaitTime.value = settings.DeathWaitTime;
+			// Arrow damage is set up with this agent as the owner before any arrow is fired.
+			arrowDamageData.value = settings.ArrowDamageData.Setup(agent.transform);
+			arrowLifetime.value = settings.ArrowLifetime;
+			arrowSpeed.value = settings.ArrowSpeed;
+		}
+	}
+}

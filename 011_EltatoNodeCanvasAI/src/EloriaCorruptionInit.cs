@@ -1,0 +1,23 @@
+using Eltato.BattleSystem;
+using Eltato.Data;
+using UnityEngine;
+
+namespace Eltato.NodeCanvas.AI
+{
+	public partial class EloriaCorruptionInit : InitEnemy
+	{
+		protected override EnemyData Init()
+		{
+			EloriaCorruptionSettings settings = GameSettings.Areas.Cathedral.EloriaCorruption;
+			SetupVariables(settings);
+			return settings;
+		}
+
+		private void SetupVariables(EloriaCorruptionSettings settings)
+		{
+			// Puts the body on its orbit around the pivot using the settings' radius and rotation
+			// duration.
+			rotateAroundPivot.value.SetPivot(pivot.value, settings.RadiusDistance, settings.RotationDuration, true);
+		}
+	}
+}

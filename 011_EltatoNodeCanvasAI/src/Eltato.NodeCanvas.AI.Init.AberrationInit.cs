@@ -1,0 +1,47 @@
+using Eltato.Data;
+using UnityEngine;
+
+namespace Eltato.NodeCanvas.AI
+{
+    public partial class AberrationInit : InitEnemy
+    {
+        /// <summary>
+        /// Reads the aberration tuning from the temple area settings and returns it.
+        /// </summary>
+        protected override EnemyData Init()
+        {
+            var settings = GameSettings.Areas.Temple.Aberration;
+
+            SetupVariables(settings);
+
+            return settings;
+        }
+        
+        private void SetupVariables(AberrationSettings settings)
+        {
+            bellyRadius.value = settings.BellyRadius;
+            delayAfterSpawn.value = settings.DelayAfterSpawn;
+
+            maxEnemies.value = settings.MaxEnemies;
+            enemies.value = settings.Enemies;
+            // Reads spawnCount as it stands at this point in the method.
+            maxEnemiesThreshold.value = maxEnemies.value - spawnCount.value;
+            finalEnemies.value = settings.FinalEnemies;
+            
+            spawnCount.value = settings.SpawnCount;
+            delayBetweenSpawn.value = settings.DelayBetweenSpawn;
+
+            // Works out the second-stage health as a whole number; for example, 1000 max health at
+            // 40 percent gives 400.
+            healthSecondStage.value = (int)(settings.MaxHealth * settings.HealthPercentageSecondStage / 100f);
+
+            // The body enemy gets the health left above the second-stage share; for example, 1000
+            // minus 400 gives 600.
+            bodyEnemy.value.Setup(settings.MaxHealth - healthSecondStage.value);
+
+            bodyDamageForce.value = settings.BodyDamageForce;
+            bodyDamageTorque.value = settings.BodyDamageTorque;
+            structureDamageForce.value = settings.StructureDamageForce;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Eltato.Data;
+
+namespace Eltato.NodeCanvas.AI
+{
+    public partial class TribalWarriorInit : InitEnemy
+    {
+        /// <summary>
+        /// Reads the tribal warrior tuning from the float-lands area settings and returns it for
+        /// the enemy's setup.
+        /// </summary>
+        protected override EnemyData Init()
+        {
+            var settings = GameSettings.Areas.FloatLands.TribalWarrior;
+
+            SetupVariables(settings);
+
+            return settings;
+        }
+
+        private void SetupVariables(TribalWarriorSettings settings)
+        {
+            PatrolSpeedRange.value = settings.PatrolSpeedRange;
+            Cooldown.value = settings.Cooldown;
+
+            // Adds damage bound to this enemy's transform to the attack hit box, keeping whatever
+            // the hit box already holds.
+            AttackHitBox.value += settings.AttackDamage.Setup(agent.transform);
+
+            IdleTime.value = settings.IdleTime;
+
+            PlayerMinDistance.value = settings.PlayerMinDistance;
+
+            // The step counts come in min/max pairs; the graph reads them as separate variables.
+            MinSteps.value = settings.MinSteps;
+            MaxSteps.value = settings.MaxSteps;
+            
+            MinStepsBack.value = settings.MinStepsBack;
+            MaxStepsBack.value = settings.MaxStepsBack;
+
+            HeadSpinTorque.value = settings.HeadSpinTorque;
+            DeathWaitTime.value = settings.DeathWaitTime;
+        }
+    }
+}

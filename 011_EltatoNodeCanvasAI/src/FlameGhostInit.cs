@@ -1,0 +1,33 @@
+using Eltato.BattleSystem;
+using Eltato.Data;
+using UnityEngine;
+
+namespace Eltato.NodeCanvas.AI
+{
+	public partial class FlameGhostInit : BaseGhostInit
+	{
+		/// <summary>
+		/// Loads the flame-ghost settings and returns them after setup.
+		/// </summary>
+		protected override EnemyData Init()
+		{
+			FlameGhostSettings settings = GameSettings.Areas.Cathedral.FlameGhost;
+			SetupVariables(settings);
+			return settings;
+		}
+
+		private void SetupVariables(FlameGhostSettings settings)
+		{
+			// The shared ghost setup runs first, so the chase range and trail are ready before the
+			// fireball values.
+			SetupBaseVariables(settings);
+
+			fireballSpeed.value = settings.FireballSpeed;
+			castTime.value = settings.CastTime;
+			fireballLifetime.value = settings.FireballLifetime;
+
+			Transform ownerTransform = agent.transform;
+			fireballDamageData.value = settings.FireballDamageData.Setup(ownerTransform);
+		}
+	}
+}

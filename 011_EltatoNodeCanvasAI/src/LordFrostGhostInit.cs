@@ -1,0 +1,31 @@
+using Eltato.Data;
+using Eltato.NodeCanvas.AI;
+
+namespace Eltato.NodeCanvas.AI
+{
+    /// <summary>
+    /// Lord frost ghost setup: shared ghost values plus timed multi-spike casts.
+    /// </summary>
+    public class LordFrostGhostInit : BaseGhostInit
+    {
+        protected override EnemyData Init()
+        {
+            LordFrostGhostSettings settings = GameSettings.Areas.Cave.LordFrostGhost;
+            SetupVariables(settings);
+
+            return settings;
+        }
+        
+        private void SetupVariables(LordFrostGhostSettings settings)
+        {
+            // The shared ghost setup runs before the lord-specific spike count and spacing.
+            SetupBaseVariables(settings);
+            iceSpikeLifetime.value = settings.IceSpikeLifetime;
+            timeBetweenCasts.value = settings.TimeBetweenCasts;
+            iceDamageData.value = settings.IceDamage.Setup(agent.transform);
+            checkGroundDistance.value = settings.CheckGroundDistance;
+            spikesAmount.value = settings.SpikesAmount;
+            spikesDistance.value = settings.SpikesDistance;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Eltato.Data;
+using NodeCanvas.Framework;
+
+namespace Eltato.NodeCanvas.AI
+{
+	public partial class RatInit : ActionTask
+	{
+		/// <summary>
+		/// Loads the rat movement and idle tuning and finishes in the same frame.
+		/// </summary>
+		protected override void OnExecute()
+		{
+			runDistanceRange.value = GameSettings.SceneObjects.RatRunDistanceRange;
+			ratIdleWaitRange.value = GameSettings.SceneObjects.RatIdleWaitRange;
+			runSpeed.value = GameSettings.SceneObjects.RatRunSpeed;
+			actionChance.value = GameSettings.SceneObjects.RatActionChance;
+			findGroundRaycastDistance.value = GameSettings.SceneObjects.FindGroundRaycastDistance;
+
+			EndAction(true);
+		}
+	}
+}

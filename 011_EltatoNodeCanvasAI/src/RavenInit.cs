@@ -1,0 +1,20 @@
+using Eltato.Data;
+using NodeCanvas.Framework;
+using ParadoxNotion;
+
+namespace Eltato.NodeCanvas.AI
+{
+	public partial class RavenInit : ActionTask
+	{
+		/// <summary>
+		/// Loads the raven flight ranges and disable timer, then ends successfully.
+		/// </summary>
+		protected override void OnExecute()
+		{
+			xVelocityRange.value = GameSettings.SceneObjects.XVelocityRange;
+			yVelocityRange.value = GameSettings.SceneObjects.YVelocityRange;
+			timeToDisable.value = GameSettings.SceneObjects.TimeToDisable;
+			EndAction(true);
+		}
+	}
+}

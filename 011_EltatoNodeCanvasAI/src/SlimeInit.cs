@@ -1,0 +1,28 @@
+using Eltato.Data;
+using Eltato.NodeCanvas.AI;
+
+namespace Eltato.NodeCanvas.AI
+{
+    /// <summary>
+    /// Cave slime tuning; also the base for the spike slime.
+    /// </summary>
+    public class SlimeInit : InitEnemy
+    {
+        protected override EnemyData Init()
+        {
+            SlimeSettings settings = GameSettings.Areas.Cave.Slime;
+            SetupVariables(settings);
+
+            return settings;
+        }
+
+        /// <summary>
+        /// Protected so the spike slime can reuse it before adding its own values.
+        /// </summary>
+        protected void SetupVariables(SlimeSettings settings)
+        {
+            moveSpeed.value = settings.MoveSpeed;
+            rotationSpeed.value = settings.RotationSpeed;
+        }
+    }
+}

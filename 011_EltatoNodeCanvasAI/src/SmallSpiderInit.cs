@@ -1,0 +1,24 @@
+using Eltato.Data;
+using Eltato.NodeCanvas.AI;
+
+namespace Eltato.NodeCanvas.AI
+{
+    /// <summary>
+    /// Small spider tuning for the Cave area: only a move speed.
+    /// </summary>
+    public class SmallSpiderInit : InitEnemy
+    {
+        protected override EnemyData Init()
+        {
+            SmallSpiderSettings settings = GameSettings.Areas.Cave.SmallSpider;
+            SetupVariables(settings);
+
+            return settings;
+        }
+
+        private void SetupVariables(SmallSpiderSettings settings)
+        {
+            speed.value = settings.Speed;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.Playables;
+using UnityEngine.Timeline;
+
+namespace Eltato.Timeline.InputWeight
+{
+    /// <summary>
+    /// Required clip asset.
+    /// Creates a <see cref="ScriptPlayable{InputWeightBehaviour}"/> without owner.
+    /// </summary>
+    public class InputWeightClip : PlayableAsset, ITimelineClipAsset
+    {
+        /// <summary>
+        /// Blending lets clips overlap so their weights crossfade, which is what the mixer sums.
+        /// </summary>
+        public ClipCaps clipCaps => ClipCaps.Blending;
+
+
+        /// <summary>
+        /// Clip playable has no inputs; only the track mixer reads weights.
+        /// </summary>
+        public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) =>
+            ScriptPlayable<InputWeightBehaviour>.Create(graph, 0);
+    }
+}
