@@ -1,0 +1,34 @@
+/*
+ * Random picks from collections.
+ */
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Eltato.Shared.ExtensionMethods
+{
+    public static class CollectionExtensions
+    {
+        /// <summary>
+        /// A uniformly random element; the list must not be empty.
+        /// </summary>
+        public static T GetRandom<T>(this IList<T> list)
+        {
+            return list[Random.Range(0, list.Count)];
+        }
+
+        /// <summary>
+        /// A new list with the elements in random order (Fisher-Yates); the source is unchanged.
+        /// </summary>
+        public static List<T> Shuffle<T>(this IEnumerable<T> source)
+        {
+            var list = source.ToList();
+            for (var i = list.Count - 1; i > 0; i--)
+            {
+                var j = Random.Range(0, i + 1);
+                (list[i], list[j]) = (list[j], list[i]);
+            }
+            return list;
+        }
+    }
+}

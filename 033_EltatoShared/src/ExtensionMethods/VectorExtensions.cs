@@ -1,0 +1,26 @@
+/*
+ * Vectors read as ranges: x is the minimum and y the maximum.
+ */
+using UnityEngine;
+
+namespace Eltato.Shared.ExtensionMethods
+{
+    public static class VectorExtensions
+    {
+        /// <summary>
+        /// A random float between x and y.
+        /// </summary>
+        public static float RandomRange(this Vector2 range)
+        {
+            return Random.Range(range.x, range.y);
+        }
+
+        /// <summary>
+        /// A random int between x and y, both included: (2, 2) always gives 2.
+        /// </summary>
+        public static int RandomRange(this Vector2Int range)
+        {
+            return Random.Range(range.x, range.y + 1);
+        }
+    }
+}

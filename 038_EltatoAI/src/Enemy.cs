@@ -1,0 +1,55 @@
+/*
+ * The agent every enemy graph runs on. Setup gives it the health of its settings (or a set amount);
+ * hits lower the health and raise OnTakeDamage, and the enemy is killed when the health reaches 0.
+ * A killed enemy's object is deactivated, which marks it as defeated.
+ */
+using System;
+using Eltato.BattleSystem;
+using Eltato.Data;
+using UnityEngine;
+
+namespace Eltato.AI
+{
+    public class Enemy : MonoBehaviour, IDamageable
+    {
+        [SerializeField] private Transform pivot;
+        [SerializeField] private Transform center;
+
+        private int currentHealth;
+        private int maxHealth;
+
+        public event Action<DamageInfo> OnTakeDamage;
+
+        public EnemyData Data { get; private set; }
+        public int CurrentHealth => currentHealth;
+        public int MaxHealth => maxHealth;
+        public Transform Pivot => pivot ? pivot : transform;
+        public Transform Center => center ? center : transform;
+
+        public void Setup(EnemyData data)
+        {
+            Data = data;
+            Setup(data.MaxHealth);
+        }
+
+        public void Setup(int health)
+        {
+            maxHealth = health;
+            currentHealth = health;
+        }
+
+        public void TakeDamage(Damage damage)
+        {
+            if (currentHealth <= 0) return;
+            currentHealth = Mathf.Max(0, currentHealth - damage.Value);
+            OnTakeDamage?.Invoke(new DamageInfo(damage, this));
+            if (currentHealth <= 0) KillEnemy();
+        }
+
+        public void KillEnemy()
+        {
+            currentHealth = 0;
+            gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's UnityEngine API, written for this project: an animator stores its controller,
+// its parameters and the state asked for; nothing is animated.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class RuntimeAnimatorController : Object { }
+
+    public class AnimatorOverrideController : RuntimeAnimatorController { }
+
+    public struct AnimatorStateInfo
+    {
+        public int shortNameHash { get; internal set; }
+        public float length { get; internal set; }
+        public float normalizedTime { get; internal set; }
+    }
+
+    public class Animator : Behaviour
+    {
+        private readonly Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+        private string currentState;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+        /// <summary>The state asked for last, as the host sees it.</summary>
+        public string CurrentState => currentState;
+
+        public void Play(string stateName) => currentState = stateName;
+
+        /// <summary>The host gives a state its clip length, as the controller asset would.</summary>
+        public void SetStateLength(string stateName, float length) => stateLengths[stateName] = length;
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            float length = currentState != null && stateLengths.TryGetValue(currentState, out float l) ? l : 0f;
+            return new AnimatorStateInfo { shortNameHash = currentState?.GetHashCode() ?? 0, length = length };
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Unity's UnityEngine API, written for this project: a 2D rigidbody holds its values;
+// physics is not simulated, so velocity does not move the object by itself.
+namespace UnityEngine
+{
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity { get; set; }
+        public float gravityScale { get; set; } = 1f;
+        public bool simulated { get; set; } = true;
+    }
+}
