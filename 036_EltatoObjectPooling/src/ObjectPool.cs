@@ -70,9 +70,13 @@ namespace Eltato.ObjectPooling
             return null;
         }
 
+        /// <summary>
+        /// A new instance is handed out active, like every instance the pool hands out.
+        /// </summary>
         private static T Register<T>(T instance, GameObject prefab) where T : Component
         {
             prefabOfInstance[instance.gameObject] = prefab;
+            instance.gameObject.SetActive(true);
             return instance;
         }
 

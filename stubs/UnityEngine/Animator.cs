@@ -17,7 +17,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+        private Dictionary<string, float> stateLengths = new Dictionary<string, float>();
         private string currentState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }

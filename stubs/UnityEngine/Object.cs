@@ -155,7 +155,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
-                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true)) yield return f;
+                    if (f.IsPublic || f.IsDefined(typeof(SerializeField), true) || f.IsDefined(typeof(SerializeReference), true) || IsEngineComponentState(t)) yield return f;
                 }
             }
         }
@@ -196,6 +196,10 @@ namespace UnityEngine
             }
             return value;
         }
+
+        /// <summary>An engine component (a renderer, a rigidbody...) serializes all its own state.</summary>
+        private static bool IsEngineComponentState(Type declaringType)
+            => declaringType.Assembly == typeof(Object).Assembly && typeof(Component).IsAssignableFrom(declaringType) && declaringType != typeof(Component);
     }
 
     [Flags]

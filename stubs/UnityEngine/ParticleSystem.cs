@@ -14,6 +14,7 @@ namespace UnityEngine
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
 
+        [System.Serializable]
         internal class MainModuleData
         {
             public float duration = 5f;
