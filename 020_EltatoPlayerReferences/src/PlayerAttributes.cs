@@ -252,13 +252,13 @@ namespace Eltato.Player.References
             
             switch (attributeType)
             {
-                case Eltato.BattleSystem.AttributePoints.HP:
+                case Eltato.BattleSystem.AttributePoints.Life:
                     BonusHPRegen += increase;
                     break;
-                case Eltato.BattleSystem.AttributePoints.MP:
+                case Eltato.BattleSystem.AttributePoints.Mana:
                     BonusMPRegen += increase;
                     break;
-                case Eltato.BattleSystem.AttributePoints.SP:
+                case Eltato.BattleSystem.AttributePoints.Stamina:
                     BonusSPRegen += increase;
                     break;
                 default:

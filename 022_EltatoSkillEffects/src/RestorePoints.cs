@@ -61,8 +61,8 @@ namespace Eltato.SkillEffects
             
             EffectType effecctType = attributeType switch
             {
-                AttributePoints.HP => EffectType.HP,
-                AttributePoints.MP => EffectType.MP,
+                AttributePoints.Life => EffectType.HP,
+                AttributePoints.Mana => EffectType.MP,
                 _ => EffectType.STR
             };
             restorationFX.SpawnPooledObject(effectPoint.position, Quaternion.identity, effectPoint);
