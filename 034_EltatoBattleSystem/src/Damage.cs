@@ -5,6 +5,7 @@
  * value.
  */
 using System.Collections.Generic;
+using Eltato.Shared;
 using Eltato.Shared.ExtensionMethods;
 using UnityEngine;
 
