@@ -1,5 +1,5 @@
 using UnityEngine;
-using Eltato.Shared.Shared.Attributes;
+using Eltato.Shared.Attributes;
 
 namespace Eltato.AssetManagement
 {

@@ -5,7 +5,7 @@
  * items the player starts with.
  */
 using System;
-using Eltato.Battle;
+using Eltato.BattleSystem;
 using UnityEngine;
 
 namespace Eltato.Data

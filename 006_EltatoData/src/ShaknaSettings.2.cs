@@ -9,7 +9,7 @@ namespace Eltato.Data
     /// from code are not limited by them.
     /// </summary>
     [CreateAssetMenu(menuName = "Scriptable Objects/Settings Areas/Cave/Shakna", fileName = "Shakna")]
-    public class ShaknaSettings : EnemyData 
+    public partial class ShaknaSettings : EnemyData 
     {
 
         [Range(0, 10)] public float Gravity = 1;

@@ -1,15 +1,12 @@
 using UnityEngine;
 using Eltato.BattleSystem;
-using Lean.Pool;
-using Eltato.CaveSystem;
 
 namespace Eltato.Data {
     /// <summary>
     /// Tuning asset for the Shakna boss. Fields without a slider accept any value, including zero
     /// or negatives.
     /// </summary>
-    [CreateAssetMenu (menuName = "Scriptable Objects/Settings Areas/Cave/Shakna", fileName = "Shakna")]
-    public class ShaknaSettings : EnemyData {
+    public partial class ShaknaSettings : EnemyData {
         public DamageData BodySlamDamage;
         public float BadyFallTimer = 1f;
 

@@ -7,7 +7,7 @@ namespace Eltato.Data
     /// both values.
     /// </summary>
     [CreateAssetMenuAttribute(menuName = "Scriptable Objects/Settings Areas/Cave/Slime", fileName = "Slime")]
-    public class SlimeSettings : EnemyData 
+    public partial class SlimeSettings : EnemyData 
     {
         [Range(0.3f, 2)] public float MoveSpeed = 1;
         [Range(5, 200)] public float RotationSpeed = 60;

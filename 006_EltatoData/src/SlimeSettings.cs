@@ -5,8 +5,7 @@ namespace Eltato.Data
     /// <summary>
     /// Tuning asset for the base slime; SpikeSlimeSettings extends it.
     /// </summary>
-    [CreateAssetMenu(menuName = "Scriptable Objects/Settings Areas/Cave/Slime", fileName = "Slime")]
-    public class SlimeSettings : EnemyData
+    public partial class SlimeSettings : EnemyData
     {
         public float moveSpeedWalking = 2f;
         public float moveSpeedUpWall = 2.5f;

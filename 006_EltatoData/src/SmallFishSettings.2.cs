@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Eltato.Data
 {
     [CreateAssetMenu(menuName = "Scriptable Objects/Settings Areas/Cave/SmallFish", fileName = "SmallFish")]
-    public class SmallFishSettings : EnemyData
+    public partial class SmallFishSettings : EnemyData
     {
         [Header("General Settings")]
         [Range(0.1f, 2f)] public float patrolSpeed = 1f;

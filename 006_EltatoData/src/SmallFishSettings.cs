@@ -4,8 +4,7 @@ namespace Eltato.Data {
     /// <summary>
     /// Tuning asset for the small fish enemy.
     /// </summary>
-    [CreateAssetMenu (menuName = "Scriptable Objects/Settings Areas/Cave/SmallFish", fileName = "SmallFish")]
-    public class SmallFishSettings : EnemyData {
+    public partial class SmallFishSettings : EnemyData {
         /// <summary>
         /// X eases ahead of Y, reaching 0.5 at 0.4 instead of 0.6, so the swim path curves.
         /// </summary>

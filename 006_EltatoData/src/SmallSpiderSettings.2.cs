@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Eltato.Data 
 {
     [CreateAssetMenuAttribute(menuName = "Scriptable Objects/Settings Areas/Cave/SmallSpider", fileName = "SmallSpider")]
-    public class SmallSpiderSettings : EnemyData 
+    public partial class SmallSpiderSettings : EnemyData 
     {
         /// <summary>
         /// This speed has no inspector range, so any value, including zero or a negative value, can

@@ -5,8 +5,7 @@ namespace Eltato.Data {
     /// <summary>
     /// Tuning asset for the small spider, which spits projectiles.
     /// </summary>
-    [CreateAssetMenu (menuName = "Scriptable Objects/Settings Areas/Cave/SmallSpider", fileName = "SmallSpider")]
-    public class SmallSpiderSettings : EnemyData {
+    public partial class SmallSpiderSettings : EnemyData {
         public DamageData SpitDamage;
 
         [Range (2, 6f)]

@@ -12,7 +12,6 @@ using Eltato.Shared;
 using Eltato.Shared.ExtensionMethods;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using UnityGameFlowController.TaskMachine;
 
 namespace Eltato.Data
 {

@@ -7,7 +7,7 @@ namespace Eltato.Data
     /// Each Vector2 range below is read as a minimum in x and a maximum in y.
     /// </summary>
     [CreateAssetMenu(menuName = "Scriptable Objects/Settings Areas/Cave/Spider", fileName = "Spider")]
-    public class SpiderSettings : EnemyData
+    public partial class SpiderSettings : EnemyData
     {
         [Range(1, 10)] public float GravityScale = 3;
         /// <summary>

@@ -5,8 +5,7 @@ namespace Eltato.Data {
     /// <summary>
     /// Tuning asset for the spider enemy.
     /// </summary>
-    [CreateAssetMenu (menuName = "Scriptable Objects/Settings Areas/Cave/Spider", fileName = "Spider")]
-    public class SpiderSettings : EnemyData {
+    public partial class SpiderSettings : EnemyData {
         public DamageData jumpAttackDamage;
         public DamageData threadAttackDamage;
         public DamageData furyDamage;

@@ -113,8 +113,7 @@ namespace Eltato.Level
                     pivotPosition = specialPosition;
                 }
             }
-            // Value throws when the chosen reference has no special position.
-            var specialPosition2 = pivotPosition.GetSpecialPosition().Value;
+            var specialPosition2 = pivotPosition.GetSpecialPosition();
 
             await LoadNewRoom(mapSlot, specialPosition2, DoorDirection.None);
         }

@@ -20,7 +20,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using I2.Loc;
-using Eltato.Shared.Shared.Attributes;
+using Eltato.Shared.Attributes;
 using Eltato.Persistence;
 using Eltato.Player.References;
 using UnityEngine.Events;

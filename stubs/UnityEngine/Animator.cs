@@ -13,6 +13,7 @@ namespace UnityEngine
         public int shortNameHash { get; internal set; }
         public float length { get; internal set; }
         public float normalizedTime { get; internal set; }
+        public bool IsName(string name) => name != null && shortNameHash == name.GetHashCode();
     }
 
     public class Animator : Behaviour

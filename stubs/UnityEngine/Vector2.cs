@@ -112,5 +112,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector2Int v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y);
         public override string ToString() => $"({x}, {y})";
+        public static Vector2Int FloorToInt(Vector2 v) => new Vector2Int(Mathf.FloorToInt(v.x), Mathf.FloorToInt(v.y));
     }
 }
