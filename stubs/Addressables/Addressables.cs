@@ -70,6 +70,11 @@ namespace UnityEngine.AddressableAssets
             try
             {
                 Object asset = Acquire(address, typeof(TObject));
+                // A component type asked of a prefab gives that component of it.
+                if (asset is GameObject prefab && typeof(Component).IsAssignableFrom(typeof(TObject)))
+                {
+                    asset = prefab.GetComponent(typeof(TObject)) ?? asset;
+                }
                 if (!(asset is TObject))
                 {
                     Release(address);

@@ -27,6 +27,8 @@ namespace UnityEngine
     {
         public Keyframe[] keys;
 
+        public AnimationCurve() : this(new Keyframe[0]) { }
+
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
 
         public int length => keys.Length;
