@@ -34,6 +34,7 @@ namespace UnityEngine
 
         public bool enabled { get => enabledValue; set => enabledValue = value; }
         public Material material { get; set; }
+        public bool forceRenderingOff { get; set; }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) => propertyBlock = properties;
         public MaterialPropertyBlock PropertyBlock => propertyBlock;

@@ -5,6 +5,7 @@ using Eltato.Data;
 using Eltato.Effects;
 using Eltato.ObjectPooling;
 using Eltato.Projectiles;
+using Eltato.SceneObjects.Obstacles;
 using UnityEngine;
 using Xunit;
 
@@ -116,6 +117,23 @@ namespace Eltato.Tests
 
             enemy.TakeDamage(new Damage(null, 1));
             Assert.Equal(new[] { 4, 9 }, taken);
+        }
+
+        [Fact]
+        public void TrapKillsBodiesOnItsInstaKillLayerAndOnlyHurtsTheRest()
+        {
+            var (trap, collider) = MakeHitBox<Trap>();
+            trap.Set("instaKillLayer", (LayerMask)(1 << 9));
+            trap.SetDamage(Data(2), false);
+            var (walker, walkerCollider) = MakeEnemy(30);
+            var (faller, fallerCollider) = MakeEnemy(30);
+            faller.gameObject.layer = 9;
+
+            EngineLoop.DeliverTrigger(collider, walkerCollider);
+            EngineLoop.DeliverTrigger(collider, fallerCollider);
+
+            Assert.Equal(28, walker.CurrentHealth);
+            Assert.Equal(0, faller.CurrentHealth);
         }
 
         [Fact]
