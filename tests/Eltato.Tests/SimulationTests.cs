@@ -26,15 +26,17 @@ namespace Eltato.Tests
         {
             var a = new Dot(Vector3.zero, true);
             var b = new Dot(new Vector3(0, -1));
+            var loose = new Dot(new Vector3(5, -1));
             a.Connect(b);
             var solver = new VerletSolver();
-            solver.SetDots(new[] { a, b });
+            solver.SetDots(new[] { a, b, loose });
 
             solver.ApplyAccelerationToAllDots(new Vector3(0, -10));
             solver.Solve(0.1f);
 
-            // Physics moved B to -1.1 (its last position is where it stood); three passes, each
-            // halving the error twice, leave 0.1 / 64.
+            // The step moves every free dot by acceleration * dt^2 (the unlinked one shows it);
+            // then three passes, each halving B's error twice, leave 0.1 / 64 of it.
+            Assert.Equal(-1.1f, loose.position.y, 5);
             Assert.Equal(new Vector3(0, -1), b.lastPosition);
             WaitFor(() => Mathf.Abs(b.position.y + 1.0015625f) < 1e-5f);
             WaitFor(() => !solver.IsCalculatingConstraint);
