@@ -2,6 +2,7 @@ using System.Linq;
 using System.Threading;
 using Eltato.Effects.Simulation;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Eltato.Tests
@@ -64,6 +65,17 @@ namespace Eltato.Tests
             for (var i = 0; i < 20; i++) StepAndSettle(solver);
             Assert.Equal(pivot.position, line.GetPosition(0));
             Assert.True(line.GetPosition(3).x < 3f);
+
+            // A scene load (the character placed at its entrance) lays the chain out straight
+            // under the pivot again.
+            Object.DontDestroyOnLoad(go);
+            Object.DontDestroyOnLoad(pivot);
+            body.velocity = Vector2.zero;
+            SceneManager.LoadScene("Next");
+            pivot.position = new Vector3(-4, 0);
+            StepAndSettle(solver);
+            Assert.Equal(-4f, solver.GetDotPosition(3).x, 3);
+            Assert.True(solver.GetDotPosition(3).y < -0.7f);
         }
 
         [Fact]

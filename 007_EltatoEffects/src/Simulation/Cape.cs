@@ -7,6 +7,7 @@
  * the whole cape.
  */
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Math = System.Math;
 
 namespace Eltato.Effects.Simulation
@@ -29,6 +30,25 @@ namespace Eltato.Effects.Simulation
         private void Awake()
         {
             InitializeSimulation();
+        }
+
+        private void OnEnable()
+        {
+            SceneManager.sceneLoaded += OnSceneLoaded;
+        }
+
+        private void OnDisable()
+        {
+            SceneManager.sceneLoaded -= OnSceneLoaded;
+        }
+
+        /// <summary>
+        /// A scene load moves the character at once, so the next step lays the chain out under the
+        /// pivot again instead of swinging it across the jump.
+        /// </summary>
+        private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        {
+            sceneLoaded = true;
         }
 
         private void OnDidApplyAnimationProperties()
