@@ -6,18 +6,13 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
-    public abstract class UnityEventBase { }
 
     [System.Serializable]
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
@@ -26,32 +21,15 @@ namespace UnityEngine.Events
     }
 
     [System.Serializable]
-    public class UnityEvent<T0> : UnityEventBase
+    public class UnityEvent<T0>
     {
         private readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> listener in listeners.ToArray()) listener(arg0);
-        }
-    }
-
-    [System.Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        private readonly List<UnityAction<T0, T1>> listeners = new List<UnityAction<T0, T1>>();
-
-        public void AddListener(UnityAction<T0, T1> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (UnityAction<T0, T1> listener in listeners.ToArray()) listener(arg0, arg1);
         }
     }
 }
