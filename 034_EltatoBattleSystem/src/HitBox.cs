@@ -1,6 +1,6 @@
 /*
- * Deals damage to whatever hittable thing its trigger touches (looked up on the collider's
- * rigidbody, else on the collider's object and its parents). The damage comes from one of three
+ * Deals damage to whatever hittable thing its trigger touches: the nearest one from the collider's
+ * object up its parents, so a shield collider under the player reaches the shield, not the player. The damage comes from one of three
  * sources, each replacing the others when set: damage data (a fresh Damage is rolled per hit, one
  * per data; += adds data), a fixed Damage, or a getter asked on every hit. After each hit the
  * attacker, if any, is told, and OnApplyDamage is raised with the target.
@@ -68,8 +68,7 @@ namespace Eltato.BattleSystem
         protected void ApplyDamage(Collider2D collider)
         {
             if (collider == null) return;
-            var body = collider.attachedRigidbody;
-            var target = body ? body.GetComponent<IHittable>() : collider.GetComponentInParent<IHittable>();
+            var target = collider.GetComponentInParent<IHittable>();
             if (target == null) return;
 
             var contactPoint = collider.ClosestPoint(transform.position);

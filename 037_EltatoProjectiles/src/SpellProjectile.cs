@@ -11,9 +11,7 @@ namespace Eltato.Projectiles
     {
         protected override void OnTriggerEnter2D(Collider2D collision)
         {
-            var body = collision.attachedRigidbody;
-            var hittable = body ? body.GetComponent<IHittable>() : collision.GetComponentInParent<IHittable>();
-            if (hittable != null) ApplyDamage(collision);
+            if (collision.GetComponentInParent<IHittable>() != null) ApplyDamage(collision);
             else Impact();
         }
     }

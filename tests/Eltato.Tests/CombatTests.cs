@@ -22,12 +22,16 @@ namespace Eltato.Tests
             return go;
         }
 
-        /// <summary>An enemy body: rigidbody, collider and the Enemy agent with the given health.</summary>
+        /// <summary>
+        /// An enemy: the Enemy agent and its rigidbody on the root, its collider on a child, as hits
+        /// reach the nearest hittable up from the collider.
+        /// </summary>
         private static (Enemy enemy, Collider2D collider) MakeEnemy(int health)
         {
             var go = new GameObject("Enemy");
             go.AddComponent<Rigidbody2D>();
-            var collider = go.AddComponent<BoxCollider2D>();
+            var collider = new GameObject("Body").AddComponent<BoxCollider2D>();
+            collider.transform.SetParent(go.transform, false);
             var enemy = go.AddComponent<Enemy>();
             enemy.Setup(health);
             return (enemy, collider);
@@ -127,7 +131,7 @@ namespace Eltato.Tests
             trap.SetDamage(Data(2), false);
             var (walker, walkerCollider) = MakeEnemy(30);
             var (faller, fallerCollider) = MakeEnemy(30);
-            faller.gameObject.layer = 9;
+            fallerCollider.gameObject.layer = 9;
 
             EngineLoop.DeliverTrigger(collider, walkerCollider);
             EngineLoop.DeliverTrigger(collider, fallerCollider);
