@@ -5,6 +5,7 @@ using Eltato.Data;
 using Eltato.Effects;
 using Eltato.ObjectPooling;
 using Eltato.Projectiles;
+using Eltato.SceneObjects.Obstacles;
 using UnityEngine;
 using Xunit;
 
@@ -21,12 +22,16 @@ namespace Eltato.Tests
             return go;
         }
 
-        /// <summary>An enemy body: rigidbody, collider and the Enemy agent with the given health.</summary>
+        /// <summary>
+        /// An enemy: the Enemy agent and its rigidbody on the root, its collider on a child, as hits
+        /// reach the nearest hittable up from the collider.
+        /// </summary>
         private static (Enemy enemy, Collider2D collider) MakeEnemy(int health)
         {
             var go = new GameObject("Enemy");
             go.AddComponent<Rigidbody2D>();
-            var collider = go.AddComponent<BoxCollider2D>();
+            var collider = new GameObject("Body").AddComponent<BoxCollider2D>();
+            collider.transform.SetParent(go.transform, false);
             var enemy = go.AddComponent<Enemy>();
             enemy.Setup(health);
             return (enemy, collider);
@@ -116,6 +121,23 @@ namespace Eltato.Tests
 
             enemy.TakeDamage(new Damage(null, 1));
             Assert.Equal(new[] { 4, 9 }, taken);
+        }
+
+        [Fact]
+        public void TrapKillsBodiesOnItsInstaKillLayerAndOnlyHurtsTheRest()
+        {
+            var (trap, collider) = MakeHitBox<Trap>();
+            trap.Set("instaKillLayer", (LayerMask)(1 << 9));
+            trap.SetDamage(Data(2), false);
+            var (walker, walkerCollider) = MakeEnemy(30);
+            var (faller, fallerCollider) = MakeEnemy(30);
+            fallerCollider.gameObject.layer = 9;
+
+            EngineLoop.DeliverTrigger(collider, walkerCollider);
+            EngineLoop.DeliverTrigger(collider, fallerCollider);
+
+            Assert.Equal(28, walker.CurrentHealth);
+            Assert.Equal(0, faller.CurrentHealth);
         }
 
         [Fact]
