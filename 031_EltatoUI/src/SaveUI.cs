@@ -12,7 +12,6 @@ using Eltato.Inputs;
 using Eltato.Shared;
 using Eltato.Shared.Enums;
 using Eltato.Data;
-using Sirenix.Serialization;
 using Sirenix.OdinInspector;
 using System.Collections.Generic;
 using System;

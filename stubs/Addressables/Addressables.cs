@@ -36,7 +36,7 @@ namespace UnityEngine.AddressableAssets
         private static Dictionary<string, List<string>> labels;
 
         /// <summary>The folder the catalogue is read from.</summary>
-        public static string CatalogueRoot { get; set; } = Path.Combine(AppContext.BaseDirectory, "Assets");
+        private static readonly string CatalogueRoot = Path.Combine(AppContext.BaseDirectory, "Assets");
 
         /// <summary>Host side: makes an object stand at an address, under the given labels.</summary>
         public static void RegisterAsset(string address, Object asset, params string[] assetLabels)
@@ -59,9 +59,6 @@ namespace UnityEngine.AddressableAssets
                 .Select(address => (IResourceLocation)new ResourceLocation(address, type ?? typeof(Object))).ToList();
             return new AsyncOperationHandle<IList<IResourceLocation>>(new Operation { Result = locations });
         }
-
-        public static AsyncOperationHandle<IList<IResourceLocation>> LoadResourceLocationsAsync(object key, Type type = null)
-            => LoadResourceLocationsAsync(new[] { key }, MergeMode.Union, type);
 
         public static AsyncOperationHandle<TObject> LoadAssetAsync<TObject>(object key)
         {
@@ -111,13 +108,6 @@ namespace UnityEngine.AddressableAssets
         public static void Release(AsyncOperationHandle handle) => Release(handle.operation);
 
         public static void Release<TObject>(AsyncOperationHandle<TObject> handle) => Release(handle.operation);
-
-        public static void Release<TObject>(TObject asset)
-        {
-            if (asset is GameObject go && instances.ContainsKey(go)) { ReleaseInstance(go); return; }
-            var entry = loaded.FirstOrDefault(pair => ReferenceEquals(pair.Value.Asset, asset));
-            if (entry.Key != null) Release(entry.Key);
-        }
 
         /// <summary>Destroys an instance made by InstantiateAsync and hands back its load; false for any other object.</summary>
         public static bool ReleaseInstance(GameObject instance)

@@ -25,22 +25,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal readonly Operation operation;
 
         internal AsyncOperationHandle(Operation operation) { this.operation = operation; }
-
-        public object Result => operation?.Result;
-        public AsyncOperationStatus Status => operation?.Status ?? AsyncOperationStatus.None;
-        public Exception OperationException => operation?.Error;
-        public bool IsDone => operation != null;
-        public bool IsValid() => operation != null && !operation.Released;
-        public object WaitForCompletion() => Result;
-        public Task<object> Task => System.Threading.Tasks.Task.FromResult(Result);
-
-        public event Action<AsyncOperationHandle> Completed
-        {
-            add => value?.Invoke(this);
-            remove { }
-        }
-
-        public TaskAwaiter<object> GetAwaiter() => Task.GetAwaiter();
     }
 
     public struct AsyncOperationHandle<TObject>
@@ -52,8 +36,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public TObject Result => operation?.Result is TObject result ? result : default;
         public AsyncOperationStatus Status => operation?.Status ?? AsyncOperationStatus.None;
         public Exception OperationException => operation?.Error;
-        public bool IsDone => operation != null;
-        public bool IsValid() => operation != null && !operation.Released;
         public TObject WaitForCompletion() => Result;
         public Task<TObject> Task => System.Threading.Tasks.Task.FromResult(Result);
 

@@ -20,12 +20,6 @@ namespace Sirenix.OdinInspector
     public class SerializedMonoBehaviour : MonoBehaviour { }
 }
 
-namespace Sirenix.Serialization
-{
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
-    public sealed class OdinSerializeAttribute : Attribute { }
-}
-
 namespace Sirenix.Utilities
 {
     public static class TypeExtensions

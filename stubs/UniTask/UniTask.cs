@@ -61,7 +61,6 @@ namespace Cysharp.Threading.Tasks
     public static class AddressablesAsyncExtensions
     {
         public static UniTask<T> ToUniTask<T>(this AsyncOperationHandle<T> handle) => new UniTask<T>(handle.Task);
-        public static UniTask ToUniTask(this AsyncOperationHandle handle) => new UniTask(handle.Task);
     }
 
     public struct AsyncUniTaskMethodBuilder
