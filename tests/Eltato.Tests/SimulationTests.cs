@@ -18,7 +18,7 @@ namespace Eltato.Tests
         private static void StepAndSettle(VerletSolver solver)
         {
             EngineLoop.Step(0.02f);
-            Thread.Sleep(5);
+            Thread.Sleep(20);
             WaitFor(() => !solver.IsCalculatingConstraint);
         }
 
