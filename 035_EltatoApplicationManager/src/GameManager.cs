@@ -2,6 +2,7 @@ using System;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Eltato.Data;
 using Eltato.Shared;
 
 namespace Eltato.ApplicationManager
@@ -17,6 +18,12 @@ namespace Eltato.ApplicationManager
         /// Raised with false when the game loses focus and with true when it regains it.
         /// </summary>
         public static event Action<bool> OnChanceFocus = f => { };
+
+        /// <summary>
+        /// Whether the video options are shown: only the PC build lets the player change them, the
+        /// consoles fix them.
+        /// </summary>
+        public static bool DisplayVideo => GameSettings.Platform.PlatformType == PlatformType.Steam;
 
         protected override void Awake()
         {

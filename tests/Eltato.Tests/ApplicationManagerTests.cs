@@ -79,5 +79,11 @@ namespace Eltato.Tests
 
             Assert.Equal(new[] { false, true }, seen);
         }
+
+        [Fact]
+        public void VideoOptionsShowOnThePcBuildOfTheShippedSettings()
+        {
+            Assert.True(GameManager.DisplayVideo);
+        }
     }
 }
