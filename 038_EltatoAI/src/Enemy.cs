@@ -1,7 +1,8 @@
 /*
  * The agent every enemy graph runs on. Setup gives it the health of its settings (or a set amount);
- * hits lower the health and raise OnTakeDamage, and the enemy is killed when the health reaches 0.
- * A killed enemy's object is deactivated, which marks it as defeated.
+ * hits lower the health and raise OnTakeDamage; at 0 health it takes no more hits. Its graph plays
+ * the death (the Init nodes hand it the death timings) and then kills it: a killed enemy's object is
+ * deactivated, which marks it as defeated.
  */
 using System;
 using Eltato.BattleSystem;
@@ -43,7 +44,6 @@ namespace Eltato.AI
             if (currentHealth <= 0) return;
             currentHealth = Mathf.Max(0, currentHealth - damage.Value);
             OnTakeDamage?.Invoke(new DamageInfo(damage, this));
-            if (currentHealth <= 0) KillEnemy();
         }
 
         public void KillEnemy()

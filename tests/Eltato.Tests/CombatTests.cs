@@ -116,11 +116,14 @@ namespace Eltato.Tests
             Assert.True(enemy.gameObject.activeSelf);
 
             enemy.TakeDamage(new Damage(null, 9));
-            Assert.Equal(0, enemy.CurrentHealth);
-            Assert.False(enemy.gameObject.activeSelf);
-
             enemy.TakeDamage(new Damage(null, 1));
+            Assert.Equal(0, enemy.CurrentHealth);
             Assert.Equal(new[] { 4, 9 }, taken);
+
+            // The graph's death ends with the kill task, which marks the enemy defeated.
+            Assert.True(enemy.gameObject.activeSelf);
+            enemy.KillEnemy();
+            Assert.False(enemy.gameObject.activeSelf);
         }
 
         [Fact]
