@@ -150,14 +150,12 @@ namespace UnityEngine.AddressableAssets
             {
                 string path = PathOf(address);
                 if (!File.Exists(path)) throw new InvalidKeyException(address);
-                asset = AssetReader.Read(File.ReadAllText(path), type, Path.GetFileName(address), LoadReferenced);
+                // An asset field that names another address holds that asset, loaded once.
+                asset = AssetReader.Read(File.ReadAllText(path), type, Path.GetFileName(address), Acquire);
             }
             loaded[address] = new Loaded { Asset = asset, References = 1 };
             return asset;
         }
-
-        /// <summary>An asset field that names another address holds that asset, loaded once.</summary>
-        private static Object LoadReferenced(string address, Type type) => Acquire(address, type);
 
         private static IEnumerable<string> AddressesOf(string key)
         {

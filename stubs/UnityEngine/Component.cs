@@ -49,9 +49,14 @@ namespace UnityEngine
         {
             var instance = (ScriptableObject)Object.CreateInstance(type);
             instance.name = string.Empty;
+            Wake(instance);
+            return instance;
+        }
+
+        internal static void Wake(ScriptableObject instance)
+        {
             EngineLoop.Invoke(instance, "Awake");
             EngineLoop.Invoke(instance, "OnEnable");
-            return instance;
         }
     }
 }

@@ -87,7 +87,8 @@ namespace UnityEngine
             Call("Update");
             RunInvokes();
             context.Run();
-            ResumeCoroutines(c => c.waitingOn switch
+            // What waits for a later frame resumes at the earliest in the next one.
+            ResumeCoroutines(c => c.resumeFrame < Time.frameCount && c.waitingOn switch
             {
                 WaitForFixedUpdate _ => false,
                 WaitForEndOfFrame _ => false,
@@ -134,7 +135,7 @@ namespace UnityEngine
         /// <summary>The window gained or lost focus: OnApplicationFocus on every active script, then Application.focusChanged.</summary>
         public static void SetFocus(bool focus)
         {
-            Call("OnApplicationFocus", focus);
+            foreach (MonoBehaviour m in LiveScripts()) Invoke(m, "OnApplicationFocus", focus);
             Application.RaiseFocusChanged(focus);
         }
 
@@ -291,8 +292,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour m in LiveScripts())
             {
-                if (m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy) continue;
-                if (method != "OnApplicationFocus" && !started.Contains(m)) continue;
+                if (m.destroyed || !m.enabled || !m.gameObject.activeInHierarchy || !started.Contains(m)) continue;
                 Invoke(m, method, args);
             }
         }
@@ -356,7 +356,7 @@ namespace UnityEngine
         {
             foreach (Coroutine c in coroutines.ToList())
             {
-                if (c.finished || !coroutines.Contains(c) || c.resumeFrame >= Time.frameCount && !(c.waitingOn is WaitForEndOfFrame) && !(c.waitingOn is WaitForFixedUpdate)) continue;
+                if (c.finished || !coroutines.Contains(c)) continue;
                 if (ready(c)) Advance(c);
             }
         }
@@ -398,7 +398,7 @@ namespace UnityEngine
             coroutines.Remove(c);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float delay, float repeat)
+        internal static void ScheduleInvoke(MonoBehaviour owner, string method, float delay, float repeat)
             => invokes.Add(new PendingInvoke { owner = owner, method = method, at = time + delay, repeat = repeat });
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)

@@ -14,12 +14,11 @@ namespace UnityEngine
         internal int sceneHandle;
 
         public GameObject() : this("New Game Object") { }
-        public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
+        public GameObject(string name, params Type[] components) : this(name)
         {
             foreach (Type type in components) AddComponent(type);
         }
-        internal GameObject(string name, bool register)
+        public GameObject(string name)
         {
             this.name = name;
             sceneHandle = SceneManager.GetActiveScene().handle;

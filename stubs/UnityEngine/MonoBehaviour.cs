@@ -15,8 +15,8 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) => EngineLoop.StopCoroutine(this, routine);
         public void StopAllCoroutines() => EngineLoop.StopAllCoroutines(this);
 
-        public void Invoke(string methodName, float time) => EngineLoop.Invoke(this, methodName, time, -1f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.Invoke(this, methodName, time, repeatRate);
+        public void Invoke(string methodName, float time) => EngineLoop.ScheduleInvoke(this, methodName, time, -1f);
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineLoop.ScheduleInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
         public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);

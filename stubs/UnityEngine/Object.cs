@@ -88,8 +88,7 @@ namespace UnityEngine
             map[original] = clone;
             CopySerializedFields(original, clone, map);
             clone.name = original.name + "(Clone)";
-            if (clone is ScriptableObject scriptable) EngineLoop.Invoke(scriptable, "Awake");
-            if (clone is ScriptableObject enabled) EngineLoop.Invoke(enabled, "OnEnable");
+            if (clone is ScriptableObject scriptable) ScriptableObject.Wake(scriptable);
             return clone;
         }
 
@@ -106,18 +105,13 @@ namespace UnityEngine
             if (parent != null) t.SetParent(parent, worldSpace);
             if (position.HasValue) t.position = position.Value;
             if (rotation.HasValue) t.rotation = rotation.Value;
-            if (parent != null && !worldSpace && !position.HasValue)
-            {
-                t.localPosition = original.transform.localPosition;
-                t.localRotation = original.transform.localRotation;
-            }
             EngineLoop.Activate(root);
             return root;
         }
 
         private static GameObject CreateHierarchy(GameObject original, Dictionary<object, object> map)
         {
-            var copy = new GameObject(original.name, false)
+            var copy = new GameObject(original.name)
             {
                 tag = original.tag,
                 layer = original.layer,
