@@ -169,8 +169,8 @@ namespace Eltato.Player
 
             meleeAttackSFXs = new Dictionary<WeaponClass, MeleeAttackSFX>
             {
-                {WeaponClass.Light, lightMelee},
-                {WeaponClass.Heavy, heavyMelee},
+                {WeaponClass.LightMelee, lightMelee},
+                {WeaponClass.HeavyMelee, heavyMelee},
                 {WeaponClass.Scourge, scourge},
                 {WeaponClass.Assassin, assassin},
                 {WeaponClass.Mage, mage}

@@ -7,5 +7,8 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         public float gravityScale { get; set; } = 1f;
         public bool simulated { get; set; } = true;
+        public float rotation { get; set; }
+
+        public void SetRotation(float angle) => rotation = angle;
     }
 }
