@@ -1,3 +1,4 @@
+using Eltato.Paths;
 using Eltato.Shared.ExtensionMethods;
 using System.Collections.Generic;
 using UnityEngine;

@@ -9,7 +9,7 @@ namespace Eltato.Timeline.PlayerPuppet
     [DisplayName("Eltato/Player/Puppet")]
     [TrackColor(0f, 0.5f, 1.0f)]
     [TrackClipType(typeof(PlayerPuppetPlayAnimationClip))]
-    [TrackBindingType(typeof(Player.PlayerPuppet))]
+    [TrackBindingType(typeof(Eltato.Player.PlayerPuppet))]
     public class PlayerPuppetControlTrack : TrackAsset
     {
         /// <summary>

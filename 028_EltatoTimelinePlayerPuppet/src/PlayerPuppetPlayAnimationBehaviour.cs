@@ -14,7 +14,7 @@ namespace Eltato.Timeline.PlayerPuppet
         
         public override void ProcessFrame(Playable playable, FrameData info, object playerData)
         {
-            if (playerData is Player.PlayerPuppet puppet)
+            if (playerData is Eltato.Player.PlayerPuppet puppet)
             {
                 if (!Application.isPlaying)
                 {
