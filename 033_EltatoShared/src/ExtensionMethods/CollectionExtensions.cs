@@ -1,5 +1,5 @@
 /*
- * Random picks from collections.
+ * Random picks from collections, and dictionaries keyed by every member of an enum.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -29,6 +29,21 @@ namespace Eltato.Shared.ExtensionMethods
                 (list[i], list[j]) = (list[j], list[i]);
             }
             return list;
+        }
+
+        /// <summary>
+        /// The dictionary with an entry for every member of the enum, those it lacked set to the
+        /// value given; a null dictionary gives a new one.
+        /// </summary>
+        public static Dictionary<TKey, TValue> GenerateEnumDictionary<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TValue value)
+            where TKey : struct, System.Enum
+        {
+            dictionary ??= new Dictionary<TKey, TValue>();
+            foreach (TKey key in System.Enum.GetValues(typeof(TKey)))
+            {
+                dictionary.TryAdd(key, value);
+            }
+            return dictionary;
         }
     }
 }
