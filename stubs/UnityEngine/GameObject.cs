@@ -48,11 +48,28 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type type in new[] { required.m_Type0, required.m_Type1 })
+                {
+                    if (type != null && GetComponent(type) == null) AddComponent(type);
+                }
+            }
+            if (componentType == typeof(RectTransform)) return transform as RectTransform ?? ReplaceTransform();
             var component = (Component)CreateInstance(componentType);
             component.gameObject = this;
             components.Add(component);
             EngineLoop.ComponentAdded(component);
             return component;
+        }
+
+        /// <summary>A UI object's transform is a RectTransform: it takes the plain transform's place.</summary>
+        private RectTransform ReplaceTransform()
+        {
+            var rectTransform = new RectTransform { gameObject = this };
+            transform.ReplaceWith(rectTransform);
+            components[0] = rectTransform;
+            return rectTransform;
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));

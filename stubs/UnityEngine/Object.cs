@@ -117,6 +117,7 @@ namespace UnityEngine
                 layer = original.layer,
             };
             copy.activeSelfValue = original.activeSelf;
+            if (original.transform is RectTransform rect) copy.AddComponent<RectTransform>().CopyRect(rect);
             map[original] = copy;
             map[original.transform] = copy.transform;
             copy.transform.localPosition = original.transform.localPosition;

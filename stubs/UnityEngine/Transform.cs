@@ -133,6 +133,19 @@ namespace UnityEngine
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
 
+        /// <summary>Hands this transform's local values and place in the hierarchy to the transform that replaces it.</summary>
+        internal void ReplaceWith(Transform replacement)
+        {
+            replacement.localPositionValue = localPositionValue;
+            replacement.localRotationValue = localRotationValue;
+            replacement.localScaleValue = localScaleValue;
+            replacement.parentTransform = parentTransform;
+            if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(this)] = replacement;
+            foreach (Transform child in children) child.parentTransform = replacement;
+            replacement.children.AddRange(children);
+            children.Clear();
+        }
+
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         private static float Divide(float a, float b) => b == 0f ? 0f : a / b;
