@@ -6,6 +6,8 @@ namespace UnityEngine
 {
     public class Sprite : Object { }
 
+    public class Texture : Object { }
+
     public class Shader : Object
     {
         private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
@@ -17,7 +19,12 @@ namespace UnityEngine
         }
     }
 
-    public class Material : Object { }
+    public class Material : Object
+    {
+        private readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
+
+        public void SetColor(int nameID, Color value) => colors[nameID] = value;
+    }
 
     public class MaterialPropertyBlock
     {
