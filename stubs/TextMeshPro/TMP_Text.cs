@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public class TMP_Text : MaskableGraphic
+    public class TMP_Text : Graphic
     {
         public string text { get; set; }
         public float alpha
@@ -24,8 +24,6 @@ namespace TMPro
     }
 
     public class TextMeshProUGUI : TMP_Text { }
-
-    public class TextMeshPro : TMP_Text { }
 
     public class TMP_ColorGradient : ScriptableObject { }
 }

@@ -12,15 +12,13 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => transform as RectTransform;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture { get; set; }
     }

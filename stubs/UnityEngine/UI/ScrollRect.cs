@@ -12,9 +12,7 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class LayoutGroup : UIBehaviour { }
 
-    public class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
-
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public class VerticalLayoutGroup : LayoutGroup { }
 
     public static class LayoutRebuilder
     {

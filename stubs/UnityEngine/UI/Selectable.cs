@@ -20,7 +20,7 @@ namespace UnityEngine.UI
 
     public struct Navigation
     {
-        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+        public enum Mode { None = 0 }
 
         public Mode mode { get; set; }
         public Selectable selectOnUp { get; set; }
