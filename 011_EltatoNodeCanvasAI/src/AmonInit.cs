@@ -2,11 +2,55 @@ using Eltato.BattleSystem;
 using Eltato.Data;
 using System.Collections.Generic;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class AmonInit : InitEnemy
 	{
+		public BBParameter<List<float>> attackChances;
+		public BBParameter<float> scratchComboChance;
+		public BBParameter<float> healthPercentageSecondStage;
+		public BBParameter<float> gravity;
+		public BBParameter<float> idleTimeStageA;
+		public BBParameter<float> teleportTargetDistance;
+		public BBParameter<float> orbWaitingTime;
+		public BBParameter<float> orbSpeed;
+		public BBParameter<float> falseOrbDuration;
+		public BBParameter<float> pushingOrbTime;
+		public BBParameter<float> teleportDelay;
+		public BBParameter<float> changeStageTime;
+		public BBParameter<float> idleTimeStageB;
+		public BBParameter<Vector2> averageDistance;
+		public BBParameter<Vector2> backJumpDistance;
+		public BBParameter<float> backJumpDuration;
+		public BBParameter<Vector2> dashSpeed;
+		public BBParameter<float> scratchDistanceToAttack;
+		public BBParameter<float> thornRainJumpGravity;
+		public BBParameter<Vector2> thornRainJumpVelocity;
+		public BBParameter<float> thornRainPreparation;
+		public BBParameter<float> thornRainDuration;
+		public BBParameter<float> thornRainOpeningAngle;
+		public BBParameter<float> thornSpeed;
+		public BBParameter<float> thornFrequency;
+		public BBParameter<float> rayPreparation;
+		public BBParameter<float> rayDuration;
+		public BBParameter<float> explosivePunchDelay;
+		public BBParameter<int> explosivePunchCount;
+		public BBParameter<float> explosivePunchSpacing;
+		public BBParameter<float> explosivePunchPreparation;
+		public BBParameter<float> explosivePunchDistance;
+		public BBParameter<float> explosivePunchDuration;
+		public BBParameter<DamageData> orbDamage;
+		public BBParameter<DamageData> thornDamage;
+		public BBParameter<DamageData> explosivePunchDamage;
+		public BBParameter<float> deathWaitTime;
+		public BBParameter<Rigidbody2D> rigidbody2d;
+		public BBParameter<HitBox> openScratchHitBox;
+		public BBParameter<HitBox> closeScratchHitBox;
+		public BBParameter<HitBox> rayHitBox;
+		public BBParameter<HitBox> impactLandingHitBox;
+
 		/// <summary>
 		/// Loads the Amon settings, writes them into the graph, and returns them as the enemy data.
 		/// </summary>

@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +11,23 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class BanditInit : InitEnemy
     {
+        public BBParameter<float> deathDuration;
+        public BBParameter<float> flipUdpateTime;
+        public BBParameter<float> patrolTimeToTurn;
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<Vector2> followSpeedRange;
+        public BBParameter<Vector2> runSpeedRange;
+        public BBParameter<int> smallJumpsAmount;
+        public BBParameter<Vector2> smallJumpXRange;
+        public BBParameter<Vector2> smallJumpYRange;
+        public BBParameter<Vector2> bigJumpXRange;
+        public BBParameter<Vector2> bigJumpYRange;
+        public BBParameter<AnimationCurve> dashCurve;
+        public BBParameter<float> dashDuration;
+        public BBParameter<float> dashDistance;
+        public BBParameter<Vector2> stealPercentage;
+        public BBParameter<TrailGenerator> trailGenerator;
+
         protected override EnemyData Init()
         {
             BanditSettings settings = GameSettings.Areas.City.Bandit;

@@ -1,10 +1,23 @@
 using Eltato.BattleSystem;
 using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public abstract partial class BaseGhostInit : InitEnemy
 	{
+		public BBParameter<float> startFollowDistance;
+		public BBParameter<float> chaseRangeExtraDistance;
+		public BBParameter<float> moveTime;
+		public BBParameter<float> spellCooldown;
+		public BBParameter<AnimationCurve> curveX;
+		public BBParameter<AnimationCurve> curveY;
+		public BBParameter<Vector2> areaOffset;
+		public BBParameter<Vector2> moveAreaSize;
+		public BBParameter<float> chaseRange;
+		public BBParameter<TrailGenerator> trailGenerator;
+
 		/// <summary>
 		/// Copies the ghost tuning shared by every ghost; derived inits call this before their own
 		/// fields.

@@ -1,5 +1,6 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +9,9 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class BatInit : InitEnemy
     {
+        public BBParameter<float> speed;
+        public BBParameter<float> eyeBlinkDelay;
+
         protected override EnemyData Init()
         {
             BatSettings settings = GameSettings.Areas.Cave.Bat;

@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +11,12 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class BigMouthInit : InitEnemy
     {
+        public BBParameter<float> attackCooldown;
+        public BBParameter<Vector2> explosionAreaSize;
+        public BBParameter<float> spawnExplosionWaitTime;
+        public BBParameter<float> deathDuration;
+        public BBParameter<HitBox> attackHitbox;
+
         protected override EnemyData Init()
         {
             BigMouthSettings settings = GameSettings.Areas.City.BigMouth;

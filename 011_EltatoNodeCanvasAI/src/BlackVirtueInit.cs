@@ -3,11 +3,70 @@ using Eltato.Data;
 using Eltato.Shared.Utils;
 using System.Collections.Generic;
 using UnityEngine;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class BlackVirtueInit : InitEnemy
 	{
+		public BBParameter<float> healthPercentageSecondStage;
+		public BBParameter<Vector2> averageDistance;
+		public BBParameter<List<float>> attackChancesStageA;
+		public BBParameter<List<float>> attackChancesStageB;
+		public BBParameter<float> idleTimeStageA;
+		public BBParameter<float> idleTimeStageB;
+		public BBParameter<float> deathGravity;
+		public BBParameter<Vector2> deathVelocity;
+		public BBParameter<float> dodgeChance;
+		public BBParameter<float> dodgeMinDistanceFromPlayer;
+		public BBParameter<float> dodgeTime;
+		public BBParameter<float> delayAfterDodge;
+		public BBParameter<int> strongDashCountStageA;
+		public BBParameter<int> strongDashCountStageB;
+		public BBParameter<float> drainDelay;
+		public BBParameter<float> drainDuration;
+		public BBParameter<float> kickUpSpeed;
+		public BBParameter<float> kickAngle;
+		public BBParameter<float> kickDownSpeed;
+		public BBParameter<int> kickCount;
+		public BBParameter<float> kickLandingTime;
+		public BBParameter<Vector2> kickDisplacement;
+		public BBParameter<float> featherShootPreparationStageA;
+		public BBParameter<int> featherCountStageA;
+		public BBParameter<float> featherShootPreparationStageB;
+		public BBParameter<int> featherCountStageB;
+		public BBParameter<float> featherShootMaxRotation;
+		public BBParameter<float> featherShootSpacing;
+		public BBParameter<float> featherShootSpeed;
+		public BBParameter<float> featherShootFinishingDelay;
+		public BBParameter<float> featherStormPreparation;
+		public BBParameter<float> featherStormOpeningAngle;
+		public BBParameter<float> featherStormDistance;
+		public BBParameter<int> featherStormCount;
+		public BBParameter<float> featherStormSpeed;
+		public BBParameter<float> featherStormAttackDelay;
+		public BBParameter<float> featherStormLandingTime;
+		public BBParameter<float> shockWaveSpeed;
+		public BBParameter<float> shockSpawnFrequency;
+		public BBParameter<DamageData> featherShootDamage;
+		public BBParameter<DamageData> featherStormDamage;
+		public BBParameter<DamageData> shockWaveDamage;
+		public BBParameter<ColorLerp> colorLerp;
+		public BBParameter<TrailGenerator> trailGenerator;
+		public BBParameter<Vector2> moveSpeedStageA;
+		public BBParameter<Vector2> moveSpeedStageB;
+		public BBParameter<Vector2> dodgeSpeed;
+		public BBParameter<Vector2> strongDashSpeed;
+		public BBParameter<Transform> drainAreaEffect;
+		public BBParameter<Vector2> kickYDistance;
+		public BBParameter<Vector2> flyingSpeed;
+		public BBParameter<Vector2> flyingToGroundSpeed;
+		public BBParameter<HitBox> punchHitBox;
+		public BBParameter<HitBox> strongDashHitBox;
+		public BBParameter<HitBox> drainHitBox;
+		public BBParameter<HitBox> kickHitBox;
+
 		/// <summary>
 		/// Loads the Black Virtue settings, applies them, and returns them as the enemy data.
 		/// </summary>

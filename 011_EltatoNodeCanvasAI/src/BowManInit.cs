@@ -1,10 +1,21 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class BowManInit : InitEnemy
 	{
+		public BBParameter<Vector2> patrolSpeedRange;
+		public BBParameter<Vector2> attackSpeedRange;
+		public BBParameter<float> minimalDistance;
+		public BBParameter<float> attackCooldown;
+		public BBParameter<float> deathWaitTime;
+		public BBParameter<DamageData> arrowDamageData;
+		public BBParameter<float> arrowLifetime;
+		public BBParameter<float> arrowSpeed;
+
 		/// <summary>
 		/// Loads the bow-man settings, applies them, and returns them as the enemy data.
 		/// </summary>

@@ -3,11 +3,49 @@ using Eltato.Data;
 using Eltato.Shared.Utils;
 using System.Collections.Generic;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class DanuStageAInit : InitEnemy
 	{
+		public BBParameter<float> idleTime;
+		public BBParameter<List<float>> attackChances;
+		public BBParameter<float> thornsHeadSpeed;
+		public BBParameter<float> thornsParticlesTime;
+		public BBParameter<float> thornsDelayAfterParticles;
+		public BBParameter<float> thornsDuration;
+		public BBParameter<float> thornsDelayNextAttack;
+		public BBParameter<int> thornsAttacks;
+		public BBParameter<int> thornsInitialVertical;
+		public BBParameter<int> thornsVerticalPoints;
+		public BBParameter<float> thornsVerticalSpacing;
+		public BBParameter<int> thornsVerticalIncrement;
+		public BBParameter<int> thornsInitialHorizontal;
+		public BBParameter<int> thornsHorizontalPoints;
+		public BBParameter<float> thornsHorizontalSpacing;
+		public BBParameter<int> thornsHorizontalIncrement;
+		public BBParameter<float> crossRayChargeDuration;
+		public BBParameter<float> crossRayDuration;
+		public BBParameter<float> crossRayDelayAfterAttack;
+		public BBParameter<float> fakeFacesWaitTime;
+		public BBParameter<float> fakeFacesSphereSpeed;
+		public BBParameter<float> fakeFacesDelayToShoot;
+		public BBParameter<float> fakeFacesDelayAfterShoot;
+		public BBParameter<float> headProjectionTelegraphSpeed;
+		public BBParameter<float> headProjectionTelegraphTime;
+		public BBParameter<float> headProjectionSpeed;
+		public BBParameter<float> headProjectionTransitionTime;
+		public BBParameter<float> headProjectionExpandedTime;
+		public BBParameter<DamageData> fakeFacesSphereDamage;
+		public BBParameter<DamageData> thornsDamage;
+		public BBParameter<Vector2> headProjectionTelegraphDistance;
+		public BBParameter<Vector2> headProjectionDown;
+		public BBParameter<Vector2> headProjectionLeft;
+		public BBParameter<Vector2> headProjectionRight;
+		public BBParameter<HitBox> leftRayHitBox;
+		public BBParameter<HitBox> rightRayHitBox;
+
 		/// <summary>
 		/// Loads the Danu first-stage settings, applies them, and returns them as the enemy data.
 		/// </summary>

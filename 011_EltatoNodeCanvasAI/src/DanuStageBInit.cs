@@ -3,11 +3,52 @@ using Eltato.Data;
 using Eltato.Shared.Utils;
 using System.Collections.Generic;
 using UnityEngine;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class DanuStageBInit : InitEnemy
 	{
+		public BBParameter<float> idleTime;
+		public BBParameter<float> moveSpeed;
+		public BBParameter<List<float>> attackChances;
+		public BBParameter<float> curveMovementDuration;
+		public BBParameter<AnimationCurve> curveMovementXSpeed;
+		public BBParameter<AnimationCurve> curveMovementYSpeed;
+		public BBParameter<Vector2> curveMovementMoveAreaSize;
+		public BBParameter<float> thornsHeadSpeed;
+		public BBParameter<float> thornsParticlesTime;
+		public BBParameter<float> thornsDelayAfterParticles;
+		public BBParameter<float> thornsDuration;
+		public BBParameter<float> thornsDelayNextAttack;
+		public BBParameter<int> thornsAttacks;
+		public BBParameter<int> thornsInitialVertical;
+		public BBParameter<int> thornsVerticalPoints;
+		public BBParameter<float> thornsVerticalSpacing;
+		public BBParameter<int> thornsVerticalIncrement;
+		public BBParameter<int> thornsInitialHorizontal;
+		public BBParameter<int> thornsHorizontalPoints;
+		public BBParameter<float> thornsHorizontalSpacing;
+		public BBParameter<int> thornsHorizontalIncrement;
+		public BBParameter<float> horizontalRayMoveSpeed;
+		public BBParameter<float> horizontalRayChargeDuration;
+		public BBParameter<float> followerSphereDelayToAttack;
+		public BBParameter<float> followerSphereSpeed;
+		public BBParameter<float> followerSphereDuration;
+		public BBParameter<float> followerDelayAfterAttack;
+		public BBParameter<float> bombRainMoveSpeed;
+		public BBParameter<float> bombGravity;
+		public BBParameter<float> bombSpeed;
+		public BBParameter<float> bombFrequency;
+		public BBParameter<DamageData> followSphereDamage;
+		public BBParameter<DamageData> thornsDamage;
+		public BBParameter<DamageData> bombDamage;
+		public BBParameter<TrailGenerator> trailGenerator;
+		public BBParameter<Vector2> curveMovementTargetOffset;
+		public BBParameter<HitBox> leftRayHitBox;
+		public BBParameter<HitBox> rightRayHitBox;
+
 		/// <summary>
 		/// Loads the Danu second-stage settings, applies them, and returns them as the enemy data.
 		/// </summary>

@@ -1,11 +1,17 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class DarkBeastInit : InitEnemy
 	{
+		public BBParameter<float> tentaclesDeathWaitTime;
+		public BBParameter<float> attackCooldown;
+		public BBParameter<HitBox> leftTentacleHitBox;
+		public BBParameter<HitBox> rightTentaclesHitBox;
+
 		/// <summary>
 		/// Loads the dark beast settings, applies them, and returns them as the enemy data.
 		/// </summary>

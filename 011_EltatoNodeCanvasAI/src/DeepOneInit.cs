@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI.Init;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +11,12 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class DeepOneInit : BaseDeepOneInit
     {
+        public BBParameter<float> spitMinDistance;
+        public BBParameter<Vector2> spitSpeedYLimit;
+        public BBParameter<float> spitSpeedX;
+        public BBParameter<float> spitCooldown;
+        public BBParameter<DamageData> spitDamage;
+
         protected override EnemyData Init()
         {
             DeepOneSettings settings = GameSettings.Areas.Cave.DeepOne;

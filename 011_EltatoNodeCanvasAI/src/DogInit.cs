@@ -1,11 +1,20 @@
 using Eltato.Data;
 using NodeCanvas.Framework;
 using ParadoxNotion;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class DogInit : ActionTask
 	{
+		public BBParameter<float> WaitTime;
+		public BBParameter<float> FollowStopDistance;
+		public BBParameter<Vector2> ThrowBallVelocity;
+		public BBParameter<float> IdleSitTime;
+		public BBParameter<float> IdleStandTime;
+		public BBParameter<Vector2> IdleWalkSpeedRange;
+		public BBParameter<Vector2> FollowRunSpeed;
+
 		/// <summary>
 		/// Copies the dog tuning from the scene-object settings, then ends at once with success so
 		/// the graph moves on.

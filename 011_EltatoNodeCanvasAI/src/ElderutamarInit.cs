@@ -4,6 +4,7 @@ using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using NodeCanvas.Framework;
 using UnityEngine;
+using Eltato.Effects;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -13,6 +14,53 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class ElderutamarInit : InitEnemy
     {
+        public BBParameter<float> idleTime;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<List<float>> attackChance;
+        public BBParameter<float> slapMoveSpeed;
+        public BBParameter<float> slapPreparationTime;
+        public BBParameter<float> slapAttackSpeed;
+        public BBParameter<float> punchUpSpeed;
+        public BBParameter<float> punchPreparation;
+        public BBParameter<float> punchDownSpeed;
+        public BBParameter<float> punchMoveSpeed;
+        public BBParameter<float> shockWaveSpeed;
+        public BBParameter<float> shockSpawnFrequency;
+        public BBParameter<float> punchDelayOnGround;
+        public BBParameter<float> deathBeamPreparation;
+        public BBParameter<float> deathBeamSpeed;
+        public BBParameter<float> deathBeamRotation;
+        public BBParameter<float> deathBeamDelayAfterAttack;
+        public BBParameter<float> lightningMoveSpeed;
+        public BBParameter<float> lightningPreparation;
+        public BBParameter<float> lightningAttackSpeed;
+        public BBParameter<float> lightningStopDelay;
+        public BBParameter<float> handRotationSpeed;
+        public BBParameter<float> handRotationDegrees;
+        public BBParameter<float> negativeHandRotationDegrees;
+        public BBParameter<Vector3> snapScale;
+        public BBParameter<float> snapDuration;
+        public BBParameter<Vector2> orbManaPercentAmount;
+        public BBParameter<float> spawnOrbsTime;
+        public BBParameter<float> orbSpeed;
+        public BBParameter<float> orbRotationSpeed;
+        public BBParameter<float> orbDisappearDistance;
+        public BBParameter<DamageData> shockWaveDamage;
+        public BBParameter<TrailGenerator> leftHandTrail;
+        public BBParameter<TrailGenerator> rightHandTrail;
+        public BBParameter<Vector3> leftHandStartPosition;
+        public BBParameter<Transform> leftHand;
+        public BBParameter<Vector3> rightHandStartPosition;
+        public BBParameter<Transform> rightHand;
+        public BBParameter<HitBox> deathBeamHitBox;
+        public BBParameter<HitBox> lightningBoltHitBox;
+        public BBParameter<HitBox> rightDefaultHandDamage;
+        public BBParameter<HitBox> rightSlapDamage;
+        public BBParameter<HitBox> rightPunchDamage;
+        public BBParameter<HitBox> leftDefaultHandDamage;
+        public BBParameter<HitBox> leftSlapDamage;
+        public BBParameter<HitBox> leftPunchDamage;
+
         protected override EnemyData Init()
         {
             ElderutamarSettings settings = GameSettings.Areas.Eltato.Elderutamar;

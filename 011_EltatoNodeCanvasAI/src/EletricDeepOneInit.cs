@@ -1,11 +1,17 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI.Init;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class EletricDeepOneInit : BaseDeepOneInit
 	{
+		public BBParameter<float> shockMinDistance;
+		public BBParameter<float> shockCooldown;
+		public BBParameter<HitBox> shockHitbox;
+
 		/// <summary>
 		/// Loads the electric deep-one settings and returns them after setup.
 		/// </summary>

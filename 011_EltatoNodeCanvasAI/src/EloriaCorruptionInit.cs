@@ -1,11 +1,16 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using UnityEngine;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class EloriaCorruptionInit : InitEnemy
 	{
+		public BBParameter<RotateAroundPivot> rotateAroundPivot;
+		public BBParameter<Transform> pivot;
+
 		protected override EnemyData Init()
 		{
 			EloriaCorruptionSettings settings = GameSettings.Areas.Cathedral.EloriaCorruption;

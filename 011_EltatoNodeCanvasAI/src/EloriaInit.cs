@@ -2,11 +2,43 @@ using Eltato.BattleSystem;
 using Eltato.Data;
 using System.Collections.Generic;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class EloriaInit : InitEnemy
 	{
+		public BBParameter<List<float>> attackChances;
+		public BBParameter<float> idleTime;
+		public BBParameter<Vector2> deathVelocity;
+		public BBParameter<float> corneredDistance;
+		public BBParameter<Vector2> averageDistance;
+		public BBParameter<float> flightSpeed;
+		public BBParameter<float> spheresRadius;
+		public BBParameter<int> spheresCount;
+		public BBParameter<Vector2> spheresRangeTimeMoving;
+		public BBParameter<float> spheresDelayToAttack;
+		public BBParameter<float> spheresRotationDuration;
+		public BBParameter<float> spheresSpeed;
+		public BBParameter<float> spheresAttackSpeed;
+		public BBParameter<float> spellSpeed;
+		public BBParameter<Vector2> backJumpDistance;
+		public BBParameter<float> backJumpDuration;
+		public BBParameter<float> delayToSpawnRoots;
+		public BBParameter<float> rootsWaveSpeed;
+		public BBParameter<float> rootsWaveSpawnFrequency;
+		public BBParameter<int> gardenGrowthSafePoints;
+		public BBParameter<float> gardenGrouwtPreparation;
+		public BBParameter<float> gardenGrouwthDistance;
+		public BBParameter<float> gardenGrouwthSpacing;
+		public BBParameter<float> gardenGrouwthDuration;
+		public BBParameter<DamageData> spheresDamage;
+		public BBParameter<DamageData> spellDamage;
+		public BBParameter<DamageData> rootsWaveDamage;
+		public BBParameter<DamageData> gardenGrouwthDamage;
+		public BBParameter<float> gravity;
+		public BBParameter<Rigidbody2D> rigidbody2d;
+
 		/// <summary>
 		/// Loads the Eloria settings, applies them, and returns them as the enemy data.
 		/// </summary>

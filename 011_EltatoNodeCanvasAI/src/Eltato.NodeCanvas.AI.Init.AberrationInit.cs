@@ -1,10 +1,27 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.AI;
+using NodeCanvas.Framework;
+using System.Collections.Generic;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class AberrationInit : InitEnemy
     {
+        public BBParameter<float> bellyRadius;
+        public BBParameter<float> delayAfterSpawn;
+        public BBParameter<int> maxEnemies;
+        public BBParameter<List<Transform>> enemies;
+        public BBParameter<int> spawnCount;
+        public BBParameter<List<Transform>> finalEnemies;
+        public BBParameter<float> delayBetweenSpawn;
+        public BBParameter<int> healthSecondStage;
+        public BBParameter<Vector2> bodyDamageForce;
+        public BBParameter<float> bodyDamageTorque;
+        public BBParameter<Vector2> structureDamageForce;
+        public BBParameter<int> maxEnemiesThreshold;
+        public BBParameter<Enemy> bodyEnemy;
+
         /// <summary>
         /// Reads the aberration tuning from the temple area settings and returns it.
         /// </summary>

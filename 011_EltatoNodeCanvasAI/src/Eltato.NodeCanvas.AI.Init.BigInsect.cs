@@ -1,9 +1,23 @@
 using Eltato.Data;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class BigInsectInit : InitEnemy
     {
+        public BBParameter<float> Speed;
+        public BBParameter<float> AtkCooldown;
+        public BBParameter<Vector2> RandomMovementRectSize;
+        public BBParameter<Vector2> RandomMovementOffset;
+        public BBParameter<float> MovementCooldown;
+        public BBParameter<float> DistanceToAttack;
+        public BBParameter<float> PatrolAreaRadius;
+        public BBParameter<float> PatrolWaitTime;
+        public BBParameter<float> PatrolMoveTime;
+        public BBParameter<AnimationCurve> curveX;
+        public BBParameter<AnimationCurve> curveY;
+
         /// <summary>
         /// Reads the big insect tuning from the forest area settings and returns it.
         /// </summary>

@@ -1,10 +1,23 @@
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class DarkInsectInit : InitEnemy
     {
+        public BBParameter<float> Speed;
+        public BBParameter<float> AtkCooldown;
+        public BBParameter<Vector2> RandomMovementRectSize;
+        public BBParameter<Vector2> RandomMovementOffset;
+        public BBParameter<float> MovementCooldown;
+        public BBParameter<float> DistanceToAttack;
+        public BBParameter<float> PatrolAreaRadius;
+        public BBParameter<float> PatrolWaitTime;
+        public BBParameter<float> PatrolMoveTime;
+        public BBParameter<AnimationCurve> curveX;
+        public BBParameter<AnimationCurve> curveY;
+
         /// <summary>
         /// Reads the dark insect tuning from the temple area settings and returns it.
         /// </summary>

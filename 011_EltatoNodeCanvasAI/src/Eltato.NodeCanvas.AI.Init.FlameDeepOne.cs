@@ -1,11 +1,19 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI.Init;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class FlameDeepOneInit : BaseDeepOneInit
     {
+        public BBParameter<float> fireballMinDistance;
+        public BBParameter<float> fireballCooldown;
+        public BBParameter<float> fireballSpeed;
+        public BBParameter<float> fireballLifetime;
+        public BBParameter<DamageData> fireballDamage;
+
         /// <summary>
         /// Runs the shared deep-one setup first, then the fireball values, and returns the settings
         /// so the base task can pass them to the enemy.

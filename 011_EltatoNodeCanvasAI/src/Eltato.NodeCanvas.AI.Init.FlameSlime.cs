@@ -1,9 +1,18 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class FlameSlimeInit : SlimeInit
     {
+        public BBParameter<Vector2> FireballSpeedYLimitRange;
+        public BBParameter<Vector2> FireballSpeedXRange;
+        public BBParameter<float> FireballCooldown;
+        public BBParameter<DamageData> FireballDamage;
+        public BBParameter<float> FireballLifetime;
+
         /// <summary>
         /// Uses the slime setup shared through SlimeInit, then adds the fireball variables only
         /// this enemy type has.

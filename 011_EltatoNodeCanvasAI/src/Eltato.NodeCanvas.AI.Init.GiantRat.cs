@@ -1,10 +1,32 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class GiantRatInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<Vector2> FollowSpeedRange;
+        public BBParameter<float> AttackDistance;
+        public BBParameter<float> AttackCooldown;
+        public BBParameter<float> RetreatTime;
+        public BBParameter<float> StompDistance;
+        public BBParameter<float> StompCooldown;
+        public BBParameter<DamageData> RockDamageData;
+        public BBParameter<float> RockSpeedX;
+        public BBParameter<Vector2> RockSpeedYLimit;
+        public BBParameter<float> ClubLifetime;
+        public BBParameter<float> ClubTorque;
+        public BBParameter<Vector2> ClubXRange;
+        public BBParameter<Vector2> ClubYRange;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<Animator> Animator;
+        public BBParameter<float> SpeedMultiplier;
+        public BBParameter<float> ReverseSpeedMultiplier;
+        public BBParameter<HitBox> attackHitBox;
+
         /// <summary>
         /// Reads the giant rat tuning from the temple area settings and returns it.
         /// </summary>

@@ -1,9 +1,34 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class GuardianTotemInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<Vector2> CombatSpeedRange;
+        public BBParameter<float> IdleTime;
+        public BBParameter<float> MoveToPlayerTime;
+        public BBParameter<float> MoveAwayTime;
+        public BBParameter<float> GoBackInsideTime;
+        public BBParameter<float> AttackKnockbackDistance;
+        public BBParameter<float> AttackKnockbackTime;
+        public BBParameter<float> PlayerMinDistance;
+        public BBParameter<float> BeamPercentage;
+        public BBParameter<float> OrbPercentage;
+        public BBParameter<float> BeamCastTime;
+        public BBParameter<float> BeamCooldownTime;
+        public BBParameter<float> BeamDuration;
+        public BBParameter<DamageData> OrbDamage;
+        public BBParameter<float> OrbCastTime;
+        public BBParameter<float> OrbCooldownTime;
+        public BBParameter<float> OrbVelocity;
+        public BBParameter<float> ExplosionRadius;
+        public BBParameter<float> SpawnExplosionWaitTime;
+        public BBParameter<HitBox> BeamHitBox;
+
         /// <summary>
         /// Reads the guardian totem tuning from the temple area settings under the Hakkug entry and
         /// returns it.

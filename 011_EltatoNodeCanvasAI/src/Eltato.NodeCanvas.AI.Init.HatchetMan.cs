@@ -1,11 +1,16 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI.Init;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class HatchetManInit : BaseAxeEnemyInit
     {
+        public BBParameter<Vector2> idleJumpVelocityX;
+        public BBParameter<Vector2> idleJumpVelocityY;
+        public BBParameter<float> deathWaitTime;
+
         /// <summary>
         /// Uses the shared axe-enemy setup, then adds the idle jump and death values.
         /// </summary>

@@ -1,10 +1,16 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class SnakeInit : InitEnemy
     {
+        public BBParameter<float> attackCooldown;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<HitBox> attackHitBox;
+
         /// <summary>
         /// Reads the snake tuning from the temple area settings and returns it.
         /// </summary>

@@ -1,11 +1,49 @@
 using System.Collections.Generic;
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class SserthrisInit : InitEnemy
     {
+        public BBParameter<Vector2> averageDistance;
+        public BBParameter<float> healthPercentageSecondStage;
+        public BBParameter<float> distanceToAttack;
+        public BBParameter<List<float>> chancesStageA;
+        public BBParameter<List<float>> chancesStageB;
+        public BBParameter<float> dodgeChanceStageA;
+        public BBParameter<float> dodgeChanceStageB;
+        public BBParameter<float> moveBackChanceStageA;
+        public BBParameter<float> moveBackChanceStageB;
+        public BBParameter<float> idleTimeStageA;
+        public BBParameter<float> forwardSpeedStageA;
+        public BBParameter<float> backwardSpeedStageA;
+        public BBParameter<float> idleTimeStageB;
+        public BBParameter<float> forwardSpeedStageB;
+        public BBParameter<float> backwardSpeedStageB;
+        public BBParameter<float> dodgeMinDistanceFromPlayer;
+        public BBParameter<float> dodgeSpeed;
+        public BBParameter<float> dodgeDuration;
+        public BBParameter<float> delayAfterDodge;
+        public BBParameter<float> corneredDistance;
+        public BBParameter<float> delayAfterDash;
+        public BBParameter<float> dashSpeed;
+        public BBParameter<float> spitGravity;
+        public BBParameter<float> spitSpeed;
+        public BBParameter<Vector2> spitYRange;
+        public BBParameter<float> bladeSpeed;
+        public BBParameter<float> bladeWaitingTime;
+        public BBParameter<DamageData> spitDamage;
+        public BBParameter<TrailGenerator> trailGenerator;
+        public BBParameter<ColorLerp> colorLerp;
+        public BBParameter<HitBox> verticalHitBox;
+        public BBParameter<HitBox> horizontalHitBox;
+        public BBParameter<HitBox> tailHitBox;
+        public BBParameter<HitBox> bladeHitBox;
+
         /// <summary>
         /// Reads the Sserthris tuning from the temple area settings and returns it.
         /// </summary>

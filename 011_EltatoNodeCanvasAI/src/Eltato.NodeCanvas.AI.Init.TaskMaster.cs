@@ -1,9 +1,23 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class TaskMasterInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<Vector2> FollowSpeedRange;
+        public BBParameter<float> AttackDistance;
+        public BBParameter<float> RetreatTime;
+        public BBParameter<float> Cooldown;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<float> SpeedMultiplier;
+        public BBParameter<Animator> Animator;
+        public BBParameter<float> ReverseSpeedMultiplier;
+        public BBParameter<HitBox> AttackHitBox;
+
         /// <summary>
         /// Reads the task master tuning from the temple area settings and returns it.
         /// </summary>

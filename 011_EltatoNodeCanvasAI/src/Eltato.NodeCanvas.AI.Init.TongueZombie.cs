@@ -1,9 +1,18 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class TongueZombieInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<float> attackCooldown;
+        public BBParameter<DamageData> attackDamage;
+        public BBParameter<float> gruntWaitTime;
+        public BBParameter<HitBox> attackHitBox;
+
         /// <summary>
         /// Reads the tongue zombie tuning from the forest area settings and returns it.
         /// </summary>

@@ -1,10 +1,36 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class TribalGiantInit : InitEnemy
     {
+        public BBParameter<float> battleSpeedMultiplier;
+        public BBParameter<float> battleReverseSpeedMultiplier;
+        public BBParameter<float> idleTime;
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<Vector2> battleSpeedRange;
+        public BBParameter<float> xRetreatRangeDistance;
+        public BBParameter<float> yRetreatRangeDistance;
+        public BBParameter<float> skullAttackDistanceToAttack;
+        public BBParameter<float> timeBeforeSkullAttack;
+        public BBParameter<float> xDistanceToJump;
+        public BBParameter<float> yDistanceToJump;
+        public BBParameter<Vector2> jumpYSpeedRange;
+        public BBParameter<float> jumpXSpeed;
+        public BBParameter<DamageData> impactDamage;
+        public BBParameter<Vector2> skullVelocity;
+        public BBParameter<float> skullLifetime;
+        public BBParameter<float> skullTorque;
+        public BBParameter<Vector2> deathVelocity;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<Rigidbody2D> rigidbody2d;
+        public BBParameter<float> defaultSpeedMultiplier;
+        public BBParameter<Animator> animator;
+        public BBParameter<HitBox> skullHitBox;
+
         /// <summary>
         /// Reads the tribal giant tuning from the float-lands area settings and returns it for the
         /// enemy's own setup.
@@ -26,7 +52,7 @@ namespace Eltato.NodeCanvas.AI
             
             // Keeps the animator's current speed multiplier as the default, so the graph can
             // restore it after battle.
-            defaultSpeedMultiplier.value = animator.value.GetFloat(SpeedMultiplier);
+            defaultSpeedMultiplier.value = animator.value.GetFloat("SpeedMultiplier");
             battleSpeedMultiplier.value = settings.BattleAnimationSpeed;
             // The battle speed is negated so animations can play backwards at the same rate; for
             // example, a speed of 1.5 gives -1.5.

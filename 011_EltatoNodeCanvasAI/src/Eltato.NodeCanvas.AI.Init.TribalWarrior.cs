@@ -1,9 +1,24 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class TribalWarriorInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<float> Cooldown;
+        public BBParameter<float> IdleTime;
+        public BBParameter<float> PlayerMinDistance;
+        public BBParameter<int> MinSteps;
+        public BBParameter<int> MaxSteps;
+        public BBParameter<int> MinStepsBack;
+        public BBParameter<int> MaxStepsBack;
+        public BBParameter<float> HeadSpinTorque;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<HitBox> AttackHitBox;
+
         /// <summary>
         /// Reads the tribal warrior tuning from the float-lands area settings and returns it for
         /// the enemy's setup.

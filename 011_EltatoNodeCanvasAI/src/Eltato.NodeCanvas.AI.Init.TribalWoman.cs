@@ -1,10 +1,19 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI.Init;
+using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class TribalWomanInit : BaseAxeEnemyInit
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<Vector2> DeathJumpVelocityXRange;
+        public BBParameter<Vector2> DeathJumpVelocityYRange;
+        public BBParameter<float> TimeBeforeDespawn;
+        public BBParameter<TrailData> TrailData;
+
         /// <summary>
         /// Uses the shared axe-enemy setup, then the values that only this enemy type has.
         /// </summary>

@@ -1,9 +1,19 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class VomitZombieInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<float> gruntWaitTime;
+        public BBParameter<Vector2> vomitSpeedYLimitRange;
+        public BBParameter<Vector2> vomitSpeedXRange;
+        public BBParameter<float> vomitCooldown;
+        public BBParameter<DamageData> vomitDamage;
+
         /// <summary>
         /// Reads the vomit zombie tuning from the forest area settings and returns it.
         /// </summary>

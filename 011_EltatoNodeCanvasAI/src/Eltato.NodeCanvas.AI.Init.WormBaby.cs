@@ -1,10 +1,22 @@
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
     public partial class WormBabyInit : InitEnemy
     {
+        public BBParameter<float> immersedTime;
+        public BBParameter<float> gravity;
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<float> slopeRotationSpeed;
+        public BBParameter<Vector2> emergeOffsetXRange;
+        public BBParameter<Vector2> jumpVelocity;
+        public BBParameter<float> degreesOfJumpRotation;
+        public BBParameter<float> jumpingRotationSpeed;
+        public BBParameter<float> brakingDuration;
+        public BBParameter<float> timeToImmerse;
+
         /// <summary>
         /// Reads the worm baby tuning from the float-lands area settings and returns it.
         /// </summary>

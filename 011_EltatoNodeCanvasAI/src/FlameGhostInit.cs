@@ -1,11 +1,17 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class FlameGhostInit : BaseGhostInit
 	{
+		public BBParameter<float> fireballSpeed;
+		public BBParameter<float> castTime;
+		public BBParameter<float> fireballLifetime;
+		public BBParameter<DamageData> fireballDamageData;
+
 		/// <summary>
 		/// Loads the flame-ghost settings and returns them after setup.
 		/// </summary>

@@ -7,6 +7,10 @@ namespace Eltato.NodeCanvas.AI
 {
 	public partial class FrogInit : ActionTask
 	{
+		public BBParameter<float> jumpTime;
+		public BBParameter<Vector2> idleWaitRange;
+		public BBParameter<Vector2> jumpDistance;
+
 		/// <summary>
 		/// Sets the frog jump and idle values, then finishes with success straight away.
 		/// </summary>

@@ -1,5 +1,7 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +10,11 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class FrostGhostInit : BaseGhostInit
     {
+        public BBParameter<float> checkGroundDistance;
+        public BBParameter<float> castTime;
+        public BBParameter<float> iceSpikeLifetime;
+        public BBParameter<DamageData> iceDamageData;
+
         protected override EnemyData Init()
         {
             FrostGhostSettings settings = GameSettings.Areas.Cave.FrostGhost;

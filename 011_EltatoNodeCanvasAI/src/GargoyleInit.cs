@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -11,6 +14,34 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class GargoyleInit : InitEnemy
     {
+        public BBParameter<float> idleTime;
+        public BBParameter<float> clawMaxDistance;
+        public BBParameter<List<float>> airAttackChances;
+        public BBParameter<float> groundFireballChance;
+        public BBParameter<Vector2> horizontalMovementDistance;
+        public BBParameter<float> flightSpeed;
+        public BBParameter<float> descentSpeed;
+        public BBParameter<float> ascentSpeed;
+        public BBParameter<float> shortDivePreparationSpeed;
+        public BBParameter<float> delayBeforeShortDive;
+        public BBParameter<float> shortDiveSpeed;
+        public BBParameter<float> longDiveAscentSpeed;
+        public BBParameter<float> longDiveSpeed;
+        public BBParameter<float> delayBeforeLongDive;
+        public BBParameter<float> airFireballSpeed;
+        public BBParameter<float> airFireballOpeningAngle;
+        public BBParameter<float> groundFireballSpeed;
+        public BBParameter<float> groundFireballDelayToNext;
+        public BBParameter<int> groundFireballCount;
+        public BBParameter<float> deathDuration;
+        public BBParameter<Vector2> deathExplosionArea;
+        public BBParameter<float> deathFrequencyExplosion;
+        public BBParameter<DamageData> airFireballDamage;
+        public BBParameter<DamageData> groundFireballDamage;
+        public BBParameter<GargoyleType> gargoyleType;
+        public BBParameter<TrailGenerator> trailGenerator;
+        public BBParameter<HitBox> clawHitBox;
+
         protected override EnemyData Init()
         {
             // The variant picks City or Cathedral settings. Any other value throws

@@ -1,11 +1,33 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class GiantKnightInit : InitEnemy
 	{
+		public BBParameter<DamageData> AttackDamageData;
+		public BBParameter<float> MoveSpeed;
+		public BBParameter<float> MoveIdleTime;
+		public BBParameter<float> Cooldown;
+		public BBParameter<float> TimeBetweenSpawns;
+		public BBParameter<float> SpawnsDistance;
+		public BBParameter<float> CheckGroundDistance;
+		public BBParameter<int> WavesAmount;
+		public BBParameter<int> MinSteps;
+		public BBParameter<int> MaxSteps;
+		public BBParameter<int> MinStepsBack;
+		public BBParameter<int> MaxStepsBack;
+		public BBParameter<Vector2> ExplosionArea;
+		public BBParameter<float> DeathWaitTime;
+		public BBParameter<float> TimeBetweenExplosions;
+		public BBParameter<float> SwordLifetime;
+		public BBParameter<float> SwordTorque;
+		public BBParameter<Vector2> SwordXRange;
+		public BBParameter<Vector2> SwordYRange;
+		public BBParameter<HitBox> AttackHitBox;
+
 		/// <summary>
 		/// Loads the giant knight settings, applies them, and returns them as the enemy data.
 		/// </summary>

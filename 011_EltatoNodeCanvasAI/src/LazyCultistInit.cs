@@ -1,11 +1,21 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
 	public partial class LazyCultistInit : InitEnemy
 	{
+		public BBParameter<Vector2> PatrolSpeedRange;
+		public BBParameter<Vector2> FollowSpeedRange;
+		public BBParameter<float> RetreatDistance;
+		public BBParameter<float> PatrolIdleTime;
+		public BBParameter<float> PatrolWalkTime;
+		public BBParameter<float> AttackCooldown;
+		public BBParameter<float> UpdateFlipTime;
+		public BBParameter<HitBox> attackHitbox;
+
 		/// <summary>
 		/// Loads the lazy cultist settings, applies them, and returns them as the enemy data.
 		/// </summary>

@@ -1,5 +1,7 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +10,13 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class LordFrostGhostInit : BaseGhostInit
     {
+        public BBParameter<float> iceSpikeLifetime;
+        public BBParameter<float> timeBetweenCasts;
+        public BBParameter<DamageData> iceDamageData;
+        public BBParameter<float> checkGroundDistance;
+        public BBParameter<int> spikesAmount;
+        public BBParameter<float> spikesDistance;
+
         protected override EnemyData Init()
         {
             LordFrostGhostSettings settings = GameSettings.Areas.Cave.LordFrostGhost;

@@ -2,6 +2,8 @@ using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.Effects;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -10,6 +12,41 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class MeteorMageInit : InitEnemy
     {
+        public BBParameter<float> StartFollowDistance;
+        public BBParameter<float> ChaseRange;
+        public BBParameter<float> UpdateFlipTimer;
+        public BBParameter<DamageData> ShotAttackDamageData;
+        public BBParameter<DamageData> MeteorAttackDamageData;
+        public BBParameter<AnimationCurve> CurveX;
+        public BBParameter<AnimationCurve> CurveY;
+        public BBParameter<Vector2> AreaOffset;
+        public BBParameter<Vector2> MoveAreaSize;
+        public BBParameter<float> MoveTime;
+        public BBParameter<float> ShotCooldown;
+        public BBParameter<float> ShotDuration;
+        public BBParameter<float> ShotSpeed;
+        public BBParameter<float> ShotCastTime;
+        public BBParameter<AnimationCurve> KnockbackCurve;
+        public BBParameter<float> KnockbackDistance;
+        public BBParameter<float> KnockbackTime;
+        public BBParameter<AnimationCurve> ShotKnockbackCurve;
+        public BBParameter<float> ShotKnockbackDistance;
+        public BBParameter<float> ShotKnockbackTime;
+        public BBParameter<Vector2> MeteorSpawnDistance;
+        public BBParameter<Vector2> MeteorSpawnAreaSize;
+        public BBParameter<float> MeteorChance;
+        public BBParameter<float> MeteorSpeed;
+        public BBParameter<int> MeteorsAmount;
+        public BBParameter<float> MeteorCastTime;
+        public BBParameter<float> MeteorCooldown;
+        public BBParameter<float> TimeBetweenMeteors;
+        public BBParameter<float> ReturnSpeed;
+        public BBParameter<float> WaitTime;
+        public BBParameter<float> DeathSpeed;
+        public BBParameter<float> DeathGravity;
+        public BBParameter<float> DisappearTime;
+        public BBParameter<TrailGenerator> trailGenerator;
+
         /// <summary>
         /// Returns the same settings object so the shared enemy setup can read its common fields.
         /// </summary>

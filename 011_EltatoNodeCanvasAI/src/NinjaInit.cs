@@ -1,6 +1,9 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -9,6 +12,24 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class NinjaInit : InitEnemy
     {
+        public BBParameter<float> patrolTimeToTurn;
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<float> delayToDeathParticle;
+        public BBParameter<float> idleTime;
+        public BBParameter<float> chaseDistance;
+        public BBParameter<Vector2> dashSpeed;
+        public BBParameter<float> dashDuration;
+        public BBParameter<float> maxAttackDuration;
+        public BBParameter<float> distanceToStartAttack;
+        public BBParameter<float> distanceToExecuteAttack;
+        public BBParameter<float> dodgeChance;
+        public BBParameter<float> dodgeChangeAfterAttack;
+        public BBParameter<float> dodgeMinTargetDistance;
+        public BBParameter<Vector2> dodgeJumpDistance;
+        public BBParameter<float> dodgeJumpDuration;
+        public BBParameter<TrailGenerator> trailGenerator;
+        public BBParameter<HitBox> daggerHitBox;
+
         protected override EnemyData Init()
         {
             NinjaSettings settings = GameSettings.Areas.City.Ninja;

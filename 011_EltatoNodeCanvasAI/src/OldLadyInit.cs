@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +11,12 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class OldLadyInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<DamageData> fireDamageData;
+        public BBParameter<float> fireLifetime;
+        public BBParameter<float> spawnFireWaitTime;
+        public BBParameter<float> deathWaitTime;
+
         protected override EnemyData Init()
         {
             OldLadySettings settings = GameSettings.Areas.Cathedral.OldLady;

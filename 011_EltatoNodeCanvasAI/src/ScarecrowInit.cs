@@ -2,6 +2,7 @@ using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -10,6 +11,20 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class ScarecrowInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<Vector2> FollowSpeedRange;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<float> UpdateFollowDirection;
+        public BBParameter<float> RetreatTime;
+        public BBParameter<float> SpawnWaitTimeAfterSummon;
+        public BBParameter<float> WaitTimeBetweenSpawns;
+        public BBParameter<float> CooldownTime;
+        public BBParameter<DamageData> CrowDamageData;
+        public BBParameter<float> CrowLifetime;
+        public BBParameter<Vector2> CrowSpeedRange;
+        public BBParameter<float> SpeedMultiplier;
+        public BBParameter<Animator> AnimatorController;
+
         protected override EnemyData Init()
         {
             ScarecrowSettings settings = GameSettings.Areas.City.Scarecrow;

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -11,6 +14,41 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class ShaknaInit : InitEnemy
     {
+        public BBParameter<float> idleTime;
+        public BBParameter<float> healthPercentageSecondStage;
+        public BBParameter<float> gravity;
+        public BBParameter<List<float>> attackChances;
+        public BBParameter<float> walkSpeed;
+        public BBParameter<float> retreatTime;
+        public BBParameter<float> pawDistancToAttack;
+        public BBParameter<Vector2> diagonalJumpDistance;
+        public BBParameter<float> diagonalJumpXSpeed;
+        public BBParameter<Vector2> averageDistance;
+        public BBParameter<Vector2> webSpitSpeedYLimit;
+        public BBParameter<float> webSpitSpeedX;
+        public BBParameter<int> sheevaJumpsStageA;
+        public BBParameter<int> sheevaJumpsStageB;
+        public BBParameter<float> sheevaJumpDuration;
+        public BBParameter<AnimationCurve> sheevaJumpCurve;
+        public BBParameter<Vector2> sheevaTimeRangeAfterJump;
+        public BBParameter<Vector2> sheevaTimeRangeBeforeFall;
+        public BBParameter<float> sheevaFallDuration;
+        public BBParameter<AnimationCurve> sheevaFallCurve;
+        public BBParameter<float> shockWaveSpeed;
+        public BBParameter<float> shockWaveFrequency;
+        public BBParameter<DamageData> webSpitDamage;
+        public BBParameter<DamageData> shockWaveDamage;
+        public BBParameter<Vector2> explosionAreaSize;
+        public BBParameter<float> spawnExplosionTimer;
+        public BBParameter<float> deathDuration;
+        public BBParameter<Rigidbody2D> rigidbody2d;
+        public BBParameter<TrailGenerator> trailGenerator;
+        public BBParameter<ColorLerp> colorLerp;
+        public BBParameter<float> speedMultiplier;
+        public BBParameter<Animator> animator;
+        public BBParameter<float> reverseSpeedMultiplier;
+        public BBParameter<HitBox> pawAttackHitBox;
+
         protected override EnemyData Init()
         {
             ShaknaSettings settings = GameSettings.Areas.Cave.Shakna;
@@ -31,7 +69,7 @@ namespace Eltato.NodeCanvas.AI
             healthPercentageSecondStage.value = settings.HealthPercentageSecondStage;
             gravity.value = settings.Gravity;
             // Animator speed is read before reverse speed is derived from it, e.g. 1 gives -1.
-            speedMultiplier.value = animator.value.GetFloat(SpeedMultiplier);
+            speedMultiplier.value = animator.value.GetFloat("SpeedMultiplier");
             reverseSpeedMultiplier.value = speedMultiplier.value * -1f;
             // The chance order is fixed as paw, diagonal jump, web spit, Sheeva; the tree indexes
             // attacks by this position.

@@ -1,6 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -9,6 +11,16 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class ShieldManInit : InitEnemy
     {
+        public BBParameter<float> speed;
+        public BBParameter<float> slowdownAceleration;
+        public BBParameter<float> attachChance;
+        public BBParameter<float> timeBetweenAttacks;
+        public BBParameter<DamageData> fireballDamage;
+        public BBParameter<Vector2> fireBallVelocity;
+        public BBParameter<Vector2> shieldParticleVelocity;
+        public BBParameter<Vector2> wheelParticleVelocity;
+        public BBParameter<float> deathElementsLifetime;
+
         protected override EnemyData Init()
         {
             ShieldManSettings settings = GameSettings.Areas.City.ShieldMan;

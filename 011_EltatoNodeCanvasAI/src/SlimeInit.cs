@@ -1,5 +1,6 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +9,9 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SlimeInit : InitEnemy
     {
+        public BBParameter<float> moveSpeed;
+        public BBParameter<float> rotationSpeed;
+
         protected override EnemyData Init()
         {
             SlimeSettings settings = GameSettings.Areas.Cave.Slime;

@@ -1,5 +1,7 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +10,14 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SmallFishInit : InitEnemy
     {
+        public BBParameter<float> patrolSpeed;
+        public BBParameter<float> attackCooldown;
+        public BBParameter<Vector2> jumpSpeedRange;
+        public BBParameter<float> jumpGravity;
+        public BBParameter<float> fallGravity;
+        public BBParameter<float> maxFallVelocity;
+        public BBParameter<float> bouyanceGravity;
+
         protected override EnemyData Init()
         {
             SmallFishSettings settings = GameSettings.Areas.Cave.SmallFish;

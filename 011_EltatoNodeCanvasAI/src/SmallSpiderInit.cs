@@ -1,5 +1,6 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +9,8 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SmallSpiderInit : InitEnemy
     {
+        public BBParameter<float> speed;
+
         protected override EnemyData Init()
         {
             SmallSpiderSettings settings = GameSettings.Areas.Cave.SmallSpider;

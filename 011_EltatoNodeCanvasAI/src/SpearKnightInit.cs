@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +11,16 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SpearKnightInit : InitEnemy
     {
+        public BBParameter<Vector2> PatrolSpeedRange;
+        public BBParameter<float> HorCooldown;
+        public BBParameter<float> VerCooldown;
+        public BBParameter<float> IdleTime;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<int> MinSteps;
+        public BBParameter<int> MaxSteps;
+        public BBParameter<HitBox> VerticalAttackHitbox;
+        public BBParameter<HitBox> HorizontalAttackHitbox;
+
         public SpearKnightInit()
         {
             // These assign the variables themselves before any settings are read; Init later

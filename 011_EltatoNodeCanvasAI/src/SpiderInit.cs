@@ -1,5 +1,7 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +10,22 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SpiderInit : InitEnemy
     {
+        public BBParameter<float> flipToPlayerTimer;
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<Vector2> followSpeedRange;
+        public BBParameter<Vector2> retreatSpeedRange;
+        public BBParameter<Vector2> retreatCooldownRange;
+        public BBParameter<float> retreatMinDistance;
+        public BBParameter<float> retreatDuration;
+        public BBParameter<float> chaseRangeExtraDistance;
+        public BBParameter<Vector2> jumpCooldownRange;
+        public BBParameter<float> jumpMaxDistance;
+        public BBParameter<Rigidbody2D> rigidbody2d;
+        public BBParameter<float> animatorSpeedMultiplier;
+        public BBParameter<Animator> animator;
+        public BBParameter<float> chaseRange;
+        public BBParameter<CircleCollider2D> sightCircleCollider;
+
         protected override EnemyData Init()
         {
             SpiderSettings settings = GameSettings.Areas.Cave.Spider;

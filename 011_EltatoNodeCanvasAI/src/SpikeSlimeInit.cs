@@ -1,6 +1,7 @@
 using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -9,6 +10,9 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SpikeSlimeInit : SlimeInit
     {
+        public BBParameter<float> SpikeCooldown;
+        public BBParameter<HitBox> SpikesHitBox;
+
         protected override EnemyData Init()
         {
             SpikeSlimeSettings settings = GameSettings.Areas.Cathedral.SpikeSlime;

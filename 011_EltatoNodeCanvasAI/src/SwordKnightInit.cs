@@ -1,6 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -10,6 +12,23 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class SwordKnightInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<Vector2> alertSpeedRange;
+        public BBParameter<float> alertMoveTime;
+        public BBParameter<float> alertIdleTime;
+        public BBParameter<float> closeAttackDistance;
+        public BBParameter<float> closeAttackCooldown;
+        public BBParameter<DamageData> magicDamageData;
+        public BBParameter<float> magicAttackLifetime;
+        public BBParameter<float> magicAttackSpeed;
+        public BBParameter<float> magicAttackCooldown;
+        public BBParameter<float> magicAttackMinDistance;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<float> speedMultiplier;
+        public BBParameter<Animator> animator;
+        public BBParameter<float> reverseSpeedMultiplier;
+        public BBParameter<HitBox> closeAttackHitbox;
+
         protected override EnemyData Init()
         {
             SwordKnightSettings settings = GameSettings.Areas.Cathedral.SwordKnight;

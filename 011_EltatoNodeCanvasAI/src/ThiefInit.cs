@@ -1,5 +1,9 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI
 {
@@ -8,6 +12,19 @@ namespace Eltato.NodeCanvas.AI
     /// </summary>
     public class ThiefInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<DamageData> projectileDamage;
+        public BBParameter<Vector2> projectileSpeedRange;
+        public BBParameter<Vector2> attackCooldownRange;
+        public BBParameter<float> projectileDespawnTime;
+        public BBParameter<Vector2> waitTimeBeforeJumpRange;
+        public BBParameter<Vector2> jumpVelocityXRange;
+        public BBParameter<Vector2> jumpVelocityYRange;
+        public BBParameter<Vector2> deathJumpVelocityXRange;
+        public BBParameter<Vector2> deathJumpVelocityYRange;
+        public BBParameter<float> timeBeforeDespawn;
+        public BBParameter<TrailData> trailData;
+
         protected override EnemyData Init()
         {
             ThiefSettings settings = GameSettings.Areas.City.Thief;

@@ -3,6 +3,7 @@ using ParadoxNotion.Design;
 using UnityEngine;
 using Eltato.Data;
 using Eltato.SceneObjects;
+using HeaderAttribute = ParadoxNotion.Design.HeaderAttribute;
 
 namespace Eltato.NodeCanvas.SceneObjects
 {

@@ -31,6 +31,11 @@ namespace NodeCanvas.Framework
             }
         }
 
+        /// <summary>
+        /// True when no value was given or the value is null.
+        /// </summary>
+        public bool isNoneOrNull => !isDefined || content == null;
+
         public static implicit operator BBParameter<T>(T value) => new BBParameter<T>(value);
 
         public override string ToString() => isDefined ? content?.ToString() ?? "null" : "NONE";

@@ -19,6 +19,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+        private Dictionary<string, float> floats = new Dictionary<string, float>();
         private string currentState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -27,6 +28,10 @@ namespace UnityEngine
         public string CurrentState => currentState;
 
         public void Play(string stateName) => currentState = stateName;
+
+        /// <summary>A float parameter keeps what was set; one never set reads 0, as in Unity.</summary>
+        public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;
+        public void SetFloat(string name, float value) => floats[name] = value;
 
         /// <summary>The host gives a state its clip length, as the controller asset would.</summary>
         public void SetStateLength(string stateName, float length) => stateLengths[stateName] = length;

@@ -12,16 +12,25 @@ namespace UnityEngine
 
         /// <summary>No shape is simulated, so the closest point is the collider's own position.</summary>
         public Vector2 ClosestPoint(Vector2 position) => (Vector2)transform.position + offset;
+
+        /// <summary>The world box around the shape: a box's size or a circle's diameter, scaled.</summary>
+        public Bounds bounds => new Bounds((Vector2)transform.position + offset, Vector3.Scale(ShapeSize, transform.lossyScale));
+
+        private protected virtual Vector2 ShapeSize => Vector2.zero;
     }
 
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
+
+        private protected override Vector2 ShapeSize => size;
     }
 
     public class CircleCollider2D : Collider2D
     {
         public float radius { get; set; } = 0.5f;
+
+        private protected override Vector2 ShapeSize => new Vector2(radius * 2f, radius * 2f);
     }
 
     public class Collision2D

@@ -6,12 +6,34 @@ using ParadoxNotion;
 using ParadoxNotion.Design;
 using System.Collections.Generic;
 using UnityEngine;
+using Eltato.Audio;
 
 namespace Eltato.NodeCanvas.AI
 {
     [Category("Eltato/AI")]
     public partial class LordFrostGhostSpells : ActionTask
     {
+        public BBParameter<Vector2> playerCenterAtCast;
+        public BBParameter<List<Vector3>> leftSpawnPositions;
+        public BBParameter<List<bool>> leftSpikesChecker;
+        public BBParameter<List<Vector3>> rightSpawnPositions;
+        public BBParameter<List<bool>> rightSpikesChecker;
+        public BBParameter<float> checkGroundDistance;
+        public BBParameter<float> particlesLifetime;
+        public BBParameter<Transform> centerSpawnTransform;
+        public BBParameter<int> spikesAmount;
+        public BBParameter<float> timeBetweenCasts;
+        public BBParameter<float> spikesDistance;
+        public BBParameter<LayerMask> layerMask;
+        public BBParameter<ParticleVFX> particlesPrefab;
+        public BBParameter<SoundReference> soundData;
+
+        private Vector2 leftRaycastPosition;
+        private Vector2 rightRaycastPosition;
+        private int currentIndex;
+        private bool hasCenterSpawn;
+        private int centerTimerMod;
+
         protected override string info => "Spawn Lord Frost Ghost Spells";
 
         /// <summary>
@@ -47,13 +69,13 @@ namespace Eltato.NodeCanvas.AI
                 // offsets of ±1, ±3, ±5.
                 if (!hasCenterSpawn && currentIndex == 0)
                 {
-                    leftRaycastPosition.x -= sideSpikesDistance.value / 2;
-                    rightRaycastPosition.x += sideSpikesDistance.value / 2;
+                    leftRaycastPosition.x -= spikesDistance.value / 2;
+                    rightRaycastPosition.x += spikesDistance.value / 2;
                 }
                 else
                 {
-                    leftRaycastPosition.x -= sideSpikesDistance.value;
-                    rightRaycastPosition.x += sideSpikesDistance.value;
+                    leftRaycastPosition.x -= spikesDistance.value;
+                    rightRaycastPosition.x += spikesDistance.value;
                 }
 
                 RaycastSideSpell(leftRaycastPosition, leftSpawnPositions.value, leftSpikesChecker.value);

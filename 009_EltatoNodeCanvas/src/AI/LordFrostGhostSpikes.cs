@@ -12,6 +12,22 @@ namespace Eltato.NodeCanvas.AI
     [Category("Eltato/AI")]
     public partial class LordFrostGhostSpikes : ActionTask
     {
+        public BBParameter<List<Vector3>> leftSpawnPositions;
+        public BBParameter<List<bool>> leftSpikesChecker;
+        public BBParameter<List<Vector3>> rightSpawnPositions;
+        public BBParameter<List<bool>> rightSpikesChecker;
+        public BBParameter<float> iceSpikeLifetime;
+        public BBParameter<int> spikesAmount;
+        public BBParameter<Transform> centerSpawnTransform;
+        public BBParameter<HitBox> spikePrefab;
+        public BBParameter<float> timeBetweenCasts;
+        public BBParameter<DamageData> iceDamageData;
+
+        private int currentIndex;
+        private bool hasCenterSpawn;
+        private int centerTimerMod;
+        private int sideSpikesCouples;
+
         protected override string info => "Spawn Lord Frost Ghost Spikes";
 
         protected override void OnExecute()
@@ -24,9 +40,9 @@ namespace Eltato.NodeCanvas.AI
             centerTimerMod = hasCenterSpawn ? 1 : 0;
 
             // Reuses the centre transform stored by the spells task.
-            if (hasCenterSpawn && centerSpikeTransform != null)
+            if (hasCenterSpawn && centerSpawnTransform.value != null)
             {
-                HitBox spikeSpawn = ObjectPool.SpawnPooledObject(spikePrefab.value, centerSpikeTransform.value.position);
+                HitBox spikeSpawn = ObjectPool.SpawnPooledObject(spikePrefab.value, centerSpawnTransform.value.position);
                 SetSpike(spikeSpawn);
             }
         }
@@ -41,8 +57,8 @@ namespace Eltato.NodeCanvas.AI
             // intervals after its marker appeared.
             if (elapsedTime > (currentIndex + centerTimerMod) * timeBetweenCasts.value)
             {
-                CheckListValue(leftSpikes.value, leftSpikesChecker.value, currentIndex);
-                CheckListValue(rightSpikes.value, rightSpikesChecker.value, currentIndex);
+                CheckListValue(leftSpawnPositions.value, leftSpikesChecker.value, currentIndex);
+                CheckListValue(rightSpawnPositions.value, rightSpikesChecker.value, currentIndex);
                 currentIndex++;
             }
         }
@@ -60,7 +76,7 @@ namespace Eltato.NodeCanvas.AI
 
         void SetSpike(HitBox spikeSpawn)
         {
-            spikeSpawn.SetDamage(damage.value);
+            spikeSpawn.SetDamage(iceDamageData.value);
             // Assumes the spike prefab carries a LifetimeEvent; without one this lookup returns
             // null and the next line throws.
             Lifetime lifetime = spikeSpawn.GetComponent<LifetimeEvent>();

@@ -8,6 +8,14 @@ namespace Eltato.NodeCanvas.AI
     [Category("Eltato/AI")]
     public partial class SetupManaDrain : ActionTask<ManaDrain>
     {
+        public BBParameter<Transform> owner;
+        public BBParameter<Vector2> orbManaPercentAmount;
+        public BBParameter<float> spawnOrbsTime;
+        public BBParameter<float> orbSpeed;
+        public BBParameter<float> orbRotationSpeed;
+        public BBParameter<float> orbDisappearDistance;
+        public BBParameter<float> duration;
+
         /// <summary>
         /// Copies every setting onto the ManaDrain in one frame and finishes at once.
         /// </summary>

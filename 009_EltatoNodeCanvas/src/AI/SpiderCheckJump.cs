@@ -7,6 +7,12 @@ namespace Eltato.NodeCanvas.AI
     [Category("Eltato/AI")]
     public partial class SpiderCheckJump : ConditionTask<Transform>
     {
+        public BBParameter<float> distance;
+        public BBParameter<Vector2> returnedPosition;
+        public BBParameter<Collider2D> collider;
+        public BBParameter<bool> isOnCeiling;
+        public BBParameter<LayerMask> layerMask;
+
         /// <summary>
         /// Succeeds only when rays from the centre and both horizontal edges of the collider all
         /// hit a surface at the same height within 0.01. This stops a jump onto a ledge edge or a

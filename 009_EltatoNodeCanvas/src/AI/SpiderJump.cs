@@ -7,6 +7,18 @@ namespace Eltato.NodeCanvas.AI
     [Category("Eltato/AI")]
     public partial class SpiderJump : ActionTask
     {
+        public BBParameter<bool> executingJump;
+        public BBParameter<bool> isOnCeiling;
+        public BBParameter<Animator> animator;
+        public BBParameter<string> jumpAnimation;
+        public BBParameter<Vector2> jumpPosition;
+        public BBParameter<Collider2D> bodyCollider;
+        public BBParameter<Rigidbody2D> rb;
+        public BBParameter<string> fallAnimation;
+
+        private float time;
+        public float spinTimePercent;
+
         protected override void OnExecute()
         {
             executingJump.value = true;

@@ -9,6 +9,21 @@ namespace Eltato.NodeCanvas.Instantiate
     [Category("Eltato/Instantiate")]
     public partial class GiantKnightSpawnExplosions : ActionTask
     {
+        public BBParameter<Vector2> raycastDirection;
+        public BBParameter<float> checkGroundDistance;
+        public BBParameter<LayerMask> layers;
+        public BBParameter<float> timeBetweenSpawns;
+        public BBParameter<Vector2> raycastOrigin;
+        public BBParameter<int> amount;
+        public BBParameter<HitBox> prefab;
+        public BBParameter<DamageData> damage;
+        public BBParameter<Vector2> attackDirection;
+        public BBParameter<float> spawnsDistance;
+
+        private float timer;
+        private int currentAmount;
+        private Vector2 currentRaycastOrigin;
+
         protected override void OnExecute()
         {
             // Starting the timer at the interval makes the first explosion spawn on the next

@@ -10,6 +10,19 @@ namespace Eltato.NodeCanvas.Specials
     [Category("Eltato/Specials")]
     public partial class AmonExplosivePunch : ActionTask<Transform>
     {
+        public BBParameter<float> preparationTime;
+        public BBParameter<float> duration;
+        public BBParameter<float> delay;
+        public BBParameter<float> distance;
+        public BBParameter<float> spacing;
+        public BBParameter<ParticleVFX> punchParticle;
+        public BBParameter<int> count;
+        public BBParameter<Lifetime> explosivePillar;
+        public BBParameter<DamageData> damage;
+
+        private bool preparation;
+        private int spawned;
+
         protected override string info => "Amon Explosive Punch";
 
         protected override void OnExecute()

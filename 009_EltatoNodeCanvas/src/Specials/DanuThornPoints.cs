@@ -8,6 +8,18 @@ namespace Eltato.NodeCanvas.Specials
     [Category("Eltato/Specials")]
     public partial class DanuThornPoints : ActionTask
     {
+        public BBParameter<float> thornsVerticalSpacing;
+        public BBParameter<int> thornsVerticalPoints;
+        public BBParameter<List<Vector3>> verticalPositions;
+        public BBParameter<List<Quaternion>> verticalRotations;
+        public BBParameter<float> thornsHorizontalSpacing;
+        public BBParameter<int> thornsHorizontalPoints;
+        public BBParameter<List<Vector3>> horizontalPositions;
+        public BBParameter<Transform> thornVerticalReference;
+        public BBParameter<int> thornsVerticalCount;
+        public BBParameter<Transform> thornHorizontalReference;
+        public BBParameter<int> thornsHorizontalCount;
+
         protected override void OnExecute()
         {
             Vertical();

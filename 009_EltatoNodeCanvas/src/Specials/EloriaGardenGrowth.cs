@@ -10,6 +10,13 @@ namespace Eltato.NodeCanvas.Specials
     [Category("Eltato/Specials")]
     public partial class EloriaGardenGrowth : ActionTask<Transform>
     {
+        public BBParameter<float> spacing;
+        public BBParameter<List<Vector2>> returnedPoints;
+        public BBParameter<float> distance;
+        public BBParameter<Vector2> rightLimit;
+        public BBParameter<Vector2> leftLimit;
+        public BBParameter<int> safePoints;
+
         protected override void OnExecute()
         {
             List<Vector2> allPoints = new List<Vector2>();

@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -8,6 +11,17 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class BigEyeInit : InitEnemy
     {
+        public BBParameter<float> moveSpeed;
+        public BBParameter<float> sleepCooldown;
+        public BBParameter<float> tentacleRotationSpeed;
+        public BBParameter<Vector2> randomMovementOffset;
+        public BBParameter<Vector2> randomMovementRange;
+        public BBParameter<float> DeathGravityScale;
+        public BBParameter<float> DeathDistanceToDisappear;
+        public BBParameter<float> SpawnExplosionWaitTime;
+        public BBParameter<float> ExplosionRadius;
+        public BBParameter<HitBox> handAttackHitBox;
+
         protected override EnemyData Init()
         {
             BigEyeSettings settings = GameSettings.Areas.Forest.BigEye;

@@ -1,5 +1,8 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -8,6 +11,24 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class BirdInit : InitEnemy
     {
+        public BBParameter<float> StartFollowDistance;
+        public BBParameter<float> CooldownTime;
+        public BBParameter<AnimationCurve> PatrolCurve;
+        public BBParameter<float> MoveTime;
+        public BBParameter<float> PatrolRadius;
+        public BBParameter<float> IdleTime;
+        public BBParameter<Vector2> FollowSpeedRange;
+        public BBParameter<float> AverageBirdHeight;
+        public BBParameter<float> AverageBirdXDistance;
+        public BBParameter<float> RandomPositionRadius;
+        public BBParameter<float> ScreamParticlesDuration;
+        public BBParameter<float> AttackSpeed;
+        public BBParameter<float> AttackDistance;
+        public BBParameter<float> FallGravity;
+        public BBParameter<float> DisappearTime;
+        public BBParameter<float> StopFollowDistance;
+        public BBParameter<TrailGenerator> trailGenerator;
+
         protected override EnemyData Init()
         {
             BirdSettings settings = GameSettings.Areas.FloatLands.Bird;

@@ -1,9 +1,21 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public abstract partial class BaseAxeEnemyInit : InitEnemy
     {
+        public BBParameter<DamageData> projectileDamage;
+        public BBParameter<Vector2> attackCooldownRange;
+        public BBParameter<float> projectileDespawnTime;
+        public BBParameter<float> hatchetSpeedX;
+        public BBParameter<Vector2> hatchetSpeedYLimit;
+        public BBParameter<Vector2> waitTimeBeforeJumpRange;
+        public BBParameter<Vector2> jumpVelocityXRange;
+        public BBParameter<Vector2> jumpVelocityYRange;
+
         /// <summary>
         /// Fills the variables shared by axe-throwing enemies; subclasses call this before their
         /// own values.

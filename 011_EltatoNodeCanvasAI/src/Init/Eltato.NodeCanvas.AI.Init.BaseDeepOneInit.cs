@@ -1,9 +1,22 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public abstract partial class BaseDeepOneInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<Vector2> followSpeedRange;
+        public BBParameter<float> stopFollowDistance;
+        public BBParameter<float> headSpinTorque;
+        public BBParameter<Vector2> headVelocity;
+        public BBParameter<Vector2> bodyVelocity;
+        public BBParameter<float> timeUntilDisappear;
+        public BBParameter<DamageData> attackDamage;
+        public BBParameter<HitBox> attackHitBox;
+
         /// <summary>
         /// Fills the variables shared by deep-one enemies; subclasses call this before their own
         /// values.

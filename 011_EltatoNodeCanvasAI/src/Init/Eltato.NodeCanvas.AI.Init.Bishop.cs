@@ -1,10 +1,39 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public partial class BishopInit : InitEnemy
     {
+        public BBParameter<float> startFollowDistance;
+        public BBParameter<float> chaseRangeDistance;
+        public BBParameter<float> FleeChance;
+        public BBParameter<float> StayIdleChance;
+        public BBParameter<float> CloseAttackChance;
+        public BBParameter<float> ThrowAttackChance;
+        public BBParameter<Vector2> MoveAreaSize;
+        public BBParameter<Vector2> AreaOffset;
+        public BBParameter<float> MoveTime;
+        public BBParameter<AnimationCurve> CurveX;
+        public BBParameter<AnimationCurve> CurveY;
+        public BBParameter<float> CloseAttackCooldown;
+        public BBParameter<float> DistanceFromPlayer;
+        public BBParameter<float> CloseAttackAfterMoveTime;
+        public BBParameter<AnimationCurve> CloseAttackCurve;
+        public BBParameter<float> CloseAttackMoveDistance;
+        public BBParameter<float> CloseAttackTime;
+        public BBParameter<float> ThrowAttackCooldown;
+        public BBParameter<float> NewPositionAngle;
+        public BBParameter<float> NewPositionDistance;
+        public BBParameter<float> ScytheSpeed;
+        public BBParameter<HitBox> closeAttackHitBox;
+        public BBParameter<HitBox> scytheHitBox;
+        public BBParameter<TrailGenerator> bodyTrailGenerator;
+        public BBParameter<TrailGenerator> scytheTrailGenerator;
+
         /// <summary>
         /// Reads the bishop tuning from the cathedral area settings and returns it.
         /// </summary>

@@ -1,9 +1,32 @@
 using Eltato.Data;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public partial class DiscKnightInit : InitEnemy
     {
+        public BBParameter<Vector2> patrolSpeedRange;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<Vector2> alertSpeedRange;
+        public BBParameter<float> alertMoveTime;
+        public BBParameter<float> alertIdleTime;
+        public BBParameter<float> attackDistance;
+        public BBParameter<float> attackCooldown;
+        public BBParameter<AnimationCurve> discCurve;
+        public BBParameter<float> discDistance;
+        public BBParameter<float> maxAngle;
+        public BBParameter<float> minAngle;
+        public BBParameter<float> discMovementTime;
+        public BBParameter<float> discIdleTime;
+        public BBParameter<float> speedMultiplier;
+        public BBParameter<Animator> animator;
+        public BBParameter<float> reverseSpeedMultiplier;
+        public BBParameter<HitBox> discHitbox;
+        public BBParameter<TrailGenerator> trailGenerator;
+
         /// <summary>
         /// Reads the disc knight tuning from the cathedral area settings and returns it.
         /// </summary>

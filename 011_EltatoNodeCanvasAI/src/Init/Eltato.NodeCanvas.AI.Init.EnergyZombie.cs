@@ -1,10 +1,26 @@
 using Eltato.Data;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public partial class EnergyZombieInit : InitEnemy
     {
+        public BBParameter<float> PatrolSpeed;
+        public BBParameter<float> GruntWaitTime;
+        public BBParameter<float> IdleTime;
+        public BBParameter<int> MinSteps;
+        public BBParameter<float> MaxSteps;
+        public BBParameter<float> SpawnOrbsTime;
+        public BBParameter<Vector2> OrbManaPercentAmount;
+        public BBParameter<float> OrbSpeed;
+        public BBParameter<float> OrbRotationSpeed;
+        public BBParameter<float> OrbDisappearDistance;
+        public BBParameter<float> DeathChargeTime;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<HitBox> explosionHitBox;
+
         /// <summary>
         /// Reads the energy zombie tuning from the Eltato area settings and returns it.
         /// </summary>

@@ -1,9 +1,19 @@
 using Eltato.Data;
+using Eltato.AI;
+using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
     public partial class SeaSerpentInit : InitEnemy
     {
+        public BBParameter<float> speed;
+        public BBParameter<float> deathTimeBetweenParts;
+        public BBParameter<Vector2> newPositionRectSize;
+        public BBParameter<Vector2> growlTimeRange;
+        public BBParameter<float> returnNextPositionWaitTime;
+        public BBParameter<SnakeBodyMover> snakeBodyMover;
+
         /// <summary>
         /// Reads the sea serpent tuning from the cave area settings and returns it.
         /// </summary>

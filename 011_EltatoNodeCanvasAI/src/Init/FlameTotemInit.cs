@@ -12,6 +12,11 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class FlameTotemInit : InitEnemy
     {
+        public BBParameter<float> attackCooldown;
+        public BBParameter<DamageData> attackDamage;
+        public BBParameter<Rigidbody2D> rigidbody2d;
+        public BBParameter<HitBox> attackHitBox;
+
         protected override EnemyData Init()
         {
             FlameTotemSettings settings = GameSettings.Areas.Forest.FlameTotem;

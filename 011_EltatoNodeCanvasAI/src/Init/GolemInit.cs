@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using Eltato.Effects;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -11,6 +14,55 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class GolemInit : InitEnemy
     {
+        public BBParameter<float> healthPercentageSecondStage;
+        public BBParameter<float> skipBeamChanceStageA;
+        public BBParameter<float> skipBeamChanceStageB;
+        public BBParameter<List<float>> attackChancesStageA;
+        public BBParameter<List<float>> attackChancesStageB;
+        public BBParameter<List<Transform>> armsStageA;
+        public BBParameter<List<Transform>> armsStageB;
+        public BBParameter<float> idleTimeStageA;
+        public BBParameter<float> idleTimeStageB;
+        public BBParameter<float> moveSpeedStageA;
+        public BBParameter<float> moveSpeedStageB;
+        public BBParameter<float> stonesAngleReference;
+        public BBParameter<float> stonesLapDuration;
+        public BBParameter<float> stonesRadiusDistance;
+        public BBParameter<float> stonesScreamingTime;
+        public BBParameter<float> punchDelayToAttack;
+        public BBParameter<float> punchBackwardDistance;
+        public BBParameter<float> punchBackwardSpeed;
+        public BBParameter<float> punchDelayAfterAttack;
+        public BBParameter<float> punchDelayBeforeAttack;
+        public BBParameter<float> punchForwardSpeed;
+        public BBParameter<float> punchDelayToMove;
+        public BBParameter<int> fireballCount;
+        public BBParameter<float> flamethrowerOpeningAngle;
+        public BBParameter<float> fireballSpawnFrequency;
+        public BBParameter<float> fireballSpeed;
+        public BBParameter<float> stakesHorizontalSpeed;
+        public BBParameter<float> stakesDistanceToAttack;
+        public BBParameter<float> stakesAscentSpeed;
+        public BBParameter<float> stakesDescentSpeed;
+        public BBParameter<float> stakesCooldown;
+        public BBParameter<float> stakesDuration;
+        public BBParameter<float> mouthBeamDescentSpeed;
+        public BBParameter<float> mouthBeamDelayBeforeAttack;
+        public BBParameter<float> mouthBeamDuration;
+        public BBParameter<float> mouthBeamDelayAfterAttack;
+        public BBParameter<float> deathGravity;
+        public BBParameter<Vector2> deathExplosionArea;
+        public BBParameter<float> deathFrequencyExplosion;
+        public BBParameter<float> deathDuration;
+        public BBParameter<DamageData> stonesDamage;
+        public BBParameter<DamageData> punchDamage;
+        public BBParameter<DamageData> flamesDamage;
+        public BBParameter<DamageData> stakeDamage;
+        public BBParameter<ColorLerp> colorLerp;
+        public BBParameter<TrailGenerator> trailGenerator;
+        public BBParameter<List<Transform>> arms;
+        public BBParameter<HitBox> mouthBeam;
+
         protected override EnemyData Init()
         {
             GolemSettings settings = GameSettings.Areas.Forest.Golem;

@@ -1,5 +1,6 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -8,6 +9,10 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class InsectHiveInit : InitEnemy
     {
+        public BBParameter<float> enemyVision;
+        public BBParameter<int> maxEnemiesAmount;
+        public BBParameter<float> spawnCooldown;
+
         protected override EnemyData Init()
         {
             InsectHiveSettings settings = GameSettings.Areas.Forest.InsectHive;

@@ -4,6 +4,7 @@ using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using NodeCanvas.Framework;
+using UnityEngine;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -13,6 +14,21 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class KrakenInit : InitEnemy
     {
+        public BBParameter<Vector2> WaitTimeBeforeJumpRange;
+        public BBParameter<Vector2> IdleJumpVelocityXRange;
+        public BBParameter<Vector2> IdleJumpVelocityYRange;
+        public BBParameter<Vector2> FollowJumpCooldownRange;
+        public BBParameter<Vector2> ClawCooldownRange;
+        public BBParameter<Vector2> BeamCooldownRange;
+        public BBParameter<float> ClawMaxDistance;
+        public BBParameter<float> InitBeamAngle;
+        public BBParameter<float> BeamRotationSpeed;
+        public BBParameter<float> ExplosionRadius;
+        public BBParameter<float> ExplosionSpawnTime;
+        public BBParameter<float> DeathWaitTime;
+        public BBParameter<HitBox> ClawHitBox;
+        public BBParameter<HitBox> BeamHitBox;
+
         /// <summary>
         /// Returns the same settings object it used, so the shared enemy setup sees the values
         /// these variables were filled from.

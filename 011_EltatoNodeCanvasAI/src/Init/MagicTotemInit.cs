@@ -12,6 +12,11 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class MagicTotemInit : InitEnemy
     {
+        public BBParameter<float> attackCooldown;
+        public BBParameter<float> attackVelocity;
+        public BBParameter<DamageData> attackDamage;
+        public BBParameter<Rigidbody2D> rigidbody2d;
+
         protected override EnemyData Init()
         {
             MagicTotemSettings settings = GameSettings.Areas.Forest.MagicTotem;

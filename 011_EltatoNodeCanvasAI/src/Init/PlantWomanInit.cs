@@ -1,6 +1,9 @@
 using Eltato.Data;
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
+using Eltato.BattleSystem;
+using NodeCanvas.Framework;
+using System.Collections.Generic;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -9,6 +12,21 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class PlantWomanInit : InitEnemy
     {
+        public BBParameter<float> rootParticlesPreDelay;
+        public BBParameter<float> rootAttackCooldown;
+        public BBParameter<float> delayBeginRootAttack;
+        public BBParameter<float> delayBetweenRoots;
+        public BBParameter<DamageData> rootDamage;
+        public BBParameter<float> spitAttackCooldown;
+        public BBParameter<float> spitAttackDistance;
+        public BBParameter<float> spitSeedX;
+        public BBParameter<Vector2> spitSeedYLimit;
+        public BBParameter<DamageData> spitDamage;
+        public BBParameter<float> deathWaitTime;
+        public BBParameter<HitBox[]> rootHitBoxList;
+        public BBParameter<Animator> lastRoot;
+        public BBParameter<List<Animator>> rootAnimatorList;
+
         protected override EnemyData Init()
         {
             PlantWomanSettings settings = GameSettings.Areas.Forest.PlantWoman;

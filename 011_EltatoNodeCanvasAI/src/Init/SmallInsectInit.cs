@@ -1,6 +1,7 @@
 using Eltato.NodeCanvas.AI;
 using UnityEngine;
 using Eltato.Data;
+using NodeCanvas.Framework;
 
 namespace Eltato.NodeCanvas.AI.Init
 {
@@ -9,6 +10,22 @@ namespace Eltato.NodeCanvas.AI.Init
     /// </summary>
     public class SmallInsectInit : InitEnemy
     {
+        public BBParameter<float> startFollowDistance;
+        public BBParameter<float> chaseRangeExtraDistance;
+        public BBParameter<float> collisionDistance;
+        public BBParameter<float> PatrolAreaRadius;
+        public BBParameter<float> ReturnToOriginSpeed;
+        public BBParameter<float> patrolWaitTime;
+        public BBParameter<float> patrolMoveTime;
+        public BBParameter<float> closeToPlayerMoveTime;
+        public BBParameter<float> farFromPlayerMoveTime;
+        public BBParameter<Vector2> areaOffset;
+        public BBParameter<Vector2> moveArea;
+        public BBParameter<Vector2> escapeAreaOffset;
+        public BBParameter<Vector2> escapeMoveAreaSize;
+        public BBParameter<AnimationCurve> curveX;
+        public BBParameter<AnimationCurve> curveY;
+
         protected override EnemyData Init()
         {
             SmallInsectSettings settings = GameSettings.Areas.Forest.SmallInsect;

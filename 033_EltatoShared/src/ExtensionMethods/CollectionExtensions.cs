@@ -20,7 +20,7 @@ namespace Eltato.Shared.ExtensionMethods
         /// <summary>
         /// A new list with the elements in random order (Fisher-Yates); the source is unchanged.
         /// </summary>
-        public static List<T> Shuffle<T>(this IEnumerable<T> source)
+        public static List<T> Shuffle<T>(this IList<T> source)
         {
             var list = source.ToList();
             for (var i = list.Count - 1; i > 0; i--)

@@ -52,5 +52,14 @@ namespace Eltato.Shared.ExtensionMethods
             if (string.IsNullOrEmpty(value) || string.IsNullOrEmpty(section)) return value;
             return value.Replace(section, string.Empty);
         }
+
+        /// <summary>
+        /// The string cut to its first maxCharacters characters, for short labels.
+        /// </summary>
+        public static string LimitMaxCharacters(this string value, int maxCharacters)
+        {
+            if (value == null || value.Length <= maxCharacters) return value;
+            return value.Substring(0, maxCharacters);
+        }
     }
 }

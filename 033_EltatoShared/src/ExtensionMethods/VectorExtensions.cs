@@ -22,5 +22,13 @@ namespace Eltato.Shared.ExtensionMethods
         {
             return Random.Range(range.x, range.y + 1);
         }
+
+        /// <summary>
+        /// The value in both x and y, so a single delay can be taken off a range.
+        /// </summary>
+        public static Vector2 ToVector(this float value)
+        {
+            return new Vector2(value, value);
+        }
     }
 }
