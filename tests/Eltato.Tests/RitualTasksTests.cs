@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using Eltato.AI;
+using Eltato.Data;
+using Eltato.NodeCanvas.Rituals;
+using Eltato.NodeCanvas.Rituals.Arena;
+using NodeCanvas.Framework;
+using UnityEngine;
+using Xunit;
+
+namespace Eltato.Tests
+{
+    /// <summary>
+    /// The ritual and arena graph tasks of 016, with the settings from Assets.
+    /// </summary>
+    public class RitualTasksTests : EngineTest
+    {
+        [Fact]
+        public void RitualAndArenaInitsCopyTheirSettings()
+        {
+            var wheel = new WheelRitualInit();
+            var cave = new CaveRitualInit();
+            var gargoyles = new TripleGargoyleInit();
+            var price = new GetArenaPrice();
+
+            foreach (var task in new ActionTask[] { wheel, cave, gargoyles, price })
+                Assert.Equal(Status.Success, task.Execute(null, null));
+
+            var settings = GameSettings.Areas.Forest.WheelRitual;
+            Assert.Equal(settings.MaximumVelocity, wheel.maximumVelocityOut.value);
+            Assert.Same(settings.Penalties, wheel.penalties.value);
+            Assert.Equal(10f, cave.damagePercentage.value);
+            Assert.Equal(3f, gargoyles.triggerTime.value);
+            Assert.Equal(100, price.arenaPrice.value);
+        }
+
+        [Fact]
+        public void WheelSpinStepsTheAngleTurnsTheWheelAndReadsItsSection()
+        {
+            var step = new CalculateSmoothAngle
+            {
+                currentVelocity = 0f, targetVelocity = 100f, smoothness = 5f, angleOut = 99.8f,
+                rotationDirection = CalculateSmoothAngle.RotationDirection.AntiClockwise,
+            };
+            var wheel = new GameObject("Wheel").transform;
+            var turn = new SetRotationAngle { axis = Vector3.forward };
+            var section = new GetWheelIndexByAngle();
+
+            step.Execute(null, null);
+            turn.angle = step.angleOut.value;
+            turn.Execute(wheel, null);
+            section.inAngle = step.angleOut.value;
+            section.Execute(null, null);
+
+            Assert.Equal(10f, step.currentVelocity.value, 3);
+            Assert.Equal(100f, step.angleOut.value, 3);
+            Assert.Equal(100f, wheel.eulerAngles.z, 3);
+            Assert.Equal(2, section.outIndex.value);
+            foreach (var (angle, index) in new[] { (400f, 7), (-10f, 0) })
+            {
+                section.inAngle = angle;
+                section.Execute(null, null);
+                Assert.Equal(index, section.outIndex.value);
+            }
+        }
+
+        [Fact]
+        public void PenaltyUnpacksTheIndexedOneAndFailsOutsideTheList()
+        {
+            var penalties = new List<Penalty> { new Penalty { penaltyType = Penalty.PenaltyType.ManaRemoval, manaPercentage = 30f } };
+            var task = new ProcessPenalty { penalties = penalties, index = 0 };
+
+            Assert.Equal(Status.Success, task.Execute(null, null));
+            Assert.Equal(Penalty.PenaltyType.ManaRemoval, task.penaltyType.value);
+            Assert.Equal(30f, task.manaToRemove.value);
+
+            var outside = new ProcessPenalty { penalties = penalties, index = 1, manaToRemove = 5f };
+            Assert.Equal(Status.Failure, outside.Execute(null, null));
+            Assert.Equal(5f, outside.manaToRemove.value);
+        }
+
+        [Fact]
+        public void ArenaWaveSpawnsAPuppetAtEachPointWithAnEnemy()
+        {
+            var prefab = new GameObject("Puppet");
+            prefab.SetActive(false);
+            var puppet = prefab.AddComponent<ArenaPuppet>().Set("animator", prefab.AddComponent<Animator>());
+            var enemy = ScriptableObject.CreateInstance<ArenaEnemy>();
+            var arena = GameSettings.Areas.FloatLands.Arena;
+            var waves = arena.EnemyWave;
+            arena.EnemyWave = new[] { new ArenaWave(), new ArenaWave { EnemyLeftA = enemy, EnemyUpB = enemy } };
+            try
+            {
+                var left = new GameObject("LeftA").transform;
+                var up = new GameObject("UpB") { transform = { position = new Vector3(0, 4) } }.transform;
+                var task = new GetArenaPuppets
+                {
+                    waveIndex = 1, arenaPuppetPrefab = puppet, pointLeftA = left, pointUpB = up,
+                    puppets = new List<Animator> { null },
+                };
+
+                task.Execute(null, null);
+
+                Assert.Equal(2, task.puppets.value.Count);
+                Assert.Same(left, task.puppets.value[0].transform.parent);
+                Assert.Equal(new Vector3(0, 4), task.puppets.value[1].transform.position);
+            }
+            finally
+            {
+                arena.EnemyWave = waves;
+            }
+        }
+    }
+}
