@@ -16,8 +16,9 @@ namespace Eltato.NodeCanvas.AI
         public BBParameter<Rigidbody2D> rb;
         public BBParameter<string> fallAnimation;
 
-        private float time;
         public float spinTimePercent;
+
+        private float time;
 
         protected override void OnExecute()
         {
