@@ -35,6 +35,10 @@ namespace Eltato.Data
         [SerializeField] private float groundDashDuration = 0.25f;
         [SerializeField] private float airDashVelocity = 12f;
         [SerializeField] private float airDashDuration = 0.2f;
+        /// <summary>
+        /// The hop back of a dodge: x away from the facing, y up.
+        /// </summary>
+        [SerializeField] private Vector2 dodgeVelocity = new Vector2(6f, 6f);
 
         [Header("Strong Shoot")]
         [SerializeField] private float strongShootJumpVelocity = 8f;
@@ -88,6 +92,7 @@ namespace Eltato.Data
         public float GroundDashDuration => groundDashDuration;
         public float AirDashVelocity => airDashVelocity;
         public float AirDashDuration => airDashDuration;
+        public Vector2 DodgeVelocity => dodgeVelocity;
         public float StrongShootJumpVelocity => strongShootJumpVelocity;
         public float StrongShootJumpGravity => strongShootJumpGravity;
         public float StrongShootFallingGravity => strongShootFallingGravity;

@@ -27,7 +27,11 @@ namespace UnityEngine
         /// <summary>The state asked for last, as the host sees it.</summary>
         public string CurrentState => currentState;
 
+        public float speed { get; set; } = 1f;
+
         public void Play(string stateName) => currentState = stateName;
+        public void Play(string stateName, int layer, float normalizedTime) => currentState = stateName;
+        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => currentState = stateName;
 
         /// <summary>A float parameter keeps what was set; one never set reads 0, as in Unity.</summary>
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;

@@ -17,6 +17,9 @@ namespace UnityEngine
         public Bounds bounds => new Bounds((Vector2)transform.position + offset, Vector3.Scale(ShapeSize, transform.lossyScale));
 
         private protected virtual Vector2 ShapeSize => Vector2.zero;
+
+        /// <summary>Contacts are not simulated, so no two colliders touch.</summary>
+        public bool IsTouching(Collider2D collider) => false;
     }
 
     public class BoxCollider2D : Collider2D
@@ -32,6 +35,9 @@ namespace UnityEngine
 
         private protected override Vector2 ShapeSize => new Vector2(radius * 2f, radius * 2f);
     }
+
+    /// <summary>Merges its object's shapes in Unity; here it has no shape of its own.</summary>
+    public class CompositeCollider2D : Collider2D { }
 
     public class Collision2D
     {

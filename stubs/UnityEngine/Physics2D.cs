@@ -1,5 +1,9 @@
-// Stand-in for Unity's UnityEngine API, written for this project: physics queries find nothing, as
-// physics is not simulated; contacts come from EngineLoop.DeliverTrigger/DeliverCollision.
+// Stand-in for Unity's UnityEngine API, written for this project: physics is not simulated. A ray is
+// tested against the world boxes of the active 2D box colliders on the layers asked for (axis-aligned,
+// rotation ignored), so a floor made in code is ground; other queries find nothing. Contacts come from
+// EngineLoop.DeliverTrigger/DeliverCollision.
+using System;
+
 namespace UnityEngine
 {
     public struct LayerMask
@@ -10,7 +14,7 @@ namespace UnityEngine
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
     }
 
-    /// <summary>A ray's hit; with physics not simulated a ray hits nothing, which reads as false.</summary>
+    /// <summary>A ray's hit; a ray that hits nothing reads as false.</summary>
     public struct RaycastHit2D
     {
         public Vector2 point { get; set; }
@@ -24,13 +28,60 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        /// <summary>Every layer but "Ignore Raycast" (2), as in Unity.</summary>
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static float defaultContactOffset { get; set; } = 0.01f;
 
         public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => default;
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) => new Collider2D[0];
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) => default;
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => Raycast(origin, direction, distance, DefaultRaycastLayers);
+
+        /// <summary>
+        /// The nearest box the ray reaches within the distance; a ray that starts inside a box hits
+        /// it at its origin, with the normal against the ray, as Unity's queries do.
+        /// </summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            direction = direction.normalized;
+            RaycastHit2D nearest = default;
+            foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
+            {
+                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                if (!Enter(box.bounds, origin, direction, distance, out float at, out Vector2 normal)) continue;
+                if (nearest && nearest.distance <= at) continue;
+                nearest = new RaycastHit2D { collider = box, distance = at, point = origin + direction * at, normal = normal };
+            }
+            return nearest;
+        }
+
+        /// <summary>Where the ray enters the box (slab test on x then y) and the face it crosses.</summary>
+        private static bool Enter(Bounds box, Vector2 origin, Vector2 direction, float distance, out float enter, out Vector2 normal)
+        {
+            enter = 0f;
+            float exit = distance;
+            normal = -direction;
+            for (int axis = 0; axis < 2; axis++)
+            {
+                float o = origin[axis], d = direction[axis], min = box.min[axis], max = box.max[axis];
+                if (Math.Abs(d) < 1e-9f)
+                {
+                    if (o < min || o > max) return false;
+                    continue;
+                }
+                float near = ((d > 0f ? min : max) - o) / d, far = ((d > 0f ? max : min) - o) / d;
+                if (near > enter)
+                {
+                    enter = near;
+                    normal = axis == 0 ? new Vector2(-Math.Sign(d), 0f) : new Vector2(0f, -Math.Sign(d));
+                }
+                exit = Math.Min(exit, far);
+                if (enter > exit) return false;
+            }
+            return true;
+        }
     }
 }

@@ -38,9 +38,11 @@ namespace UnityEngine
     {
         private bool enabledValue = true;
         private MaterialPropertyBlock propertyBlock;
+        private Material materialValue;
 
         public bool enabled { get => enabledValue; set => enabledValue = value; }
-        public Material material { get; set; }
+        /// <summary>As in Unity, a renderer always hands out a material of its own.</summary>
+        public Material material { get => materialValue ??= new Material(); set => materialValue = value; }
         public bool forceRenderingOff { get; set; }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) => propertyBlock = properties;

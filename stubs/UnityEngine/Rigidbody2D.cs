@@ -8,7 +8,13 @@ namespace UnityEngine
         public float gravityScale { get; set; } = 1f;
         public bool simulated { get; set; } = true;
         public float rotation { get; set; }
+        public PhysicsMaterial2D sharedMaterial { get; set; }
+
+        /// <summary>The body's place is its object's.</summary>
+        public Vector2 position { get => transform.position; set => transform.position = value; }
 
         public void SetRotation(float angle) => rotation = angle;
     }
+
+    public class PhysicsMaterial2D : Object { }
 }
