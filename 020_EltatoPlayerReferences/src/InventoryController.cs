@@ -108,9 +108,9 @@ namespace Eltato.Player.References
 
             switch (weapon.WeaponClass)
             {
-                case WeaponClass.OneHandedSword:
-                case WeaponClass.OneHandedAxe:
-                case WeaponClass.Wand:
+                case WeaponClass.LightMelee:
+                case WeaponClass.HeavyMelee:
+                case WeaponClass.Mage:
                     return true;
                 default:
                     return false;
@@ -506,7 +506,7 @@ namespace Eltato.Player.References
             var damage = GetWeaponDamage(Weapon.PlayerPhysicalDamage);
             // Arrow damage counts only when a bow is equipped. Otherwise an equipped arrow adds
             // nothing.
-            if (Weapon.WeaponClass == WeaponClass.Bow && Arrow)
+            if (Weapon.WeaponClass == WeaponClass.Range && Arrow)
                 damage += Arrow.Damage.Value;
 
             return damage;
@@ -551,7 +551,7 @@ namespace Eltato.Player.References
         {
             if (item is SubWeaponItemData subWeapon)
             {
-                if (subWeapon.SubWeaponCategory == SubWeaponCategory.Knives)
+                if (subWeapon.SubWeaponCategory == SubWeaponCategory.Knife)
                 {
                     if (HasRelic(relicForSubWeaponsLimit))
                         return subWeapon.Limit.y + BonusKnifes;
@@ -929,7 +929,7 @@ namespace Eltato.Player.References
                 }
             }
             //ACESSORIES
-            else if (item.EquipmentType == EquipmentType.Accessory)
+            else if (item.EquipmentType == EquipmentType.Acessory)
             {
                 var acessory = item as AccessoryItemData;
 

@@ -24,10 +24,10 @@ namespace Eltato.Player.References
                     return EquipmentType.Armor;
                 case SlotType.Shield:
                     return EquipmentType.Shield;
-                case SlotType.PrimaryAccessory:
-                    return EquipmentType.Accessory;
-                case SlotType.SecondaryAccessory:
-                    return EquipmentType.Accessory;
+                case SlotType.PrimaryAcessory:
+                    return EquipmentType.Acessory;
+                case SlotType.SecondaryAcessory:
+                    return EquipmentType.Acessory;
                 case SlotType.PrimaryPotion:
                     return EquipmentType.Potion;
                 case SlotType.SecondaryPotion:

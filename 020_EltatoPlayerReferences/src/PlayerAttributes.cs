@@ -276,7 +276,7 @@ namespace Eltato.Player.References
                 case BoostModifier.Magic:
                     this.MagicBoost += value * 0.01f;
                     break;
-                case BoostModifier.HPMax:
+                case BoostModifier.Heath:
                     this.BonusHP += value;
                     
                     if (CurrentHP > MaxHP)
@@ -285,7 +285,7 @@ namespace Eltato.Player.References
                     }
                     
                     break;
-                case BoostModifier.MPMax:
+                case BoostModifier.Mana:
                     this.BonusMP += value;
                     
                     if (CurrentMP > MaxMP)
@@ -294,7 +294,7 @@ namespace Eltato.Player.References
                     }
                     
                     break;
-                case BoostModifier.SPMax:
+                case BoostModifier.Stamina:
                     this.BonusSP += value;
                     
                     if (CurrentSP > MaxSP)

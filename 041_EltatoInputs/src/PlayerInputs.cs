@@ -3,6 +3,7 @@
  * and the held state of the direction, jump and both skills.
  */
 using System;
+using Eltato.Player.References;
 using UnityEngine;
 using UnityEngine.InputSystem;
 
@@ -46,6 +47,9 @@ namespace Eltato.Inputs
             ListenPressed("Player/PrimaryPotion", () => OnPrimaryPotionDown?.Invoke());
             ListenPressed("Player/SecondaryPotion", () => OnSecondaryPotionDown?.Invoke());
         }
+
+        /// <summary>Quiet while the player's input is blocked.</summary>
+        protected override bool Listening => base.Listening && PlayerReference.InputActive;
 
         /// <summary>The held direction, each axis from -1 to 1.</summary>
         public Vector2 Direction => ValueOf(move);

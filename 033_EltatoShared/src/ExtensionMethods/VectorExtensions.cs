@@ -22,5 +22,13 @@ namespace Eltato.Shared.ExtensionMethods
         {
             return Random.Range(range.x, range.y + 1);
         }
+
+        /// <summary>
+        /// A range of one value: 3 gives (3, 3), so adding it raises both ends.
+        /// </summary>
+        public static Vector2Int ToVector(this int value)
+        {
+            return new Vector2Int(value, value);
+        }
     }
 }
