@@ -174,8 +174,8 @@ namespace Eltato.Player
 
         hitboxes = new Dictionary<WeaponClass, EquippedHitbox>()
         {
-          { WeaponClass.Light, lightHitBox },
-          { WeaponClass.Heavy, heavyHitBox },
+          { WeaponClass.LightMelee, lightHitBox },
+          { WeaponClass.HeavyMelee, heavyHitBox },
           { WeaponClass.Mage, mageHitBox },
           { WeaponClass.Assassin, assassinHitBox },
           { WeaponClass.Scourge, scourgeHitBox },
@@ -346,12 +346,27 @@ namespace Eltato.Player
         CheckEquippedItem(SlotType.Arrow, ref arrow);
         CheckEquippedItem(SlotType.Armor, ref armor);
         CheckEquippedItem(SlotType.Shield, ref currentShield);
-        CheckEquippedItem(SlotType.PrimaryAccessory, ref primaryAccesory);
-        CheckEquippedItem(SlotType.SecondaryAccessory, ref secondaryAccesory);
+        CheckEquippedItem(SlotType.PrimaryAcessory, ref primaryAccesory);
+        CheckEquippedItem(SlotType.SecondaryAcessory, ref secondaryAccesory);
         CheckEquippedItem(SlotType.PrimaryPotion, ref primaryPotion);
         CheckEquippedItem(SlotType.SecondaryPotion, ref secondaryPotion);
 
         SetWeapon();
+      }
+
+      /// <summary>
+      /// Reads the slot's item into the field. An item taken off ends its equipment effects and
+      /// one put on starts them.
+      /// </summary>
+      private void CheckEquippedItem<T>(SlotType slotType, ref T current) where T : EquipmentItemData
+      {
+        var equipped = Inventory.GetEquippedItem(slotType) as T;
+        if (equipped == current)
+          return;
+
+        Status.OnUnequip(current);
+        Status.OnEquip(equipped);
+        current = equipped;
       }
 
       #region Try Actions
@@ -374,7 +389,7 @@ namespace Eltato.Player
           return false;
         }
 
-        if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanShootArrow)
           {
@@ -401,10 +416,10 @@ namespace Eltato.Player
         AttackWindow window;
         switch (CurrentClass)
         {
-          case WeaponClass.Light:
+          case WeaponClass.LightMelee:
             window = winSettings.LightWindows;
             break;
-          case WeaponClass.Heavy:
+          case WeaponClass.HeavyMelee:
             window = winSettings.HeavyWindows;
             break;
           case WeaponClass.Mage:
@@ -456,7 +471,7 @@ namespace Eltato.Player
             return true;
           }
         }
-        else if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        else if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanRangeSecondary)
           {
@@ -499,7 +514,7 @@ namespace Eltato.Player
           return false;
         }
 
-        if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanShootArrow)
           {
@@ -561,7 +576,7 @@ namespace Eltato.Player
             return true;
           }
         }
-        else if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        else if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanRangeSecondary)
           {
@@ -595,7 +610,7 @@ namespace Eltato.Player
           return false;
         }
 
-        if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanShootArrow)
           {
@@ -643,7 +658,7 @@ namespace Eltato.Player
             return true;
           }
         }
-        else if (currentWeapon.WeaponClass == WeaponClass.Ranged)
+        else if (currentWeapon.WeaponClass == WeaponClass.Range)
         {
           if (CanRangeSecondary)
           {
@@ -756,10 +771,10 @@ namespace Eltato.Player
         Transform throwPoint;
         switch (subWeaponData.AnimationType)
         {
-          case SubWeaponType.OnHand:
+          case SubWeaponType.ObliqueThrow:
             throwPoint = obliqueThrowPoint;
             break;
-          case SubWeaponType.OnChest:
+          case SubWeaponType.FrontThrow:
             throwPoint = frontThrowPoint;
             break;
           default:
@@ -902,7 +917,7 @@ namespace Eltato.Player
         Controller.SwitchState<T>();
       }
 
-      private Damage GetSubWeaponDamage() => Status.GetDamage(subWeapon.PlayerDamage);
+      private Damage GetSubWeaponDamage() => Status.GetDamage(subWeapon.PlayerDamage, true);
       private Damage GetItemDamage(PlayerDamageData itemDamage) => Status.GetDamage(itemDamage, false);
       private Damage GetPhysicalDamage() => Status.GetPhysicalDamage();
       private Damage GetMagicDamage() => Status.GetMagicDamage();

@@ -50,7 +50,7 @@ namespace Eltato.Player
             if (inventory != null)
             {
                 var withShield = inventory.WeaponWithShield();
-                weaponItemData = inventory.GetEquippedItem(SlotType.PrimaryHand) as WeaponItemData;
+                weaponItemData = inventory.GetEquippedItem(SlotType.Weapon) as WeaponItemData;
                 // The shield is looked up only when the equipped weapon allows one; otherwise it
                 // stays null and is hidden.
                 if (withShield) shieldItemData = inventory.GetEquippedItem(SlotType.Shield) as ShieldItemData;

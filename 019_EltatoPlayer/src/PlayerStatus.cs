@@ -230,7 +230,7 @@ namespace Eltato.Player
         {
             // Effects flagged TakeDamage are started before the damage is applied, so anything
             // they change is already in place for this hit.
-            TriggerAllEquipmentSpecialEffect(EffectTrigger.TakeDamage);
+            TriggerAllEquipmentSpecialEffect(EffectTrigger.TakeHit);
             ApplyDamage(damage);
 
             var damageInfo = new DamageInfo(damage, playerController);
@@ -280,7 +280,7 @@ namespace Eltato.Player
             CurrentHP -= damageValue;
 
             GameplayController.GameplayReferences.PlayerDamagePopup(popupPoint.position, damageValue.ToString(), dmg.DamageType);
-            GameplayController.GameplayReferences.AddTickDamageEffect(playerController.CenterPoint, dmg.DamageType);
+            GameplayController.GameplayReferences.AddTickDamageEffect(playerController.Center, dmg.DamageType);
         }
 
         public void OnDamageDealt(DamageInfo damageInfo)
@@ -289,7 +289,7 @@ namespace Eltato.Player
 
             // Deal-damage effects start only when they are not already running. Each one is
             // prepared with this hit's info before it starts.
-            var effects = GetEffectsWithFlag(EffectTrigger.DealDamage);
+            var effects = GetEffectsWithFlag(EffectTrigger.DealtDamage);
 
             effects.ForEach(effect =>
             {
@@ -511,7 +511,7 @@ namespace Eltato.Player
             {
                 // Effects started on taking damage belong to this item as well, so they are
                 // removed with it. Otherwise they would keep running after the item is gone.
-                if (effect.EffectTrigger.HasFlag(EffectTrigger.Equip) || effect.EffectTrigger.HasFlag(EffectTrigger.TakeDamage))
+                if (effect.EffectTrigger.HasFlag(EffectTrigger.Equip) || effect.EffectTrigger.HasFlag(EffectTrigger.TakeHit))
                 {
                     RemoveEffect(effect);
                 }

@@ -25,8 +25,8 @@ namespace Eltato.Player
 		{
 			// Normal and Flying share the small collider and GiantCrus uses the large one. Any
 			// other type, or active set to false, turns both off.
-			smallShieldCollider.SetActive(((shieldType == ShieldType.Normal) || (shieldType == ShieldType.Flying)) && active);
-			largeShieldCollider.SetActive((shieldType == ShieldType.GiantCrus) && active);
+			smallShieldCollider.SetActive(((shieldType == ShieldType.Small) || (shieldType == ShieldType.Small)) && active);
+			largeShieldCollider.SetActive((shieldType == ShieldType.Large) && active);
 		}
 
 		public void TakeDamage(Damage damage)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Eltato;
 using Eltato.Data;
 using Eltato.Inputs;
 using Eltato.Player.References;

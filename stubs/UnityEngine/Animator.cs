@@ -1,12 +1,18 @@
 // Stand-in for Unity's UnityEngine API, written for this project: an animator stores its controller,
 // its parameters and the state asked for; nothing is animated.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
     public class RuntimeAnimatorController : Object { }
 
     public class AnimatorOverrideController : RuntimeAnimatorController { }
+
+    public class AnimatorControllerParameter
+    {
+        public string name { get; set; }
+    }
 
     public struct AnimatorStateInfo
     {
@@ -32,6 +38,14 @@ namespace UnityEngine
         public void Play(string stateName) => currentState = stateName;
         public void Play(string stateName, int layer, float normalizedTime) => currentState = stateName;
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => currentState = stateName;
+
+        public static int StringToHash(string name) => name.GetHashCode();
+
+        /// <summary>The controller's states are those the host gave a length.</summary>
+        public bool HasState(int layerIndex, int stateID) => stateLengths.Keys.Any(state => StringToHash(state) == stateID);
+
+        /// <summary>The controller's parameters are those that were set, the host's defaults among them.</summary>
+        public AnimatorControllerParameter[] parameters => floats.Keys.Select(name => new AnimatorControllerParameter { name = name }).ToArray();
 
         /// <summary>A float parameter keeps what was set; one never set reads 0, as in Unity.</summary>
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;

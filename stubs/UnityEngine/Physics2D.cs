@@ -34,6 +34,9 @@ namespace UnityEngine
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static float defaultContactOffset { get; set; } = 0.01f;
 
+        /// <summary>Contacts are the host's to deliver, so nothing is kept.</summary>
+        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true) { }
+
         public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
 
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) => new Collider2D[0];

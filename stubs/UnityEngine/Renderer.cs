@@ -24,6 +24,7 @@ namespace UnityEngine
         private readonly Dictionary<int, Color> colors = new Dictionary<int, Color>();
 
         public void SetColor(int nameID, Color value) => colors[nameID] = value;
+        public void SetColor(string name, Color value) => SetColor(Shader.PropertyToID(name), value);
     }
 
     public class MaterialPropertyBlock
@@ -43,6 +44,7 @@ namespace UnityEngine
         public bool enabled { get => enabledValue; set => enabledValue = value; }
         /// <summary>As in Unity, a renderer always hands out a material of its own.</summary>
         public Material material { get => materialValue ??= new Material(); set => materialValue = value; }
+        public Material sharedMaterial { get => materialValue; set => materialValue = value; }
         public bool forceRenderingOff { get; set; }
 
         public void SetPropertyBlock(MaterialPropertyBlock properties) => propertyBlock = properties;

@@ -9,6 +9,8 @@ namespace UnityEngine
         public bool simulated { get; set; } = true;
         public float rotation { get; set; }
         public PhysicsMaterial2D sharedMaterial { get; set; }
+        public float mass { get; set; } = 1f;
+        public RigidbodyConstraints2D constraints { get; set; }
 
         /// <summary>The body's place is its object's.</summary>
         public Vector2 position { get => transform.position; set => transform.position = value; }
@@ -17,4 +19,15 @@ namespace UnityEngine
     }
 
     public class PhysicsMaterial2D : Object { }
+
+    [System.Flags]
+    public enum RigidbodyConstraints2D
+    {
+        None = 0,
+        FreezePositionX = 1,
+        FreezePositionY = 2,
+        FreezeRotation = 4,
+        FreezePosition = 3,
+        FreezeAll = 7
+    }
 }

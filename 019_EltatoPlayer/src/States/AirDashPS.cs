@@ -20,7 +20,7 @@ namespace Eltato.Player.States
             // Facing takes the input direction; the velocity below uses that facing.
             Physics.UpdateFlip(Input.Direction.x);
             Status.OnDashStart();
-            Status.TriggerAllEquipmentSpecialEffect(EffectTrigger.STARTED_DASH);
+            Status.TriggerAllEquipmentSpecialEffect(EffectTrigger.Dash);
 
             Physics.NoFriction();
             Physics.SetGravityScale(0);
@@ -99,7 +99,7 @@ namespace Eltato.Player.States
             // Zeroed so dash speed does not carry into the next state.
             Physics.SetVelocity(Vector2.zero);
             Animator.SetAirGroundBlend(0);
-            Status.FinishAllEquipmentSpecialEffect(EffectTrigger.STARTED_DASH);
+            Status.FinishAllEquipmentSpecialEffect(EffectTrigger.Dash);
         }
 
         private void TransitionToFalling()

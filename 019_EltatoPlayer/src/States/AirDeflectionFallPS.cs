@@ -30,7 +30,7 @@ namespace Eltato.Player.States
 
         public override void CheckConditions()
         {
-            if (Animator.State == Animations.AnimatorState.TimeOut)
+            if (Animator.State == AnimatorState.Standard)
             {
                 SwitchState<FallingPS>();
             }

@@ -33,7 +33,7 @@ namespace Eltato.Player.States
         
         private void PlayAnimation()
         {
-            if (Arsenal.CurrentClass == WeaponClass.HEAVY)
+            if (Arsenal.CurrentClass == WeaponClass.HeavyMelee)
             {
                 Animator.AirHeavyAttack();
             }
@@ -75,7 +75,7 @@ namespace Eltato.Player.States
             HandleAirMovement();
 
             // The hitbox is armed after FramesWithHitBox.x and disarmed after .y.
-            if(HitBoxActive == HitBoxState.TestingFrames)
+            if(HitBoxActive == HitBoxState.Ready)
             {
                 if(Animator.PassedFrames(actionWindow.FramesWithHitBox.x))
                 {
@@ -112,7 +112,7 @@ namespace Eltato.Player.States
 
         private void HandleTouchingGround()
         {
-            if (Animator.State == Animations.AnimatorState.PlayingRequest)
+            if (Animator.State == AnimatorState.PlayingRequest)
             {
                 // Only landing after the apex counts, so rising past ground edges does not trigger
                 // it.
@@ -189,11 +189,11 @@ namespace Eltato.Player.States
         private void CheckSecondary()
         {
             // Only ranged and shield classes buffer the secondary; other classes ignore it.
-            if (Arsenal.CurrentClass == WeaponClass.RANGED)
+            if (Arsenal.CurrentClass == WeaponClass.Range)
             {
                 FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberRangedSpell, ActionWindowSettings.TimeToRememberSecondarySkill);
             }
-            else if (Arsenal.CurrentClass == WeaponClass.SHIELD)
+            else if (Arsenal.CurrentClass == WeaponClass.LightMelee)
             {
                 FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberDeflect, ActionWindowSettings.TimeToRememberSecondarySkill);
             }
@@ -206,7 +206,7 @@ namespace Eltato.Player.States
             {
                 SwitchState<StandMeleeAttackPS>();
             }
-            else if (Animator.State == Animations.AnimatorState.TimeOut)
+            else if (Animator.State == AnimatorState.Standard)
             {
                 SwitchState<FallingPS>();
             }

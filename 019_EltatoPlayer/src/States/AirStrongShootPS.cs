@@ -6,7 +6,6 @@
  * shooting state if primary is still held.
  */
 using Eltato.Data;
-using Eltato.Skills;
 using UnityEngine;
 
 namespace Eltato.Player.States
@@ -49,7 +48,7 @@ namespace Eltato.Player.States
 
         public override void CheckConditions()
         {
-            if (Animator.State == AnimationState.End)
+            if (Animator.State == AnimatorState.Standard)
             {
                 if (Input.PrimarySkillPressed) SwitchState<AirRangeShootFallPS>();
                 else SwitchState<FallingPS>();

@@ -16,14 +16,14 @@ namespace Eltato.Player.States
         {
             throwed = false;
 
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Oblique)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.ObliqueThrow)
             {
                 Animator.AirObliqueThrow();
                 framesToThrow = ActionWindowSettings.FramesForObliqueThrow;
                 return;
             }
 
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Frontal)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.FrontThrow)
             {
                 Animator.AirFrontalThrow();
                 framesToThrow = ActionWindowSettings.FramesForFrontThrow;
@@ -42,7 +42,7 @@ namespace Eltato.Player.States
 
         public override void CheckConditions()
         {
-            if (Animator.State == AnimationState.End) SwitchState<FallingPS>();
+            if (Animator.State == AnimatorState.Standard) SwitchState<FallingPS>();
         }
 
     }

@@ -48,7 +48,7 @@ namespace Eltato.Player.States
         private void PlayAnimation()
         {
             // Flails use the heavy crouch animation, and every other class uses the light one.
-            if (Arsenal.CurrentClass is WeaponClass.Flail)
+            if (Arsenal.CurrentClass is WeaponClass.HeavyMelee)
                 Animator.CrouchHeavyAttack();
             else Animator.CrouchLightAttack();
         }
@@ -119,10 +119,10 @@ namespace Eltato.Player.States
         {
             // Only bows and shields buffer a secondary, under different keys. Other classes ignore
             // the press here.
-            if (Arsenal.CurrentClass == WeaponClass.Bow)
+            if (Arsenal.CurrentClass == WeaponClass.Range)
                 FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberRangedSpell,
                     ActionWindowSettings.TimeToRememberSecondarySkill);
-            else if (Arsenal.CurrentClass == WeaponClass.Shield) 
+            else if (Arsenal.CurrentClass == WeaponClass.LightMelee) 
                 FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberDeflect,
                     ActionWindowSettings.TimeToRememberSecondarySkill);
         }
@@ -160,7 +160,7 @@ namespace Eltato.Player.States
             }
 
             // When the animation ends off the ground no switch is made here.
-            if(Animator.State == AnimatorState.Ended)
+            if(Animator.State == AnimatorState.Standard)
             {
                 if (Physics.CheckGround())
                 {

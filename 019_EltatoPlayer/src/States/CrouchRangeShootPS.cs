@@ -107,7 +107,7 @@ namespace Eltato.Player.States
 
         public override void CheckConditions()
         {
-            if (shooting && Animator.State == AnimatorState.Ended)
+            if (shooting && Animator.State == AnimatorState.Standard)
             {
                 SwitchState<CrouchedIdlePS>();
                 return;

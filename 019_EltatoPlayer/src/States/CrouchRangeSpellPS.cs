@@ -105,7 +105,7 @@ namespace Eltato.Player.States
             //Transition to run
             if (Animator.PassedFrames(rangedSpellActionWindow.FramesToOpenMovement) && Input.DirectionalPressed && !Input.DownDirectionPressed)
                 SwitchState<RunPS>();
-            else if (Animator.State == AnimatorState.Ended)
+            else if (Animator.State == AnimatorState.Standard)
             {
                 if (Input.DownDirectionPressed)
                     SwitchState<CrouchedIdlePS>();

@@ -6,7 +6,6 @@
  * off until exit, and the animation end or landing leaves the state.
  */
 using Eltato.Data;
-using Eltato.Skills;
 using UnityEngine;
 namespace Eltato.Player.States
 {
@@ -129,7 +128,7 @@ namespace Eltato.Player.States
         public override void CheckConditions()
         {
             // Normal falling conditions
-            if (Animator.State == AnimationState.End) SwitchState<FallingPS>();
+            if (Animator.State == AnimatorState.Standard) SwitchState<FallingPS>();
 
             if (Physics.CheckAirToGround())
             {

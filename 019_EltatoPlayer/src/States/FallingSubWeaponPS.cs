@@ -53,13 +53,13 @@ namespace Eltato.Player.States
         protected override void StartFallingAnimation()
         {
             // A weapon of neither type plays no animation.
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Oblique)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.ObliqueThrow)
             {
                 Animator.AirObliqueThrow();
                 return;
             }
 
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Frontal)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.FrontThrow)
             {
                 Animator.AirFrontalThrow();
                 return;
@@ -68,13 +68,13 @@ namespace Eltato.Player.States
 
         private void PlayAnimation()
         {
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Oblique)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.ObliqueThrow)
             {
                 PlayObliqueThrow();
                 return;
             }
 
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Frontal)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.FrontThrow)
             {
                 PlayFrontalThrow();
                 return;
@@ -119,7 +119,7 @@ namespace Eltato.Player.States
 
         public override void CheckConditions()
         {
-            if (Animator.State == AnimationState.End)
+            if (Animator.State == AnimatorState.Standard)
             {
                 SwitchState<FallingPS>();
                 return;

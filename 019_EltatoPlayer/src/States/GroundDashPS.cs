@@ -34,7 +34,7 @@ namespace Eltato.Player.States
             canFlip = true;
 
             Status.OnDashStart();
-            Status.TriggerAllEquipmentSpecialEffect(Data.EffectTrigger.OnDash);
+            Status.TriggerAllEquipmentSpecialEffect(Data.EffectTrigger.Dash);
 
             // Zero gravity keeps the dash level even if the ground ends under it.
             Physics.SetGravityScale(0f);
@@ -64,7 +64,7 @@ namespace Eltato.Player.States
 
         public override void ExitState()
         {
-            Status.FinishAllEquipmentSpecialEffect(Data.EffectTrigger.OnDash);
+            Status.FinishAllEquipmentSpecialEffect(Data.EffectTrigger.Dash);
 
             // Stops the dash speed from carrying into the next state.
             Physics.SetVelocity(Vector2.zero);

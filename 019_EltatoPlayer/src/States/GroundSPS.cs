@@ -9,7 +9,6 @@
 using UnityEngine;
 using Eltato.Shared;
 using Eltato.Inputs;
-using Eltato.ScriptableObjects;
 using Eltato.Player.States;
 
 

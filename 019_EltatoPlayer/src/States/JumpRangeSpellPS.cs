@@ -6,7 +6,6 @@
  * reads throwed so it does not cast again.
  */
 using Eltato.Data;
-using Eltato.Skills;
 using UnityEngine;
 namespace Eltato.Player.States
 {

@@ -26,14 +26,14 @@ namespace Eltato.Player.States
 
             // The release frame depends on the weapon type; a weapon of neither type plays nothing
             // here.
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Oblique)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.ObliqueThrow)
             {
                 PlayObliqueThrow();
                 framesToThrow = ActionWindowSettings.FramesForObliqueThrow;
                 return;
             }
 
-            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.Frontal)
+            if (Arsenal.SubWeapon.AnimationType == SubWeaponType.FrontThrow)
             {
                 PlayFrontalThrow();
                 framesToThrow = ActionWindowSettings.FramesForFrontThrow;

@@ -53,7 +53,7 @@ namespace Eltato.Player.States
 
 		public override void CheckConditions()
 		{
-			if(Animator.State == AnimatorState.Idle)
+			if(Animator.State == AnimatorState.Standard)
 				SwitchState<IdlePS>();
 			
 			base.CheckConditions();

@@ -11,7 +11,7 @@ namespace Eltato.Player.States
         public override void CheckConditions()
         {
             base.CheckConditions();
-            if (Animator.State == Animations.AnimatorState.TimeOut)
+            if (Animator.State == AnimatorState.Standard)
             {
                 SwitchState<IdlePS>();
             }

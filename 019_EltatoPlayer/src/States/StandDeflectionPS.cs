@@ -25,7 +25,7 @@ namespace Eltato.Player.States
         {
             base.CheckConditions();
 
-            if (Animator.State == AnimatorState.Ended)
+            if (Animator.State == AnimatorState.Standard)
             {
                 SwitchState<IdlePS>();
             }

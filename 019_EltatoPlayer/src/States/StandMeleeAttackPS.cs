@@ -149,7 +149,7 @@ namespace Eltato.Player.States
 		{
 			string[] attacks;
 
-			if (Arsenal.CurrentClass == WeaponClass.Heavy)
+			if (Arsenal.CurrentClass == WeaponClass.HeavyMelee)
 			{
 				attacks = new string[]
 				{
@@ -327,7 +327,7 @@ namespace Eltato.Player.States
 				}
 			}
 
-			if (Animator.State == AnimatorState.Over)
+			if (Animator.State == AnimatorState.Standard)
 			{
 				// Ending naturally still counts as continuing, so an attack started soon after
 				// from idle plays the next hit.
@@ -369,7 +369,7 @@ namespace Eltato.Player.States
 				FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberRangedSpell,
 				ActionWindowSettings.TimeToRememberSecondarySkill);
 			}
-			else if (Arsenal.CurrentClass == WeaponClass.Light)
+			else if (Arsenal.CurrentClass == WeaponClass.LightMelee)
 			{
 				FacilitatorBuffer.SendToBuffer(Blackboard.TimeToRememberDeflect,
 				ActionWindowSettings.TimeToRememberSecondarySkill);

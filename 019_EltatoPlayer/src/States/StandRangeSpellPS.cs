@@ -164,7 +164,7 @@ namespace Eltato.Player.States
 			}
 
 			// With nothing buffered or held, the finished clip returns to idle.
-			if (Animator.State == AnimatorState.Over)
+			if (Animator.State == AnimatorState.Standard)
 			{
 				SwitchState<IdlePS>();
 			}

@@ -162,7 +162,7 @@ namespace Eltato.Player.States
 				Arsenal.TryStandSecondary();
 			}
 
-			if (Animator.State == AnimatorState.Over)
+			if (Animator.State == AnimatorState.Standard)
 			{
 				SwitchState<IdlePS>();
 			}

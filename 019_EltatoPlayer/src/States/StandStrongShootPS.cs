@@ -31,7 +31,7 @@ namespace Eltato.Player.States
 			Physics.NoFriction();
 			Animator.StrongShoot();
 
-			Status.TriggerAllEquipmentSpecialEffect(Data.EffectTrigger.OnUseSecondaryAbility);
+			Status.TriggerAllEquipmentSpecialEffect(Data.EffectTrigger.RangeSecondary);
 			Arsenal.SpawnArrow();
 
 			VFX.SetActiveTrail(true);
@@ -42,7 +42,7 @@ namespace Eltato.Player.States
 
 		public override void UpdateState()
 		{
-			if (Animator.PassedFrames(Data.GameSettings.Player.ActionWindow.FramesForStrongShoot)
+			if (Animator.PassedFrames(GameSettings.Player.ActionWindow.FramesForStrongShoot)
 				 && !arrowAlreadyShot)
 			{
 				ShootArrow();
@@ -50,7 +50,7 @@ namespace Eltato.Player.States
 
 			// Runs once when the clip ends. Holding primary keeps the shooting pose; otherwise a
 			// dodge animation plays for the fall.
-			if (!shooting && Animator.State == AnimatorState.Over)
+			if (!shooting && Animator.State == AnimatorState.Standard)
 			{
 				shooting = true;
 
@@ -103,7 +103,7 @@ namespace Eltato.Player.States
 		public override void ExitState()
 		{
 			base.ExitState();
-			Status.FinishAllEquipmentSpecialEffect(Data.EffectTrigger.OnUseSecondaryAbility);
+			Status.FinishAllEquipmentSpecialEffect(Data.EffectTrigger.RangeSecondary);
 		}
 	}
 }

@@ -26,12 +26,12 @@ namespace Eltato.Player.States
 				return;
 			}
 
-			if (Arsenal.SubWeapon.AnimationType == Data.SubWeaponType.Oblique)
+			if (Arsenal.SubWeapon.AnimationType == Data.SubWeaponType.ObliqueThrow)
 			{
 				PlayObliqueThrow();
 				framesToThrow = ActionWindowSettings.FramesForObliqueThrow;
 			}
-			else if (Arsenal.SubWeapon.AnimationType == Data.SubWeaponType.Front)
+			else if (Arsenal.SubWeapon.AnimationType == Data.SubWeaponType.FrontThrow)
 			{
 				PlayFrontalThrow();
 				framesToThrow = ActionWindowSettings.FramesForFrontThrow;
@@ -88,7 +88,7 @@ namespace Eltato.Player.States
 
 		public override void CheckConditions()
 		{
-			if (Animator.State == AnimatorState.Over)
+			if (Animator.State == AnimatorState.Standard)
 			{
 				SwitchState<IdlePS>();
 			}

@@ -1,3 +1,4 @@
+using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.Effects;
 using Eltato.ObjectPooling;

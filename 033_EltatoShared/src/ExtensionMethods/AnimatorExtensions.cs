@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace Eltato.Shared.ExtensionMethods
@@ -9,5 +10,24 @@ namespace Eltato.Shared.ExtensionMethods
         /// </summary>
         public static bool IsPlaying(this Animator animator, string stateName)
             => animator.GetCurrentAnimatorStateInfo(0).IsName(stateName);
+
+        /// <summary>
+        /// Plays the state from its start when the base layer has it; an animator without that
+        /// state is left as it is.
+        /// </summary>
+        public static void TryPlay(this Animator animator, string stateName)
+        {
+            if (animator.HasState(0, Animator.StringToHash(stateName)))
+                animator.Play(stateName, 0, 0);
+        }
+
+        /// <summary>
+        /// Sets the float only on an animator that has the parameter.
+        /// </summary>
+        public static void TrySetFloat(this Animator animator, string name, float value)
+        {
+            if (animator.parameters.Any(parameter => parameter.name == name))
+                animator.SetFloat(name, value);
+        }
     }
 }
