@@ -1,0 +1,184 @@
+using System;
+using System.Linq;
+using Eltato.AI;
+using Eltato.BattleSystem;
+using Eltato.Data;
+using Eltato.Persistence;
+using Eltato.Player;
+using Eltato.Player.References;
+using Eltato.Player.States;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using Xunit;
+
+namespace Eltato.Tests
+{
+    /// <summary>
+    /// A new game's player (the settings' default inventory: a light sword and potions) made as its
+    /// prefab would be, standing on a floor made in code.
+    /// </summary>
+    public class PlayerTests : EngineTest, IDisposable
+    {
+        private const int GroundLayer = 8;
+        private readonly PlayerController player;
+        private readonly Animator body;
+        private readonly GameObject firstHit;
+
+        public PlayerTests()
+        {
+            PersistenceManager.NewSlot();
+            var floor = new GameObject("Floor") { layer = GroundLayer };
+            floor.transform.position = new Vector3(0f, -0.5f);
+            floor.AddComponent<BoxCollider2D>().size = new Vector2(20f, 1f);
+
+            var root = new GameObject("Player");
+            root.SetActive(false);
+            root.AddComponent<Rigidbody2D>();
+            var shape = root.AddComponent<BoxCollider2D>();
+            shape.size = new Vector2(1f, 2f);
+            shape.offset = new Vector2(0f, 1f);
+            shape.usedByComposite = true;
+            player = root.AddComponent<PlayerController>();
+
+            var hurtBox = new GameObject("HurtBox");
+            hurtBox.transform.SetParent(root.transform);
+            hurtBox.AddComponent<BoxCollider2D>().isTrigger = true;
+            player.Physics.Set("playerCollider", root.AddComponent<CompositeCollider2D>())
+                .Set("triggerRigidbody2d", hurtBox.AddComponent<Rigidbody2D>())
+                .Set("groundLayer", (LayerMask)(1 << GroundLayer))
+                .Set("playerDefault", (LayerMask)(1 << 9))
+                .Set("playerInvincible", (LayerMask)(1 << 10));
+
+            // The animator controller's defaults: playback speed 1 and the clips' lengths.
+            body = new GameObject("Body").AddComponent<Animator>();
+            body.transform.SetParent(root.transform);
+            body.SetFloat("SpeedMultiplier", 1f);
+            body.SetStateLength("Light_FirstAttack", 0.5f);
+            player.Animator.Set("playerAnimator", body);
+
+            firstHit = new GameObject("FirstHit");
+            firstHit.SetActive(false);
+            firstHit.transform.SetParent(root.transform);
+            firstHit.AddComponent<BoxCollider2D>().isTrigger = true;
+            player.Arsenal.Set("lightHitBox", new EquippedHitbox().Set("first", firstHit.AddComponent<PlayerCombatHitbox>()));
+
+            Inspector.Wire(player, root.transform);
+            root.SetActive(true);
+        }
+
+        public void Dispose()
+        {
+            foreach (var action in new[] { "Player/Jump", "Player/Dash", "Player/PrimarySkill" })
+                InputSystem.FindAction(action).Release();
+            InputSystem.FindAction("Player/Move").Set(Vector2.zero);
+            UnityEngine.Object.DestroyImmediate(player.gameObject);
+        }
+
+        private static PlayerSettings Settings => GameSettings.Player;
+
+        [Fact]
+        public void EveryStateOnceThenIdleRunsWithADirectionAndJumpsAtTheFirstJumpVelocity()
+        {
+            var factory = new PlayerStateFactory(player);
+            var getState = typeof(PlayerStateFactory).GetMethod(nameof(PlayerStateFactory.GetState));
+            var concrete = typeof(PlayerState).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(PlayerState)) && !t.IsAbstract).ToList();
+            var states = concrete.Select(t => getState.MakeGenericMethod(t).Invoke(factory, null)).ToList();
+            Assert.Equal(concrete, states.Select(s => s.GetType()));
+            Assert.Same(factory.GetState<JumpPS>(), factory.GetState<JumpPS>());
+
+            Assert.IsType<IdlePS>(player.CurrentState);
+            InputSystem.FindAction("Player/Move").Set(Vector2.right);
+            EngineLoop.Step(0.02f);
+            Assert.IsType<RunPS>(player.CurrentState);
+
+            InputSystem.FindAction("Player/Jump").Press();
+            EngineLoop.Step(0.02f);
+            var rigidbody = player.GetComponent<Rigidbody2D>();
+            Assert.IsType<JumpPS>(player.CurrentState);
+            Assert.Equal(Settings.Physics.FirstJumpVelocity, rigidbody.velocity.y);
+            Assert.Equal(Settings.Physics.JumpGravity, rigidbody.gravityScale);
+            Assert.False(player.Blackboard.FirstJump);
+        }
+
+        [Fact]
+        public void DashCostsStaminaBelowZeroThenStaminaComesBackEachStepAtTheLowThenTheDefaultRate()
+        {
+            var attributes = PlayerReference.Attributes;
+            InputSystem.FindAction("Player/Move").Set(Vector2.right);
+            EngineLoop.Step(0.02f);
+            attributes.CurrentSP = 20.5f;
+
+            InputSystem.FindAction("Player/Dash").Press();
+            EngineLoop.Step(0.02f);
+            Assert.IsType<GroundDashPS>(player.CurrentState);
+            // 20.5 - 30, then one step of the low rate below zero: 0.02 s × 50 SP × 1.
+            Assert.Equal(-8.5f, attributes.CurrentSP, 3);
+
+            for (int step = 0; step < 9; step++) EngineLoop.Step(0.02f);
+            Assert.Equal(0.5f, attributes.CurrentSP, 3);
+            EngineLoop.Step(0.02f);
+            Assert.Equal(0.5f + 0.02f * attributes.MaxSP * Settings.Status.DefaultStaminaRegeneration, attributes.CurrentSP, 3);
+        }
+
+        [Fact]
+        public void PrimaryInIdleWithALightWeaponPlaysTheFirstAttackAndItsHitBoxDealsTheRolledDamage()
+        {
+            var enemy = new GameObject("Enemy");
+            enemy.AddComponent<Rigidbody2D>();
+            var enemyCollider = enemy.AddComponent<BoxCollider2D>();
+            var target = enemy.AddComponent<Enemy>();
+            target.Setup(100);
+            Damage dealt = null;
+            target.OnTakeDamage += info => dealt = info.Damage;
+
+            InputSystem.FindAction("Player/PrimarySkill").Press();
+            EngineLoop.Step(0.02f);
+            Assert.IsType<StandMeleeAttackPS>(player.CurrentState);
+            Assert.Equal("Light_FirstAttack", body.CurrentState);
+
+            EngineLoop.DeliverTrigger(firstHit.GetComponent<BoxCollider2D>(), enemyCollider);
+            Assert.Null(dealt);
+            for (int step = 0; step < 20 && !firstHit.activeSelf; step++) EngineLoop.Step(0.02f);
+            EngineLoop.DeliverTrigger(firstHit.GetComponent<BoxCollider2D>(), enemyCollider);
+
+            var range = player.Inventory.GetPhysicalDamage();
+            Assert.InRange(dealt.Critical ? dealt.Value / Settings.Status.CriticalDamageMultiplier : dealt.Value, range.x, range.y);
+            Assert.Equal(100 - dealt.Value, target.CurrentHealth);
+        }
+
+        [Fact]
+        public void DefenseCutsTheDamageTakenAndAtNoHealthThePlayerStartsDyingOnce()
+        {
+            var armor = ScriptableObject.CreateInstance<ArmorItemData>().Set("armor", 25);
+            armor.name = "Mail";
+            player.Inventory.AddItem(armor);
+            var attributes = PlayerReference.Attributes;
+            Assert.Equal(25, attributes.Defense);
+
+            var enemyHit = new GameObject("EnemyHit");
+            var hitCollider = enemyHit.AddComponent<BoxCollider2D>();
+            var hitBox = enemyHit.AddComponent<HitBox>();
+            var hurtBox = player.transform.Find("HurtBox").GetComponent<BoxCollider2D>();
+            void Hit(int value)
+            {
+                hitBox.SetDamage(new DamageData { Value = new Vector2Int(value, value) });
+                EngineLoop.DeliverTrigger(hitCollider, hurtBox);
+            }
+
+            // 30 × 100 / (100 + 25 × 2) = 20 of 50.
+            Hit(30);
+            Assert.Equal(30, attributes.CurrentHP);
+            EngineLoop.Step(0.02f);
+            Assert.IsType<SlightInjuryPS>(player.CurrentState);
+            EngineLoop.Run(0.1f);
+            Assert.IsType<IdlePS>(player.CurrentState);
+
+            Hit(60);
+            Hit(60);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(0, attributes.CurrentHP);
+            Assert.IsType<DyingPS>(player.CurrentState);
+            Assert.IsNotType<DyingPS>(player.LastState);
+        }
+    }
+}
