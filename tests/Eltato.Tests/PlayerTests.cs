@@ -174,6 +174,7 @@ namespace Eltato.Tests
             Assert.IsType<IdlePS>(player.CurrentState);
 
             Hit(60);
+            EngineLoop.Step(0.02f);
             Hit(60);
             EngineLoop.Run(0.1f);
             Assert.Equal(0, attributes.CurrentHP);
