@@ -18,6 +18,7 @@ namespace I2.Loc
         public override string ToString() => LocalizationManager.GetTranslation(mTerm);
 
         public static implicit operator string(LocalizedString s) => s.ToString();
+        public static implicit operator LocalizedString(string term) => new LocalizedString(term);
     }
 
     public static class LocalizationManager

@@ -6,13 +6,16 @@ namespace UnityEngine.InputSystem
 {
     public static class InputSystem
     {
-        private static readonly Dictionary<string, InputAction> actions = new Dictionary<string, InputAction>();
+        private static readonly Dictionary<string, InputAction> actionsByName = new Dictionary<string, InputAction>();
+
+        /// <summary>The project's actions asset, which keeps the binding overrides last loaded.</summary>
+        public static InputActionAsset actions { get; } = new InputActionAsset();
 
         /// <summary>The action of that name ("Map/Action"); the actions asset is not written, so an action is made when first asked for.</summary>
         public static InputAction FindAction(string name)
         {
-            if (!actions.TryGetValue(name, out InputAction action))
-                actions[name] = action = new InputAction(name);
+            if (!actionsByName.TryGetValue(name, out InputAction action))
+                actionsByName[name] = action = new InputAction(name);
             return action;
         }
     }

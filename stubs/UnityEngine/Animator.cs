@@ -4,7 +4,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class RuntimeAnimatorController : Object { }
+    public class RuntimeAnimatorController : Object
+    {
+        /// <summary>The clips the controller plays; the host gives them, as the controller asset would.</summary>
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
+    }
 
     public class AnimatorOverrideController : RuntimeAnimatorController { }
 
@@ -27,6 +36,7 @@ namespace UnityEngine
         public string CurrentState => currentState;
 
         public void Play(string stateName) => currentState = stateName;
+        public void Play(string stateName, int layer) => currentState = stateName;
 
         /// <summary>The host gives a state its clip length, as the controller asset would.</summary>
         public void SetStateLength(string stateName, float length) => stateLengths[stateName] = length;

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.EventSystems API, written for this project: the enabled event
 // system is the current one; it holds the selected object and tells that object's select handlers,
-// as the engine's does. Nothing reads a pointer or a device: a host selects and submits.
+// as the engine's does. Nothing reads a pointer or a device: a host selects, moves and submits.
 namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour { }
@@ -49,5 +49,25 @@ namespace UnityEngine.EventSystems
     public interface ISubmitHandler : IEventSystemHandler
     {
         void OnSubmit(BaseEventData eventData);
+    }
+
+    public interface ICancelHandler : IEventSystemHandler
+    {
+        void OnCancel(BaseEventData eventData);
+    }
+
+    public interface IMoveHandler : IEventSystemHandler
+    {
+        void OnMove(AxisEventData eventData);
+    }
+
+    public enum MoveDirection { Left = 0, Up = 1, Right = 2, Down = 3, None = 4 }
+
+    /// <summary>A navigation move sent to the selected object.</summary>
+    public class AxisEventData : BaseEventData
+    {
+        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { }
+
+        public MoveDirection moveDir { get; set; }
     }
 }

@@ -1,13 +1,13 @@
 // Stand-in for Unity's UnityEngine.UI API, written for this project: selectables that become the
-// current event system's selected object, buttons that invoke onClick when submitted (a host
-// submits them as the event system would), sliders that raise onValueChanged when their value
-// changes; nothing is drawn or navigated.
+// current event system's selected object and take moves, buttons that invoke onClick when
+// submitted (a host moves and submits them as the event system would), sliders that raise
+// onValueChanged when their value changes; nothing is drawn or navigated.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour
+    public class Selectable : UIBehaviour, IMoveHandler
     {
         public bool interactable { get; set; } = true;
         public Navigation navigation { get; set; }
@@ -16,6 +16,8 @@ namespace UnityEngine.UI
         {
             if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
         }
+
+        public virtual void OnMove(AxisEventData eventData) { }
     }
 
     public struct Navigation
