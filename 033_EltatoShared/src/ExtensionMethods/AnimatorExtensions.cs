@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 namespace Eltato.Shared.ExtensionMethods
@@ -9,5 +10,27 @@ namespace Eltato.Shared.ExtensionMethods
         /// </summary>
         public static bool IsPlaying(this Animator animator, string stateName)
             => animator.GetCurrentAnimatorStateInfo(0).IsName(stateName);
+
+        /// <summary>
+        /// Plays the state; yielded from a coroutine, it resumes once the clip of the same name has
+        /// run its length.
+        /// </summary>
+        public static IEnumerator PlayCoroutine(this Animator animator, string stateName, int layer = 0)
+        {
+            animator.Play(stateName, layer);
+            yield return new WaitForSeconds(animator.GetClipDuration(stateName));
+        }
+
+        /// <summary>
+        /// Length in seconds of the controller's clip of that name; 0 when it has no such clip.
+        /// </summary>
+        public static float GetClipDuration(this Animator animator, string clipName)
+        {
+            foreach (AnimationClip clip in animator.runtimeAnimatorController.animationClips)
+            {
+                if (clip.name == clipName) return clip.length;
+            }
+            return 0f;
+        }
     }
 }

@@ -13,5 +13,23 @@ namespace Eltato.Shared.ExtensionMethods
         {
             return toMin + (value - fromMin) * (toMax - toMin) / (fromMax - fromMin);
         }
+
+        /// <summary>
+        /// The number with thousands separators of the current culture: 1234567 gives "1,234,567".
+        /// </summary>
+        public static string FormatToThousands(this int value)
+        {
+            return value.ToString("N0");
+        }
+
+        /// <summary>
+        /// Seconds as hours, minutes and seconds, the hours not wrapping at a day: 90061 gives
+        /// "25:01:01".
+        /// </summary>
+        public static string FormatToHours(this float seconds)
+        {
+            var time = System.TimeSpan.FromSeconds(seconds);
+            return $"{(int)time.TotalHours:00}:{time.Minutes:00}:{time.Seconds:00}";
+        }
     }
 }

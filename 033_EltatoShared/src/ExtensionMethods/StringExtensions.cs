@@ -52,5 +52,15 @@ namespace Eltato.Shared.ExtensionMethods
             if (string.IsNullOrEmpty(value) || string.IsNullOrEmpty(section)) return value;
             return value.Replace(section, string.Empty);
         }
+
+        /// <summary>
+        /// The text wrapped in a rich text colour tag: "+5" in green gives
+        /// "&lt;color=#00FF00FF&gt;+5&lt;/color&gt;".
+        /// </summary>
+        public static string AddRichTextColor(this string value, UnityEngine.Color color)
+        {
+            UnityEngine.Color32 c = color;
+            return $"<color=#{c.r:X2}{c.g:X2}{c.b:X2}{c.a:X2}>{value}</color>";
+        }
     }
 }
