@@ -54,6 +54,15 @@ namespace Eltato.Shared.ExtensionMethods
         }
 
         /// <summary>
+        /// The string cut to its first maxCharacters characters, for short labels.
+        /// </summary>
+        public static string LimitMaxCharacters(this string value, int maxCharacters)
+        {
+            if (value == null || value.Length <= maxCharacters) return value;
+            return value.Substring(0, maxCharacters);
+        }
+
+        /// <summary>
         /// The text wrapped in a rich text colour tag: "+5" in green gives
         /// "&lt;color=#00FF00FF&gt;+5&lt;/color&gt;".
         /// </summary>

@@ -30,5 +30,21 @@ namespace Eltato.Shared.ExtensionMethods
         {
             return Random.Range(range.x, range.y + 1);
         }
+
+        /// <summary>
+        /// The value in both x and y, so a single delay can be taken off a range.
+        /// </summary>
+        public static Vector2 ToVector(this float value)
+        {
+            return new Vector2(value, value);
+        }
+
+        /// <summary>
+        /// A range of one value: 3 gives (3, 3), so adding it raises both ends.
+        /// </summary>
+        public static Vector2Int ToVector(this int value)
+        {
+            return new Vector2Int(value, value);
+        }
     }
 }
