@@ -93,7 +93,7 @@ namespace Eltato.UI.Gameplay
             if (!PlayerInCombat)
             {
                 // Every opening starts on the primary hand slot.
-                currentSlot = SlotType.PrimaryHand;
+                currentSlot = SlotType.Weapon;
                 UpdateBuild();
             }
             else
@@ -177,7 +177,7 @@ namespace Eltato.UI.Gameplay
         {
             bool weaponWithShield = Inventory.WeaponWithShield();
             // The secondary hand is interactable only when the equipped weapon allows a shield.
-            slots[SlotType.SecondaryHand].SetInteractable(weaponWithShield);
+            slots[SlotType.Shield].SetInteractable(weaponWithShield);
 
             foreach ((SlotType type, EquipmentSlot slot) in slots)
             {

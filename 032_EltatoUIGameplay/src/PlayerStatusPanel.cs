@@ -173,7 +173,7 @@ namespace Eltato.UI.Gameplay
         {
             // Ammo and accessory slots have no preview here; the panel keeps whatever it is
             // currently showing.
-            if (slotType == SlotType.Ammo || slotType == SlotType.Accessory1 || slotType == SlotType.Accessory2)
+            if (slotType == SlotType.SubWeapon || slotType == SlotType.PrimaryAcessory || slotType == SlotType.SecondaryAcessory)
             {
                 return;
             }
@@ -198,7 +198,7 @@ namespace Eltato.UI.Gameplay
         {
             WeaponItemData weaponEquiped = Inventory.GetEquippedItem(SlotType.Weapon) as WeaponItemData;
 
-            if (weaponEquiped && weaponEquiped.WeaponClass == WeaponClass.Bow)
+            if (weaponEquiped && weaponEquiped.WeaponClass == WeaponClass.Range)
             {
                 Vector2Int physicalDamage = Inventory.GetPhysicalDamage();
                 // For example, damage 10-14 with equipped arrows 2-3 and new arrows 4-6 previews
@@ -246,7 +246,7 @@ namespace Eltato.UI.Gameplay
                 newWeapon = Inventory.GetEquippedItem(SlotType.Weapon) as WeaponItemData;
 
                 // COMPARE DEFENSE
-                if (slotType == SlotType.Chest || slotType == SlotType.Shield)
+                if (slotType == SlotType.Armor || slotType == SlotType.Shield)
                 {
                     CompareDefenseItem(newCombatItem as DefenseItemData, currentCombatItem as DefenseItemData);
                 }
@@ -315,7 +315,7 @@ namespace Eltato.UI.Gameplay
                 }
 
                 ArrowItemData arrowEquipped = Inventory.GetEquippedItem(SlotType.Arrow) as ArrowItemData;
-                if (arrowEquipped && weaponToCompare.WeaponClass == WeaponClass.Bow)
+                if (arrowEquipped && weaponToCompare.WeaponClass == WeaponClass.Range)
                 {
                     // The equipped arrow is added only for bows, matching CompareArrowItem.
                     newPhysicalDamage += arrowEquipped.Damage.Value;

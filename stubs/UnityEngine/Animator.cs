@@ -29,9 +29,11 @@ namespace UnityEngine
     {
         private Dictionary<string, float> stateLengths = new Dictionary<string, float>();
         private Dictionary<string, float> floats = new Dictionary<string, float>();
+        private Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private string currentState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1f;
 
         /// <summary>The state asked for last, as the host sees it.</summary>
         public string CurrentState => currentState;
@@ -42,6 +44,8 @@ namespace UnityEngine
         /// <summary>A float parameter keeps what was set; one never set reads 0, as in Unity.</summary>
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;
         public void SetFloat(string name, float value) => floats[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
+        public void SetBool(string name, bool value) => bools[name] = value;
 
         /// <summary>The host gives a state its clip length, as the controller asset would.</summary>
         public void SetStateLength(string stateName, float length) => stateLengths[stateName] = length;

@@ -48,5 +48,14 @@ namespace Eltato.Level.Shared
                 _ => DoorDirection.None
             };
         }
+
+        /// <summary>
+        /// Each component kept between 0 and its maximum, as a pixel inside a texture: (12, -3)
+        /// clamped to 10, 10 gives (10, 0).
+        /// </summary>
+        public static Vector2Int Clamp(this Vector2Int value, int maxX, int maxY)
+        {
+            return new Vector2Int(Mathf.Clamp(value.x, 0, maxX), Mathf.Clamp(value.y, 0, maxY));
+        }
     }
 }

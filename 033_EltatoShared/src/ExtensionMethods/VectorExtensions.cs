@@ -8,14 +8,6 @@ namespace Eltato.Shared.ExtensionMethods
     public static class VectorExtensions
     {
         /// <summary>
-        /// Each component kept between 0 and its maximum: (12, -3) clamped to 10, 10 gives (10, 0).
-        /// </summary>
-        public static Vector2Int Clamp(this Vector2Int value, int maxX, int maxY)
-        {
-            return new Vector2Int(Mathf.Clamp(value.x, 0, maxX), Mathf.Clamp(value.y, 0, maxY));
-        }
-
-        /// <summary>
         /// A random float between x and y.
         /// </summary>
         public static float RandomRange(this Vector2 range)
