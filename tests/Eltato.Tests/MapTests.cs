@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using Eltato.Level;
 using Eltato.Level.Map;
 using Eltato.Shared.Enums;
+using Eltato.UI.Gameplay;
+using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
@@ -72,6 +75,22 @@ namespace Eltato.Tests
             Assert.Equal(settings.GetAreaColor(GameArea.Forest), Pixel("mapImage", 15, 15));
             Assert.Equal(settings.WallDefault, Pixel("wallsImage", 11, 29));
             Assert.Equal(Color.clear, Pixel("wallsImage", 20, 25));
+        }
+
+        [Fact]
+        public void TheMapScreenShowsTheExplorationRateAndClosesOnCancel()
+        {
+            MapManager.SetMapSettings(settings, new List<Vector2> { new Vector2(-1, 1) });
+            MapDrawer.CreateTextures();
+            var screen = scene.Make<MapScreen>();
+            bool closed = false;
+            screen.Get<UnityEvent>("onCloseScreen").AddListener(() => closed = true);
+
+            Assert.Equal($"{100f / 3f:0.00}%", screen.Get<TextMeshProUGUI>("explorationRate").text);
+            UIScene.Tap("UI/Cancel");
+            Assert.False(closed);
+            EngineLoop.Step(0.02f);
+            Assert.True(closed);
         }
     }
 }
