@@ -9,10 +9,14 @@ using Eltato.Player.References;
 using Eltato.Shared;
 using Eltato.UI;
 using Eltato.UI.Gameplay;
+using Eltato.UIElements;
+using Eltato.ApplicationManager;
 using FMODUnity;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
 using UnityEngine.UI;
 using Xunit;
 
@@ -136,6 +140,116 @@ namespace Eltato.Tests
             hud.Update();
             Assert.False(spBar.gameObject.activeSelf);
             hud.Destroy();
+        }
+
+        [Fact]
+        public void HoldingSubmitOnAnAttributeSpendsTheLastPointAndStopsTheMandala()
+        {
+            attributes.AddXP(150);
+            int vitality = attributes.VitalityTotalPoints;
+            var button = scene.Make<AttributeButton>();
+            var screen = scene.Make<CharacterScreen>(("attributeButtons", new Dictionary<BaseAttribute, AttributeButton> { [BaseAttribute.Vitality] = button }));
+
+            button.OnSelect();
+            InputSystem.FindAction("UI/Submit").Press();
+            Assert.Equal("Increasing", button.Get<Animator>("fillAnimator").CurrentState);
+            button.OnFillEnd();
+            InputSystem.FindAction("UI/Submit").Release();
+
+            Assert.Equal((0, vitality + 1), (attributes.AttributePoints, attributes.VitalityTotalPoints));
+            Assert.Equal("0", screen.Get<TextMeshProUGUI>("attributePoints").text);
+            Assert.Equal("Normal", button.Get<Animator>("fillAnimator").CurrentState);
+            Assert.Equal(0f, screen.Get<Animator>("insideMandalaAnimator").speed);
+        }
+
+        [Fact]
+        public void ChoosingAnotherWeaponFromTheWeaponSlotsListEquipsIt()
+        {
+            var staff = AssetManager.LoadAssetSync<WeaponItemData>("Items/MageStaff");
+            inventory.AddItem(staff);
+            var weaponSlot = scene.Make<EquipmentSlot>();
+            var slots = new Dictionary<SlotType, EquipmentSlot> { [SlotType.Weapon] = weaponSlot, [SlotType.Shield] = scene.Make<EquipmentSlot>() };
+            var screen = scene.Make<EquipmentScreen>(("slots", slots));
+            Assert.Equal("Sword", weaponSlot.EquipmentItem.name);
+
+            weaponSlot.OnSubmit();
+            var rows = screen.Get<AutoScroll>("autoScroll").Content.GetComponentsInChildren<ListEquipmentItem>();
+            Assert.Equal(2, rows.Length);
+            var staffRow = Array.Find(rows, row => row.Item == staff);
+            staffRow.OnSelect();
+            staffRow.OnSubmit();
+
+            Assert.Same(staff, inventory.GetEquippedItem(SlotType.Weapon));
+            Assert.Same(staff, weaponSlot.EquipmentItem);
+            Assert.Same(weaponSlot.Get<Button>("button").gameObject, UIScene.Selected);
+        }
+
+        private static string LastSound() => RuntimeManager.Instances[RuntimeManager.Instances.Count - 1].Path;
+
+        [Fact]
+        public void TheShopRefusesAnItemThePlayerCannotPayAndSellsItOnceTheGoldIsThere()
+        {
+            var staff = AssetManager.LoadAssetSync<WeaponItemData>("Items/MageStaff");
+            inventory.AddGold(50);
+            scene.Make<ShopScreen>();
+            EngineLoop.Run(0.6f);
+            var rows = UIScene.Selected.transform.parent.GetComponentsInChildren<ListShopItem>();
+            var staffRow = Array.Find(rows, row => row.Item.item == staff);
+
+            staffRow.OnSubmit();
+            Assert.Equal("purchaseNotAllowed", LastSound());
+            Assert.Equal(50, inventory.Gold);
+            inventory.AddGold(100);
+            staffRow.OnSubmit();
+
+            Assert.Equal("confirmedPurchase", LastSound());
+            Assert.Equal(50, inventory.Gold);
+            Assert.True(inventory.GetAllSingleItem().ContainsItem(staff));
+            Assert.False(staffRow.gameObject.activeSelf);
+            Assert.Equal("Items/Potion", UIScene.Selected.GetComponent<ListShopItem>().Item.item.ItemName.mTerm);
+        }
+
+        [Fact]
+        public void AlchemyCraftsTheChosenNumberOfPotionsFromTheHerbs()
+        {
+            var herb = AssetManager.LoadAssetSync<CraftItemData>("Items/Herb");
+            var potion = AssetManager.LoadAssetSync<PotionItemData>("Items/Potion");
+            inventory.AddItem(herb, 5);
+            inventory.RemoveItem(potion, 3);
+            scene.Make<GameManager>();
+            var alchemy = scene.Make<AlchemyScreen>();
+            var total = alchemy.Get<NavigatorInt>("totalNavigator");
+            total.Get<UnityEvent<int>>("onSubmit").AddListener(alchemy.OnNavigatorSubmit);
+
+            UIScene.Selected.GetComponent<ListRecipeItem>().OnSubmit();
+            Assert.Same(total.gameObject, UIScene.Selected);
+            UIScene.MoveSelected(MoveDirection.Right);
+            UIScene.MoveSelected(MoveDirection.Right);
+            UIScene.SubmitSelected();
+
+            Assert.Equal((1, 4), (inventory.GetQuantityOfItem(herb), inventory.GetQuantityOfItem(potion)));
+            Assert.True(alchemy.Get<GameObject>("successPanel").activeSelf);
+        }
+
+        [Fact]
+        public void TheBlacksmithRaisesTheRankOnceTheOreIsThereAndConfirmed()
+        {
+            var ore = AssetManager.LoadAssetSync<CraftItemData>("Items/Ore");
+            var sword = inventory.GetEquippedItem(SlotType.Weapon);
+            scene.Make<GameManager>();
+            var popup = scene.Make<UIManager>().Get<Popup>("bigPopup");
+            scene.Make<BlacksmithScreen>();
+            var swordRow = UIScene.Selected.GetComponent<ListEquipmentItem>();
+
+            swordRow.OnSubmit();
+            Assert.Equal("upgradeNotAllowed", LastSound());
+            inventory.AddItem(ore, 1);
+            swordRow.OnSubmit();
+            EngineLoop.Step(0.02f);
+            Assert.Same(popup.Get<Button>("confirmButton").gameObject, UIScene.Selected);
+            UIScene.SubmitSelected();
+
+            Assert.Equal((2, 0), (inventory.GetEquipmentRank(sword), inventory.GetQuantityOfItem(ore)));
         }
     }
 }
