@@ -30,7 +30,7 @@ namespace Eltato.Tests
 
             var assets = AssetManager.LoadAssetsFromKeySync<Object>(new[] { "Item", "Tests.Craft" });
 
-            Assert.Equal(6, assets.Count);
+            Assert.Equal(7, assets.Count);
             Assert.Equal("Tests/Herb", assets[herb]);
             Assert.Equal("Items/Potion", assets[AssetManager.LoadAssetSync<Object>("Items/Potion")]);
         }

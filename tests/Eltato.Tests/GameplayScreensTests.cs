@@ -189,23 +189,23 @@ namespace Eltato.Tests
         [Fact]
         public void TheShopRefusesAnItemThePlayerCannotPayAndSellsItOnceTheGoldIsThere()
         {
-            var staff = AssetManager.LoadAssetSync<WeaponItemData>("Items/MageStaff");
+            var lantern = AssetManager.LoadAssetSync<RelicItemData>("Items/Lantern");
             inventory.AddGold(50);
             scene.Make<ShopScreen>();
             EngineLoop.Run(0.6f);
             var rows = UIScene.Selected.transform.parent.GetComponentsInChildren<ListShopItem>();
-            var staffRow = Array.Find(rows, row => row.Item.item == staff);
+            var lanternRow = Array.Find(rows, row => row.Item.item == lantern);
 
-            staffRow.OnSubmit();
+            lanternRow.OnSubmit();
             Assert.Equal("purchaseNotAllowed", LastSound());
             Assert.Equal(50, inventory.Gold);
             inventory.AddGold(100);
-            staffRow.OnSubmit();
+            lanternRow.OnSubmit();
 
             Assert.Equal("confirmedPurchase", LastSound());
             Assert.Equal(50, inventory.Gold);
-            Assert.True(inventory.GetAllSingleItem().ContainsItem(staff));
-            Assert.False(staffRow.gameObject.activeSelf);
+            Assert.True(inventory.GetAllSingleItem().ContainsItem(lantern));
+            Assert.False(lanternRow.gameObject.activeSelf);
             Assert.Equal("Items/Potion", UIScene.Selected.GetComponent<ListShopItem>().Item.item.ItemName.mTerm);
         }
 
