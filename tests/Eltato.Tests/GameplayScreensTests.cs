@@ -251,5 +251,27 @@ namespace Eltato.Tests
 
             Assert.Equal((2, 0), (inventory.GetEquipmentRank(sword), inventory.GetQuantityOfItem(ore)));
         }
+
+        [Fact]
+        public void SubmitCompletesTheSentenceBeingTypedAndTheNextSubmitEndsIt()
+        {
+            var dialogue = scene.Make<DialogueManager>();
+            var sentence = dialogue.Get<TextMeshProUGUI>("sentenceBox");
+            int ended = 0;
+            Action onEnd = () => ended++;
+            DialogueManager.OnSentenceEnd += onEnd;
+
+            dialogue.NextSentence("Ana", "Hi, yo.");
+            EngineLoop.Run(0.1f);
+            Assert.Equal("Hi,", sentence.text);
+            UIScene.Tap("UI/Submit");
+            EngineLoop.Run(0.2f);
+            Assert.Equal(("Hi, yo.", 0), (sentence.text, ended));
+            UIScene.Tap("UI/Submit");
+            EngineLoop.Step(0.02f);
+            DialogueManager.OnSentenceEnd -= onEnd;
+
+            Assert.Equal(1, ended);
+        }
     }
 }

@@ -198,5 +198,45 @@ namespace Eltato.Tests
             Assert.Equal(0f, InCutscene());
             Assert.True(Time.time < 2f);
         }
+
+        [Fact]
+        public void StoredVideoAndAudioOptionsApplyOnLoadAndAChangeAppliesAtOnceAndIsSaved()
+        {
+            PersistenceManager.SaveGlobalFile(new VideoOptionsData { resolutionWidth = 1280, resolutionHeight = 720, fullScreen = false, vSync = 0 });
+            PersistenceManager.SaveGlobalFile(new AudioOptionsData { masterVolume = 4 });
+            var settings = scene.Make<UIManager>().Get<Settings>("settings");
+            var audio = settings.Get<AudioSettings>("audioSettings");
+            var master = audio.Get<NavigatorInt>("masterNavigator");
+            master.Get<UnityEvent<int>>("onValueChanged").AddListener(audio.OnSetMasterVolume);
+            float MasterVolume() { RuntimeManager.GetBus("bus:/").getVolume(out float volume); return volume; }
+
+            settings.Get<VideoSettings>("videoSettings").LoadVideoSettings();
+            Assert.Equal((1280, 720, false, 0), (Screen.width, Screen.height, Screen.fullScreen, QualitySettings.vSyncCount));
+            Assert.Equal(0.4f, MasterVolume(), 3);
+            Assert.Equal("4", master.Get<TMP_Text>("valueText").text);
+
+            settings.OpenSettings(() => { });
+            master.Select();
+            UIScene.MoveSelected(MoveDirection.Right);
+            Assert.Equal(0.5f, MasterVolume(), 3);
+            settings.OnCloseSettings();
+            Assert.Equal(5f, PersistenceManager.LoadGlobalFile<AudioOptionsData>(null).masterVolume);
+        }
+
+        [Fact]
+        public void SelectingAListItemBelowTheViewScrollsTheContentJustEnoughToShowIt()
+        {
+            var scroll = scene.Make<AutoScroll>();
+            ((RectTransform)scroll.Get<ScrollRect>("scrollRect").transform).sizeDelta = new Vector2(100, 100);
+            var item = scene.Make<AutoScrollItem>();
+            item.transform.SetParent(scroll.Content, false);
+            ((RectTransform)item.transform).sizeDelta = new Vector2(100, 20);
+            item.transform.localPosition = new Vector3(0, -100);
+            item.Setup(scroll);
+
+            item.gameObject.AddComponent<Button>().Select();
+
+            Assert.Equal(-40f, item.transform.position.y, 3);
+        }
     }
 }
