@@ -34,7 +34,7 @@ namespace Eltato.UIElements
         public void UpdateTexts(string[] options)
         {
             this.options = options;
-            if (index < options.Length) optionText.text = options[index];
+            optionText.text = options[index];
         }
 
         public override void OnMove(AxisEventData eventData)
