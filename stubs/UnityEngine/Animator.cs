@@ -5,7 +5,16 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class RuntimeAnimatorController : Object { }
+    public class RuntimeAnimatorController : Object
+    {
+        /// <summary>The clips the controller plays; the host gives them, as the controller asset would.</summary>
+        public AnimationClip[] animationClips { get; set; } = new AnimationClip[0];
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; set; }
+    }
 
     public class AnimatorOverrideController : RuntimeAnimatorController { }
 
@@ -26,17 +35,17 @@ namespace UnityEngine
     {
         private Dictionary<string, float> stateLengths = new Dictionary<string, float>();
         private Dictionary<string, float> floats = new Dictionary<string, float>();
+        private Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private string currentState;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public float speed { get; set; } = 1f;
 
         /// <summary>The state asked for last, as the host sees it.</summary>
         public string CurrentState => currentState;
 
-        public float speed { get; set; } = 1f;
-
         public void Play(string stateName) => currentState = stateName;
-        public void Play(string stateName, int layer, float normalizedTime) => currentState = stateName;
+        public void Play(string stateName, int layer, float normalizedTime = 0f) => currentState = stateName;
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => currentState = stateName;
 
         public static int StringToHash(string name) => name.GetHashCode();
@@ -50,6 +59,8 @@ namespace UnityEngine
         /// <summary>A float parameter keeps what was set; one never set reads 0, as in Unity.</summary>
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;
         public void SetFloat(string name, float value) => floats[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
+        public void SetBool(string name, bool value) => bools[name] = value;
 
         /// <summary>The host gives a state its clip length, as the controller asset would.</summary>
         public void SetStateLength(string stateName, float length) => stateLengths[stateName] = length;

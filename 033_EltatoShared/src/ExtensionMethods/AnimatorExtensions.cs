@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 
@@ -28,6 +29,28 @@ namespace Eltato.Shared.ExtensionMethods
         {
             if (animator.parameters.Any(parameter => parameter.name == name))
                 animator.SetFloat(name, value);
+        }
+
+        /// <summary>
+        /// Plays the state; yielded from a coroutine, it resumes once the clip of the same name has
+        /// run its length.
+        /// </summary>
+        public static IEnumerator PlayCoroutine(this Animator animator, string stateName, int layer = 0)
+        {
+            animator.Play(stateName, layer);
+            yield return new WaitForSeconds(animator.GetClipDuration(stateName));
+        }
+
+        /// <summary>
+        /// Length in seconds of the controller's clip of that name; 0 when it has no such clip.
+        /// </summary>
+        public static float GetClipDuration(this Animator animator, string clipName)
+        {
+            foreach (AnimationClip clip in animator.runtimeAnimatorController.animationClips)
+            {
+                if (clip.name == clipName) return clip.length;
+            }
+            return 0f;
         }
     }
 }
