@@ -16,6 +16,14 @@ namespace UnityEngine
         public Vector2 position { get => transform.position; set => transform.position = value; }
 
         public void SetRotation(float angle) => rotation = angle;
+
+        /// <summary>An impulse changes the velocity at once by force / mass (the only mode called).</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / mass;
+    }
+
+    public enum ForceMode2D
+    {
+        Impulse
     }
 
     public class PhysicsMaterial2D : Object { }
