@@ -21,8 +21,8 @@ namespace UnityEngine
 
         private protected virtual Vector2 ShapeSize => Vector2.zero;
 
-        /// <summary>Contacts are not simulated, so no two colliders touch.</summary>
-        public bool IsTouching(Collider2D collider) => false;
+        /// <summary>Two colliders touch from the start of a contact the host delivered to its end.</summary>
+        public bool IsTouching(Collider2D collider) => EngineLoop.Touching(this, collider);
     }
 
     public class BoxCollider2D : Collider2D

@@ -24,6 +24,8 @@ namespace UnityEngine
         private static readonly List<(Object target, float at)> destroyQueue = new List<(Object, float)>();
         private static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         private static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        private static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
         private static readonly FrameSynchronizationContext context = new FrameSynchronizationContext();
         private static double time, unscaledTime, fixedTime;
 
@@ -123,6 +125,8 @@ namespace UnityEngine
             coroutines.Clear();
             destroyQueue.Clear();
             invokes.Clear();
+            touching.Clear();
+            ignored.Clear();
             time = unscaledTime = fixedTime = 0;
             Time.time = Time.unscaledTime = Time.fixedTime = Time.realtimeSinceStartup = Time.timeSinceLevelLoad = 0f;
             Time.deltaTime = Time.unscaledDeltaTime = 0f;
@@ -142,17 +146,55 @@ namespace UnityEngine
         /// <summary>Delivers the start or end of a trigger contact to the scripts of both colliders' objects.</summary>
         public static void DeliverTrigger(Collider2D a, Collider2D b, bool enter = true)
         {
+            if (!Contact(a, b, enter)) return;
             string message = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-            Send(a.gameObject, message, b);
-            Send(b.gameObject, message, a);
+            Send(a, message, b);
+            Send(b, message, a);
         }
 
         /// <summary>Delivers the start or end of a collision to the scripts of both colliders' objects.</summary>
         public static void DeliverCollision(Collider2D a, Collider2D b, bool enter = true)
         {
+            if (!Contact(a, b, enter)) return;
             string message = enter ? "OnCollisionEnter2D" : "OnCollisionExit2D";
-            Send(a.gameObject, message, new Collision2D(b, a));
-            Send(b.gameObject, message, new Collision2D(a, b));
+            Send(a, message, new Collision2D(b, a));
+            Send(b, message, new Collision2D(a, b));
+        }
+
+        /// <summary>
+        /// A contact starts only between two active colliders whose collision is not ignored; they
+        /// touch from its start to its end.
+        /// </summary>
+        private static bool Contact(Collider2D a, Collider2D b, bool enter)
+        {
+            if (!enter)
+            {
+                touching.Remove((a, b));
+                touching.Remove((b, a));
+                return true;
+            }
+            if (!a.isActiveAndEnabled || !b.isActiveAndEnabled || Ignored(a, b)) return false;
+            touching.Add((a, b));
+            return true;
+        }
+
+        internal static bool Touching(Collider2D a, Collider2D b) => touching.Contains((a, b)) || touching.Contains((b, a));
+
+        internal static void Ignore(Collider2D a, Collider2D b, bool ignore)
+        {
+            ignored.Remove((b, a));
+            if (ignore) ignored.Add((a, b));
+            else ignored.Remove((a, b));
+        }
+
+        internal static bool Ignored(Collider2D a, Collider2D b) => ignored.Contains((a, b)) || ignored.Contains((b, a));
+
+        /// <summary>The message goes to the collider's object and, as in Unity, to its rigidbody's object.</summary>
+        private static void Send(Collider2D collider, string message, object argument)
+        {
+            Send(collider.gameObject, message, argument);
+            Rigidbody2D body = collider.attachedRigidbody;
+            if (body != null && body.gameObject != collider.gameObject) Send(body.gameObject, message, argument);
         }
 
         private static void Send(GameObject target, string message, object argument)

@@ -34,8 +34,11 @@ namespace UnityEngine
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static float defaultContactOffset { get; set; } = 0.01f;
 
-        /// <summary>Contacts are the host's to deliver, so nothing is kept.</summary>
-        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true) { }
+        /// <summary>Kept until set back: the host's contacts between the two are not delivered meanwhile.</summary>
+        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
+            => EngineLoop.Ignore(collider1, collider2, ignore);
+
+        public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) => EngineLoop.Ignored(collider1, collider2);
 
         public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
 
