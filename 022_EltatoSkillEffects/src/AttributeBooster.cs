@@ -58,11 +58,11 @@ namespace Eltato.SkillEffects
             // Any modifier not mapped here throws, so a new BoostModifier needs a case.
             EffectType effectType = modifier switch
             {
-                BoostModifier.HP => EffectType.HP,
-                BoostModifier.MP => EffectType.MP,
-                BoostModifier.STR => EffectType.STR,
-                BoostModifier.SPD => EffectType.SPD,
-                BoostModifier.INT => EffectType.INT,
+                BoostModifier.Heath => EffectType.HP,
+                BoostModifier.Mana => EffectType.MP,
+                BoostModifier.Physical => EffectType.STR,
+                BoostModifier.Stamina => EffectType.SPD,
+                BoostModifier.Magic => EffectType.INT,
                 _ => throw new System.NotImplementedException(modifier.ToString())
             };
 

@@ -9,7 +9,13 @@ namespace Eltato.BattleSystem
     [Serializable]
     public abstract class SkillEffect
     {
-        public abstract void Start();
+        /// <summary>
+        /// Applies the effect; an effect that only acts when its owner calls it has nothing to
+        /// apply.
+        /// </summary>
+        public virtual void Start()
+        {
+        }
 
         /// <summary>
         /// Returns true once the effect is finished. An effect with no work over time is finished
