@@ -4,17 +4,20 @@ using Eltato.Persistence;
 using Eltato.Player.References;
 using Eltato.Shared;
 using Eltato.Shared.Enums;
+using Eltato.UI.Gameplay;
 using UnityEngine;
 
 namespace Eltato.Gameplay
 {
     /// <summary>
-    /// The gameplay scene's controller. It hands out the scene's shared references, and counts the
-    /// time played in each game area until it is written into the slot's data.
+    /// The gameplay scene's controller. It hands out the scene's shared references and its HUD
+    /// notifications, and counts the time played in each game area until it is written into the
+    /// slot's data.
     /// </summary>
     public class GameplayController : Singleton<GameplayController>
     {
         [SerializeField] private GameplayReferences gameplayReferences = new GameplayReferences();
+        [SerializeField] private Notifications notifications;
 
         /// <summary>
         /// The time played in each area since the slot's data was last written.
@@ -22,6 +25,7 @@ namespace Eltato.Gameplay
         private readonly Dictionary<GameArea, float> timePerArea = new Dictionary<GameArea, float>();
 
         public static GameplayReferences GameplayReferences => Instance.gameplayReferences;
+        public static Notifications Notifications => Instance.notifications;
 
         private void Update()
         {

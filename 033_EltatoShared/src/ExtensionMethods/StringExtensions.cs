@@ -61,5 +61,15 @@ namespace Eltato.Shared.ExtensionMethods
             if (value == null || value.Length <= maxCharacters) return value;
             return value.Substring(0, maxCharacters);
         }
+
+        /// <summary>
+        /// The text wrapped in a rich text colour tag: "+5" in green gives
+        /// "&lt;color=#00FF00FF&gt;+5&lt;/color&gt;".
+        /// </summary>
+        public static string AddRichTextColor(this string value, UnityEngine.Color color)
+        {
+            UnityEngine.Color32 c = color;
+            return $"<color=#{c.r:X2}{c.g:X2}{c.b:X2}{c.a:X2}>{value}</color>";
+        }
     }
 }
