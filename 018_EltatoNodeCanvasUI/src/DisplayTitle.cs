@@ -29,8 +29,9 @@ namespace Eltato.NodeCanvas.UI
 
         protected override void OnExecute()
         {
-            // The action ends at once and does not wait for the title to finish showing.
-            GameplayController.Notifications.DisplayTitle(title, defeatDelay.value);
+            // The action ends at once and does not wait for the title to finish showing. Without the
+            // defeat delay the title waits for the welcome delay.
+            GameplayController.Notifications.DisplayTitle(title, !defeatDelay.value);
             EndAction(true);
         }
     }
