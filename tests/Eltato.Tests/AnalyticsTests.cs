@@ -29,6 +29,15 @@ namespace Eltato.Tests
         public AnalyticsTests()
         {
             PersistenceManager.NewSlot();
+            SetNewGamePlayer();
+        }
+
+        /// <summary>
+        /// A new game's attributes and inventory, as the events that describe the player read them
+        /// (leaving gameplay in any later test sends one).
+        /// </summary>
+        internal static void SetNewGamePlayer()
+        {
             var inventory = new InventoryController();
             inventory.SetInventory(GameSettings.Player.DefaultInventory);
             PlayerReference.SetReferences(null, new PlayerStatusData(), null, inventory);

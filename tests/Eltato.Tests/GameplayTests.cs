@@ -5,16 +5,20 @@ using Eltato.Data;
 using Eltato.Gameplay;
 using Eltato.NodeCanvas.Player.Inventory;
 using Eltato.NodeCanvas.SceneObjects;
+using Eltato.NodeCanvas.UI;
 using Eltato.Persistence;
 using Eltato.Persistence.Converters;
 using Eltato.SceneObjects;
+using Eltato.UI.Gameplay;
+using I2.Loc;
 using UnityEngine;
 using Xunit;
 
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The gameplay scene's controller spawning drops, through the graph tasks that ask it.
+    /// The gameplay scene's controller spawning drops and showing titles, through the graph tasks
+    /// that ask it.
     /// </summary>
     public class GameplayTests : EngineTest
     {
@@ -84,6 +88,29 @@ namespace Eltato.Tests
             Assert.Equal((potion, 2), ((PotionItemData)item.Item, item.Amount));
             Assert.Equal(new Vector3(11, 2, 0), item.transform.position);
             Assert.Equal(Vector2.zero, item.GetComponent<Rigidbody2D>().velocity);
+        }
+
+        [Fact]
+        public void DisplayTitleShowsTheTitleAfterTheDefeatDelayWhenAskedFor()
+        {
+            var hud = new GameObject("HUD");
+            hud.SetActive(false);
+            var notifications = hud.AddComponent<Notifications>();
+            Inspector.Wire(notifications, hud.transform);
+            GameplayController.Instance.Set("notifications", notifications);
+            AnalyticsTests.SetNewGamePlayer();
+            hud.SetActive(true);
+            var titleBox = hud.transform.Find("titleBox").gameObject;
+            var task = new DisplayTitle { defeatDelay = true };
+            task.title.localizedString = new LocalizedString("Areas/Forest");
+
+            task.Execute(null, null);
+
+            Assert.Equal("Areas/Forest", hud.transform.Find("title").GetComponent<Localize>().Term);
+            EngineLoop.Run(GameSettings.UI.DelayForWelcomeMessage + 0.1f);
+            Assert.False(titleBox.activeSelf);
+            EngineLoop.Run(GameSettings.UI.DelayForDefeatMessage - GameSettings.UI.DelayForWelcomeMessage);
+            Assert.True(titleBox.activeSelf);
         }
     }
 }
