@@ -7,10 +7,5 @@ namespace Unity.Services.Analytics
     public class ConsentCheckException : Exception
     {
         public string Reason { get; }
-
-        public ConsentCheckException(string reason, string message) : base(message)
-        {
-            Reason = reason;
-        }
     }
 }
