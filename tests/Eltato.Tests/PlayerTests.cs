@@ -3,6 +3,7 @@ using System.Linq;
 using Eltato.AI;
 using Eltato.BattleSystem;
 using Eltato.Data;
+using Eltato.Gameplay;
 using Eltato.Persistence;
 using Eltato.Player;
 using Eltato.Player.References;
@@ -27,6 +28,9 @@ namespace Eltato.Tests
         public PlayerTests()
         {
             PersistenceManager.NewSlot();
+            // The gameplay scene's controller, whose popups the player spawns.
+            var gameplay = new GameObject("Gameplay").AddComponent<GameplayController>();
+            Inspector.Wire(gameplay, gameplay.transform);
             var floor = new GameObject("Floor") { layer = GroundLayer };
             floor.transform.position = new Vector3(0f, -0.5f);
             floor.AddComponent<BoxCollider2D>().size = new Vector2(20f, 1f);
