@@ -8,6 +8,7 @@ using Eltato.Persistence;
 using Eltato.Player;
 using Eltato.Player.References;
 using Eltato.Player.States;
+using Eltato.SceneObjects;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -184,6 +185,22 @@ namespace Eltato.Tests
             Assert.Equal(0, attributes.CurrentHP);
             Assert.IsType<DyingPS>(player.CurrentState);
             Assert.IsNotType<DyingPS>(player.LastState);
+        }
+
+        [Fact]
+        public void RestingAtASavePointRefillsThePoints()
+        {
+            var attributes = PlayerReference.Attributes;
+            attributes.CurrentHP = 1;
+            attributes.CurrentMP = attributes.CurrentSP = 0f;
+            using var scene = new UIScene();
+            var savePoint = scene.Make<SavePoint>();
+            var trigger = savePoint.Get<Interactable>("interactable").gameObject.AddComponent<BoxCollider2D>();
+
+            EngineLoop.DeliverTrigger(trigger, player.Physics.PlayerCollider);
+            UIScene.Tap("Player/Interact");
+
+            Assert.Equal((attributes.MaxHP, (float)attributes.MaxMP, (float)attributes.MaxSP), (attributes.CurrentHP, attributes.CurrentMP, attributes.CurrentSP));
         }
     }
 }
