@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine API, written for this project: an animator stores its controller,
-// its parameters and the state asked for; nothing is animated.
+// its parameters and the state asked for, and advances the state's time; nothing is animated.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -37,6 +37,7 @@ namespace UnityEngine
         private Dictionary<string, float> floats = new Dictionary<string, float>();
         private Dictionary<string, bool> bools = new Dictionary<string, bool>();
         private string currentState;
+        private float stateTime;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
@@ -44,9 +45,22 @@ namespace UnityEngine
         /// <summary>The state asked for last, as the host sees it.</summary>
         public string CurrentState => currentState;
 
-        public void Play(string stateName) => currentState = stateName;
-        public void Play(string stateName, int layer, float normalizedTime = 0f) => currentState = stateName;
-        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => currentState = stateName;
+        /// <summary>Another state plays from its start; the state playing goes on.</summary>
+        public void Play(string stateName)
+        {
+            if (stateName != currentState) Play(stateName, 0);
+        }
+
+        public void Play(string stateName, int layer, float normalizedTime = 0f)
+        {
+            currentState = stateName;
+            stateTime = normalizedTime * GetCurrentAnimatorStateInfo(layer).length;
+        }
+
+        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) => Play(stateName, 0);
+
+        /// <summary>Advances the current state by the time given at the animator's speed; the engine calls it each frame.</summary>
+        public void Update(float deltaTime) => stateTime += deltaTime * speed;
 
         public static int StringToHash(string name) => name.GetHashCode();
 
@@ -68,7 +82,11 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             float length = currentState != null && stateLengths.TryGetValue(currentState, out float l) ? l : 0f;
-            return new AnimatorStateInfo { shortNameHash = currentState?.GetHashCode() ?? 0, length = length };
+            return new AnimatorStateInfo
+            {
+                shortNameHash = currentState?.GetHashCode() ?? 0, length = length,
+                normalizedTime = length > 0f ? stateTime / length : 0f
+            };
         }
     }
 }

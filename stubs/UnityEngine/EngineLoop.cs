@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop, written for this project: what the host calls. It runs
 // the [RuntimeInitializeOnLoadMethod] methods, steps frames (Awake/OnEnable/Start, FixedUpdate, Update,
-// coroutines, LateUpdate, OnDisable/OnDestroy), delivers contacts between colliders as the physics
+// coroutines, animators, LateUpdate, OnDisable/OnDestroy), delivers contacts between colliders as the physics
 // engine would, and raises focus and quit. Tests and the example drive the game only through it.
 using System;
 using System.Collections;
@@ -97,6 +97,7 @@ namespace UnityEngine
                 AsyncOperation operation => operation.isDone,
                 _ => true,
             });
+            foreach (Animator animator in Live<Animator>()) animator.Update(Time.deltaTime);
             Call("LateUpdate");
             ResumeCoroutines(c => c.waitingOn is WaitForEndOfFrame);
             ProcessDestroyQueue();
@@ -274,9 +275,12 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == c);
         }
 
-        private static IEnumerable<MonoBehaviour> LiveScripts()
+        private static IEnumerable<MonoBehaviour> LiveScripts() => Live<MonoBehaviour>();
+
+        /// <summary>The enabled behaviours of the given kind on active objects.</summary>
+        private static IEnumerable<T> Live<T>() where T : Behaviour
             => gameObjects.ToArray().Where(go => !go.destroyed && go.activeInHierarchy)
-                .SelectMany(go => go.components.ToArray()).OfType<MonoBehaviour>()
+                .SelectMany(go => go.components.ToArray()).OfType<T>()
                 .Where(m => !m.destroyed && m.enabled);
 
         private static void RunStarts()
