@@ -27,6 +27,14 @@ namespace Eltato.Tests
 
         public PlayerTests()
         {
+            player = NewPlayer();
+            body = player.transform.Find("Body").GetComponent<Animator>();
+            firstHit = player.transform.Find("FirstHit").gameObject;
+        }
+
+        /// <summary>The player, made active on its floor with the gameplay scene's controller beside it.</summary>
+        internal static PlayerController NewPlayer()
+        {
             PersistenceManager.NewSlot();
             // The gameplay scene's controller, whose popups the player spawns.
             var gameplay = new GameObject("Gameplay").AddComponent<GameplayController>();
@@ -42,7 +50,7 @@ namespace Eltato.Tests
             shape.size = new Vector2(1f, 2f);
             shape.offset = new Vector2(0f, 1f);
             shape.usedByComposite = true;
-            player = root.AddComponent<PlayerController>();
+            var player = root.AddComponent<PlayerController>();
 
             var hurtBox = new GameObject("HurtBox");
             hurtBox.transform.SetParent(root.transform);
@@ -54,13 +62,13 @@ namespace Eltato.Tests
                 .Set("playerInvincible", (LayerMask)(1 << 10));
 
             // The animator controller's defaults: playback speed 1 and the clips' lengths.
-            body = new GameObject("Body").AddComponent<Animator>();
+            var body = new GameObject("Body").AddComponent<Animator>();
             body.transform.SetParent(root.transform);
             body.SetFloat("SpeedMultiplier", 1f);
             body.SetStateLength("Light_FirstAttack", 0.5f);
             player.Animator.Set("playerAnimator", body);
 
-            firstHit = new GameObject("FirstHit");
+            var firstHit = new GameObject("FirstHit");
             firstHit.SetActive(false);
             firstHit.transform.SetParent(root.transform);
             firstHit.AddComponent<BoxCollider2D>().isTrigger = true;
@@ -68,6 +76,7 @@ namespace Eltato.Tests
 
             Inspector.Wire(player, root.transform);
             root.SetActive(true);
+            return player;
         }
 
         public void Dispose()
