@@ -1,11 +1,24 @@
+using System.Linq;
 using Cinemachine;
 using Eltato.Paths;
+using Eltato.Player;
 using Eltato.Shake;
+using Eltato.Shared;
+using Eltato.Timeline;
+using Eltato.Timeline.Dialogue;
 using Eltato.Timeline.FollowPath;
+using Eltato.Timeline.GameEventInvoker;
 using Eltato.Timeline.InputWeight;
+using Eltato.Timeline.Player;
+using Eltato.Timeline.PlayerPuppet;
 using Eltato.Timeline.Shake;
+using Eltato.Timeline.TextControl;
+using Eltato.UI;
+using I2.Loc;
+using TMPro;
 using UnityEngine;
 using UnityEngine.Playables;
+using UnityEngine.Timeline;
 using Xunit;
 
 namespace Eltato.Tests
@@ -96,6 +109,133 @@ namespace Eltato.Tests
             graph.Destroy();
             Assert.Null(camera.GetCinemachineComponent<CinemachineBasicMultiChannelPerlin>());
             Assert.Equal((null, 0f), (Shaker.CurrentShake.NoiseSettings, Shaker.CurrentShake.Weight));
+        }
+
+        [Fact]
+        public void ADialogueClipGainingWeightIsSentOnceToTheDialogueBoxForItsLength()
+        {
+            using var scene = new UIScene();
+            var dialogue = scene.Make<DialogueManager>();
+            var animator = dialogue.Get<Animator>("animator");
+            var track = Asset<DialogueTrack>();
+            var clip = track.CreateClip(Asset<DialogueClip>().Set("data", new DialogueBehaviour()
+                .Set("name", new LocalizedString("Dialogue/Eltato")).Set("sentence", new LocalizedString("Dialogue/Hello"))), 0, 5);
+            var graph = PlayableGraph.Create();
+            var mixer = track.CreatePlayable(graph, null);
+            graph.Play();
+            Assert.Equal("Eltato: Hello. The bonfire keeps the ni...", clip.displayName);
+
+            mixer.SetInputWeight(0, 1f);
+            Frame<DialogueMixer>(mixer, null);
+            Assert.Equal(("Eltato", "Hello. The bonfire keeps the night away."),
+                (dialogue.Get<TextMeshProUGUI>("speakerCutscene").text, dialogue.Get<TextMeshProUGUI>("sentenceCutscene").text));
+            EngineLoop.Run(4.9f);
+            Assert.Equal("CutsceneSentence_FadeIn", animator.CurrentState);
+            EngineLoop.Run(0.2f);
+            Frame<DialogueMixer>(mixer, null);
+            Assert.Equal("CutsceneSentence_FadeOut", animator.CurrentState);
+
+            graph.Stop();
+            Assert.False(dialogue.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void PlaybackPassingAMarkerInvokesItsGameEventOnce()
+        {
+            var timeline = Asset<TimelineAsset>();
+            var track = timeline.CreateTrack<GameEventEmitterTrack>();
+            var gameEvent = Asset<GameEvent>();
+            track.CreateMarker<GameEventMarker>(1).Set("gameEvent", gameEvent);
+            int raised = 0;
+            gameEvent += () => raised++;
+            var director = new GameObject("Director").AddComponent<PlayableDirector>();
+            director.playableAsset = timeline;
+            director.SetGenericBinding(track, new GameObject("Receiver").AddComponent<GameEventReceiver>());
+
+            director.Play();
+            EngineLoop.Run(0.9f);
+            Assert.Equal(0, raised);
+            EngineLoop.Run(1f);
+            Assert.Equal(1, raised);
+        }
+
+        [Fact]
+        public void PlayerControlFadesThePlayerByTheClipWeightAndMovesItTowardsTheClipPoint()
+        {
+            var player = PlayerTests.NewPlayer();
+            var sprite = player.GetComponentInChildren<SpriteRenderer>(true);
+            var point = new GameObject("Point").transform;
+            point.position = new Vector3(4, 2);
+            var track = Asset<PlayerControlTrack>();
+            track.CreateClip(Asset<PlayerMovementClip>().Set("data", new PlayerMovementBehaviour()
+                .Set("position", new ExposedReference<Transform> { defaultValue = point })), 0, 2);
+            track.CreateClip(Asset<PlayerAlphaClip>().Set("data", new PlayerAlphaBehaviour().Set("alpha", 0.2f)), 0, 2);
+            var graph = PlayableGraph.Create();
+            var mixer = track.CreatePlayable(graph, null);
+            graph.Play();
+
+            mixer.SetInputWeight(0, 1f);
+            mixer.SetInputWeight(1, 0.5f);
+            mixer.GetInput(0).SetTime(0.5);
+            Frame<PlayerControlMixer>(mixer, null);
+            Assert.Equal(0.6f, sprite.color.a, 5);
+            Assert.Equal(new Vector3(1, 0.5f), player.ParentTransform.position);
+
+            graph.Stop();
+            Assert.Equal(1f, sprite.color.a);
+            Object.DestroyImmediate(player.gameObject);
+        }
+
+        [Fact]
+        public void ThePuppetTrackHidesThePlayerAndPlaysTheClipStateOnTheFivePuppetAnimators()
+        {
+            var player = PlayerTests.NewPlayer();
+            var sprite = player.GetComponentInChildren<SpriteRenderer>(true);
+            var puppet = new GameObject("Puppet").AddComponent<PlayerPuppet>();
+            var layers = new[] { "puppetPlayerAnimator", "puppetPrimaryAnimator", "puppetSecondaryAnimator", "puppetBackAnimator", "puppetCapeAnimator" }
+                .Select(field =>
+                {
+                    var animator = new GameObject(field).AddComponent<Animator>();
+                    animator.SetStateLength("Bow", 2f);
+                    puppet.Set(field, animator);
+                    return animator;
+                }).ToList();
+            Inspector.Wire(puppet, puppet.transform);
+            var timeline = Asset<TimelineAsset>();
+            var track = timeline.CreateTrack<PlayerPuppetControlTrack>();
+            var clip = track.CreateClip(Asset<PlayerPuppetPlayAnimationClip>().Set("animationName", "Bow"), 0, 2);
+            var director = new GameObject("Director").AddComponent<PlayableDirector>();
+            director.playableAsset = timeline;
+            director.SetGenericBinding(track, puppet);
+
+            director.Play();
+            Assert.Equal(("Play: Bow", 0f), (clip.displayName, sprite.color.a));
+            EngineLoop.Run(0.5f);
+            Assert.All(layers, animator => Assert.Equal(0.25f, animator.GetCurrentAnimatorStateInfo(0).normalizedTime, 3));
+            Assert.All(layers, animator => Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("Bow")));
+            EngineLoop.Run(1.6f);
+            Assert.Equal(1f, sprite.color.a);
+            Object.DestroyImmediate(player.gameObject);
+        }
+
+        [Fact]
+        public void TheTextTrackShowsTheHeaviestClipAtTheSummedWeightAndKeepsItsTextOutsideClips()
+        {
+            var track = Asset<TextControlTrack>();
+            foreach (var text in new[] { "A", "B" })
+                track.CreateClip(Asset<TextConstantClip>().Set("template", new TextConstantBehaviour().Set("text", text)), 0, 1);
+            var label = new GameObject("Label").AddComponent<TextMeshProUGUI>();
+            var mixer = track.CreatePlayable(PlayableGraph.Create(), null);
+
+            mixer.SetInputWeight(0, 0.3f);
+            mixer.SetInputWeight(1, 0.7f);
+            Frame<TextControlMixer>(mixer, label);
+            Assert.Equal(("B", 1f), (label.text, label.color.a));
+
+            mixer.SetInputWeight(0, 0f);
+            mixer.SetInputWeight(1, 0f);
+            Frame<TextControlMixer>(mixer, label);
+            Assert.Equal(("B", 0f), (label.text, label.color.a));
         }
     }
 }
