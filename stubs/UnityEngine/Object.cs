@@ -140,8 +140,14 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// As Unity's serializer builds an object: through its parameterless constructor, or, where it
+        /// has none (a [Serializable] class with constructors that take arguments), uninitialised.
+        /// </summary>
         internal static object CreateInstance(Type type)
-            => Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, null, null);
+            => type.IsValueType || type.GetConstructor(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, null, null)
+                : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
         {
