@@ -155,9 +155,7 @@ namespace Eltato.Level.Level.Map
                     
                     if (!map.IsValid(sideIndex))
                     {
-                        // This ends the whole method, not just the current side, so sides later in
-                        // IntSides are skipped once any neighbour is invalid.
-                        return;
+                        continue;
                     }
                     
                     var sideSlot = map[sideIndex];
@@ -200,12 +198,12 @@ namespace Eltato.Level.Level.Map
             {
                 var sideIndex = slotIndex + (Vector2)side;
 
-                var sideSlot = map[sideIndex];
-                // An invalid neighbour is not counted as a border here; in that case only the room
-                // and ForceWall checks decide.
-                var isBorderOfMap = map.IsValid(sideIndex) && sideSlot.IsEmpty();
-                var hasDifferentRoom = !isBorderOfMap && !MapSlot.HasSameRoom(sideSlot, slot);
-                var hasDifferentForceWallType = slot.ForceWall != (!map[sideIndex].IsEmpty() && map[sideIndex].ForceWall);
+                var sideSlot = SlotAt(sideIndex);
+                // A neighbour off the map is not counted as a border but as another room, so the
+                // map's edge gets a wall.
+                var isBorderOfMap = sideSlot != null && sideSlot.IsEmpty();
+                var hasDifferentRoom = !isBorderOfMap && (sideSlot == null || !MapSlot.HasSameRoom(sideSlot, slot));
+                var hasDifferentForceWallType = slot.ForceWall != (!MapSlot.IsEmpty(sideSlot) && sideSlot.ForceWall);
                 
                 if (isBorderOfMap || hasDifferentForceWallType || hasDifferentRoom)
                 {
@@ -237,39 +235,44 @@ namespace Eltato.Level.Level.Map
         private void PaintCorners(SlotIndex index, SlotPixels slotPixels, Vector2Int side, Color wallColor)
         {
             var slot = map[index];
-            var upperSlot = map[index + Vector2.up];
-            var bottomSlot = map[index + Vector2.down];
+            var upperSlot = SlotAt(index + Vector2.up);
+            var bottomSlot = SlotAt(index + Vector2.down);
             
             if (side == Vector2Int.left)
             {
-                var leftUpperSlot = map[index + Vector2.up + Vector2.left];
-                var bottomLeftSlot = map[index + Vector2.down + Vector2.left];
-                if (!leftUpperSlot.IsEmpty() && leftUpperSlot.HasSameRoom(slot) && !upperSlot.IsEmpty())
+                var leftUpperSlot = SlotAt(index + Vector2.up + Vector2.left);
+                var bottomLeftSlot = SlotAt(index + Vector2.down + Vector2.left);
+                if (!MapSlot.IsEmpty(leftUpperSlot) && leftUpperSlot.HasSameRoom(slot) && !MapSlot.IsEmpty(upperSlot))
                 {
                     PaintBlock(slotPixels.topLeft, Vector2Int.one * WallSize, wallColor);
                 }
 
-                if (!bottomLeftSlot.IsEmpty() && bottomLeftSlot.HasSameRoom(slot) && !bottomSlot.IsEmpty())
+                if (!MapSlot.IsEmpty(bottomLeftSlot) && bottomLeftSlot.HasSameRoom(slot) && !MapSlot.IsEmpty(bottomSlot))
                 {
                     PaintBlock(slotPixels.bottomLeft + Vector2Int.down * WallSize, Vector2Int.one * WallSize, wallColor);
                 }
             }
             else if (side == Vector2Int.right)
             {
-                var rightUpperSlot = map[index + Vector2.up + Vector2.right];
-                var bottomRightPixel = map[index + Vector2.down + Vector2.right];
-                if (!rightUpperSlot.IsEmpty() && rightUpperSlot.HasSameRoom(slot) && !upperSlot.IsEmpty())
+                var rightUpperSlot = SlotAt(index + Vector2.up + Vector2.right);
+                var bottomRightPixel = SlotAt(index + Vector2.down + Vector2.right);
+                if (!MapSlot.IsEmpty(rightUpperSlot) && rightUpperSlot.HasSameRoom(slot) && !MapSlot.IsEmpty(upperSlot))
                 {
                     PaintBlock(slotPixels.topRight + Vector2Int.left * WallSize, Vector2Int.one * WallSize, wallColor);
                 }
 
-                if (!bottomRightPixel.IsEmpty() && bottomRightPixel.HasSameRoom(slot) && !bottomSlot.IsEmpty())
+                if (!MapSlot.IsEmpty(bottomRightPixel) && bottomRightPixel.HasSameRoom(slot) && !MapSlot.IsEmpty(bottomSlot))
                 {
                     PaintBlock(slotPixels.bottomRight + Vector2Int.down * WallSize + Vector2Int.left * WallSize, Vector2Int.one * WallSize,
                         wallColor);
                 }
             }
         }
+
+        /// <summary>
+        /// The slot at the index, or null off the map.
+        /// </summary>
+        private MapSlot SlotAt(SlotIndex index) => map.IsValid(index) ? map[index] : null;
 
         #endregion
 
