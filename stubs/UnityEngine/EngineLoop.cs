@@ -114,6 +114,11 @@ namespace UnityEngine
         /// <summary>Forgets every object, coroutine and scene and sets the clock back to zero.</summary>
         public static void Reset()
         {
+            // As leaving play mode: every object is destroyed with its OnDisable and OnDestroy.
+            foreach (GameObject go in gameObjects.ToArray())
+            {
+                if (go.transform.parent == null) DestroyNow(go);
+            }
             foreach (GameObject go in gameObjects)
             {
                 go.destroyed = true;
