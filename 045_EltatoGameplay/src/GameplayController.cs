@@ -78,8 +78,9 @@ namespace Eltato.Gameplay
         }
 
         /// <summary>
-        /// Writes into the slot's GameSlotData the current room and area, the map explored, and the
-        /// time played in each area and in all since the last call.
+        /// Writes into the slot's GameSlotData the current room and area, the map explored, the time
+        /// played in each area and in all since the last call, and the player's status, inventory and
+        /// looks.
         /// </summary>
         public void OnGameSlotData()
         {
@@ -97,6 +98,9 @@ namespace Eltato.Gameplay
             slotData.gameArea = LevelManager.CurrentRoomInfo.GameArea;
             slotData.explorationRate = MapManager.GetExplorationRate();
             slotData.discoveredSlots = MapManager.DiscoveredSlots;
+            slotData.playerStatus = PlayerReference.Attributes.ConvertToSerializedData();
+            slotData.playerInventory = PlayerReference.Inventory.GetInventory();
+            slotData.playerCharacteristic = PlayerReference.PlayerCharacteristic;
 
             PersistenceManager.Save(nameof(GameSlotData), slotData);
         }

@@ -29,6 +29,7 @@ namespace Eltato.Tests
             Directory.CreateDirectory(folder);
             Application.persistentDataPath = folder;
             PersistenceManager.NewSlot();
+            AnalyticsTests.SetNewGamePlayer();
         }
 
         public void Dispose()
@@ -115,6 +116,7 @@ namespace Eltato.Tests
             Assert.Equal("Rooms/B", slotData.roomAddress);
             Assert.Equal(new[] { new Vector2(-1, 1), new Vector2(1, 1) }, slotData.discoveredSlots);
             Assert.Equal(100f, slotData.explorationRate);
+            Assert.Equal(PlayerReference.Inventory.Gold, slotData.playerInventory.Gold);
             PersistenceManager.SaveSlotAsync(0).AsTask().Wait();
 
             EngineLoop.Reset();
