@@ -29,7 +29,7 @@ namespace ParadoxNotion
         /// <summary>
         /// Equality counts values within floatingPoint of each other as equal.
         /// </summary>
-        public static bool Compare(float a, float b, CompareMethod method, float floatingPoint)
+        public static bool Compare(float a, float b, CompareMethod method, float floatingPoint = 0f)
         {
             switch (method)
             {

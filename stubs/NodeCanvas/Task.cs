@@ -2,6 +2,7 @@
 // task gets an empty BBParameter in each parameter field, as a graph gives its nodes; the host hands
 // the agent and the blackboard when it runs the task, and sets the parameters' values itself.
 using System;
+using System.Collections;
 using System.Reflection;
 using ParadoxNotion.Design;
 using UnityEngine;
@@ -45,5 +46,15 @@ namespace NodeCanvas.Framework
         private protected virtual void OnAgentSet() { }
 
         protected virtual string OnInit() => null;
+
+        /// <summary>
+        /// A task's coroutines run through the engine loop on a MonoBehaviour of its agent's object,
+        /// as a graph runs them on its owner.
+        /// </summary>
+        private MonoBehaviour CoroutineRunner => agent as MonoBehaviour ?? agent.GetComponent<MonoBehaviour>();
+
+        protected Coroutine StartCoroutine(IEnumerator routine) => CoroutineRunner.StartCoroutine(routine);
+
+        protected void StopCoroutine(Coroutine routine) => CoroutineRunner.StopCoroutine(routine);
     }
 }

@@ -31,5 +31,15 @@ namespace Eltato.Shared.ExtensionMethods
             var time = System.TimeSpan.FromSeconds(seconds);
             return $"{(int)time.TotalHours:00}:{time.Minutes:00}:{time.Seconds:00}";
         }
+
+        /// <summary>
+        /// Seconds as a stopwatch shows them, minutes not wrapping at an hour: 83.456 gives
+        /// "01:23.45".
+        /// </summary>
+        public static string FormatToStopwatch(this float seconds)
+        {
+            var time = System.TimeSpan.FromSeconds(seconds);
+            return $"{(int)time.TotalMinutes:00}:{time.Seconds:00}.{time.Milliseconds / 10:00}";
+        }
     }
 }
