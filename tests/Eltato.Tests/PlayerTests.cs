@@ -4,10 +4,12 @@ using Eltato.AI;
 using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.Gameplay;
+using Eltato.NodeCanvas.Player;
 using Eltato.Persistence;
 using Eltato.Player;
 using Eltato.Player.References;
 using Eltato.Player.States;
+using NodeCanvas.Framework;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
@@ -184,6 +186,47 @@ namespace Eltato.Tests
             Assert.Equal(0, attributes.CurrentHP);
             Assert.IsType<DyingPS>(player.CurrentState);
             Assert.IsNotType<DyingPS>(player.LastState);
+        }
+
+        [Fact]
+        public void ManaTasksDrainOnlyManaThePlayerHasAndTheCheckComparesWhatIsLeft()
+        {
+            var attributes = PlayerReference.Attributes;
+            attributes.CurrentMP = 40f;
+
+            new DrainPlayerManaPercentage { percentage = 0.5f }.Execute(null, null);
+            Assert.Equal(20f, attributes.CurrentMP);
+            Assert.True(new CheckPlayerMana { value = 20f }.Check(null, null));
+            Assert.False(new CheckPlayerMana { value = 25f }.Check(null, null));
+            new DrainPlayerMana { amount = 25f }.Execute(null, null);
+            Assert.Equal(20f, attributes.CurrentMP);
+            new DrainPlayerMana { amount = 5f }.Execute(null, null);
+            Assert.Equal(15f, attributes.CurrentMP);
+        }
+
+        [Fact]
+        public void AttackWaitEndsOnlyForAnAttackWithinItsDistanceOfThePlayersPivot()
+        {
+            var transforms = new GetPlayerTransform();
+            transforms.Execute(null, null);
+            Assert.Equal((player.Pivot, player.Center, player.transform),
+                (transforms.playerPivot.value, transforms.playerCenter.value, transforms.damageableTransform.value));
+            WaitPlayerAttack WaitAt(float distance)
+            {
+                var agent = new GameObject("Enemy").transform;
+                agent.position = player.Pivot.position + new Vector3(distance, 0f);
+                var wait = new WaitPlayerAttack { minDistance = 3f };
+                wait.Execute(agent, null);
+                return wait;
+            }
+            var near = WaitAt(2f);
+            var far = WaitAt(5f);
+
+            InputSystem.FindAction("Player/PrimarySkill").Press();
+            EngineLoop.Step(0.02f);
+
+            Assert.Equal((Status.Success, Status.Running), (near.status, far.status));
+            far.Stop();
         }
     }
 }
