@@ -3,7 +3,10 @@ using Eltato.AI;
 using Eltato.Data;
 using Eltato.NodeCanvas.Rituals;
 using Eltato.NodeCanvas.Rituals.Arena;
+using Eltato.NodeCanvas.UI;
+using Eltato.Persistence;
 using NodeCanvas.Framework;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -108,6 +111,68 @@ namespace Eltato.Tests
             {
                 arena.EnemyWave = waves;
             }
+        }
+
+        private static TextMeshProUGUI Text() => new GameObject("Text").AddComponent<TextMeshProUGUI>();
+
+        [Fact]
+        public void ArenaInitShowsTheKeyTimesAndTheSavedRecordAndTheTimerMarksEachKeyOnceMissed()
+        {
+            PersistenceManager.NewSlot();
+            PersistenceManager.Save("Arena", 83.456f);
+            var init = new ArenaInit { persistenceKey = "Arena", goldScoreTmp = Text(), silverScoreTmp = Text(), playerRecordTmp = Text() };
+            var goldMissed = new GameObject("GoldMissed");
+            var silverMissed = new GameObject("SilverMissed");
+            var timer = new UpdateArenaUI { timer = Text(), goldKeyUnavailable = goldMissed, silverKeyUnavailable = silverMissed };
+
+            init.Execute(null, null);
+            timer.Execute(null, null);
+
+            Assert.Equal(("02:00.00", "03:00.00", "01:23.45"), (init.goldScoreTmp.value.text, init.silverScoreTmp.value.text, init.playerRecordTmp.value.text));
+            Assert.Equal((83.456f, 2f), (init.playerRecord.value, init.cageDelay.value));
+            Assert.False(goldMissed.activeSelf || silverMissed.activeSelf);
+            EngineLoop.Step(121f);
+            timer.Execute(null, null);
+            Assert.Equal(("02:01.00", 121f), (timer.timer.value.text, timer.arenaTime.value));
+            Assert.True(goldMissed.activeSelf);
+            Assert.False(silverMissed.activeSelf);
+            EngineLoop.Step(60f);
+            timer.Execute(null, null);
+            Assert.True(silverMissed.activeSelf);
+        }
+
+        [Fact]
+        public void ArenaRewardsKeepTheFasterRecordAndLineUpAKeyPerMissingRelicWithinItsTime()
+        {
+            PersistenceManager.NewSlot();
+            AnalyticsTests.SetNewGamePlayer();
+            var relic = ScriptableObject.CreateInstance<RelicItemData>();
+            Transform Key()
+            {
+                var key = new GameObject("Key");
+                key.SetActive(false);
+                return key.transform;
+            }
+            SetupArenaRewards Run(float time, float record)
+            {
+                var rewards = new SetupArenaRewards
+                {
+                    persistenceKey = "Arena", arenaTime = time, playerRecord = record, playerRecordTmp = Text(),
+                    goldRelic = relic, silverRelic = relic, bronzeRelic = relic,
+                    dropItemCenter = new GameObject("Center").transform, goldKey = Key(), silverKey = Key(), bronzeKey = Key(),
+                };
+                rewards.Execute(null, null);
+                return rewards;
+            }
+
+            var first = Run(100f, 0f);
+            Assert.Equal((100f, "01:40.00", true, true), (PersistenceManager.Load("Arena", 0f), first.playerRecordTmp.value.text, first.highScore.value, first.haveKeyAvailable.value));
+            Assert.Equal((-1f, 0f, 1f), (first.goldKey.value.position.x, first.silverKey.value.position.x, first.bronzeKey.value.position.x));
+
+            var slower = Run(150f, 100f);
+            Assert.Equal((100f, 100f, false), (slower.playerRecord.value, PersistenceManager.Load("Arena", 0f), slower.highScore.value));
+            Assert.False(slower.goldKey.value.gameObject.activeSelf);
+            Assert.Equal((-0.5f, 0.5f), (slower.silverKey.value.position.x, slower.bronzeKey.value.position.x));
         }
     }
 }
