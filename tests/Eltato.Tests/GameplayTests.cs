@@ -11,6 +11,7 @@ using Eltato.Persistence.Converters;
 using Eltato.SceneObjects;
 using Eltato.UI.Gameplay;
 using I2.Loc;
+using NodeCanvas.Framework;
 using UnityEngine;
 using Xunit;
 
@@ -91,6 +92,40 @@ namespace Eltato.Tests
         }
 
         [Fact]
+        public void ChestSavesItsDropsLeftOnTheGroundWhenItsWatchStopsAndLoadsThemBack()
+        {
+            var chestData = ScriptableObject.CreateInstance<ChestData>();
+            chestData.name = "Chest02";
+            var chest = new GameObject("Chest").AddComponent<Chest>().Set("chestData", chestData);
+            var drop = new Drop { dropDataValue = new DropValueData(new List<ItemDropValue> { new ItemDropValue { item = potion, amount = 2 } }) };
+            drop.Execute(chest.transform, null);
+            drop.droppedItems.value.Single().transform.position = new Vector3(1, 2, 0);
+            var save = new SaveDropItem { droppedItems = drop.droppedItems.value };
+            var load = new LoadDropItem();
+
+            Assert.Equal(Status.Success, new SaveDropItem { droppedItems = new List<DropItem>() }.Execute(chest, null));
+            Assert.Equal(Status.Running, save.Execute(chest, null));
+            save.Stop();
+            load.Execute(chest, null);
+
+            Assert.True(load.opened.value);
+            Assert.Equal(new Vector3(1, 2, 0), load.outDrop.value.Single().transform.position);
+        }
+
+        [Fact]
+        public void CoinSackScattersAndHoldsTheAmountItWasGiven()
+        {
+            var sack = Pickup<Coin>("Sack");
+            sack.gameObject.SetActive(true);
+
+            new SetCoinSack { coinsAmount = 25 }.Execute(sack, null);
+
+            var velocity = sack.GetComponent<Rigidbody2D>().velocity;
+            Assert.Equal((99f, 99f), (Mathf.Abs(velocity.x), velocity.y));
+            Assert.Equal(25, sack.Get<int>("sackAmount"));
+        }
+
+        [Fact]
         public void DisplayTitleShowsTheTitleAfterTheDefeatDelayWhenAskedFor()
         {
             var hud = new GameObject("HUD");
@@ -111,6 +146,7 @@ namespace Eltato.Tests
             Assert.False(titleBox.activeSelf);
             EngineLoop.Run(GameSettings.UI.DelayForDefeatMessage - GameSettings.UI.DelayForWelcomeMessage);
             Assert.True(titleBox.activeSelf);
+            Object.DestroyImmediate(hud);
         }
     }
 }

@@ -10,6 +10,7 @@ using Eltato.SceneObjects;
 using Eltato.Shared.NodeCanvas;
 using Eltato.SkillEffects;
 using Eltato.UI;
+using Eltato.UI.Gameplay;
 using NodeCanvas.Framework;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -106,27 +107,28 @@ namespace Eltato.Tests
         }
 
         [Fact]
-        public void GiveItemEndsWhenItsPopupClosesAndARelicShowsNoPopup()
+        public void GiveItemEndsWhenItsPopupClosesOrForARelicTheHudsPopup()
         {
             var popup = scene.Make<UIManager>().Get<FullPopup>("fullPopup");
             popup.gameObject.SetActive(false);
+            scene.Make<Notifications>();
             var axe = ScriptableObject.CreateInstance<WeaponItemData>();
-            var give = new GiveItem { item = axe };
             var relic = ScriptableObject.CreateInstance<RelicItemData>();
-            var giveRelic = new GiveItem { item = relic };
+            Status Give(ItemData item)
+            {
+                var give = new GiveItem { item = item };
+                give.Execute(null, null);
+                Assert.True(popup.gameObject.activeSelf);
+                popup.OnFadeInEnd();
+                UIScene.Tap("UI/Submit");
+                popup.OnFadeOutEnd();
+                return give.status;
+            }
 
-            give.Execute(null, null);
-            Assert.True(popup.gameObject.activeSelf);
+            Assert.Equal(Status.Success, Give(axe));
             Assert.Contains(axe, inventory.GetEquipmentItems(axe.EquipmentType));
-            popup.OnFadeInEnd();
-            UIScene.Tap("UI/Submit");
-            popup.OnFadeOutEnd();
-            Assert.Equal(Status.Success, give.status);
-
-            Assert.Equal(Status.Running, giveRelic.Execute(null, null));
-            Assert.False(popup.gameObject.activeSelf);
+            Assert.Equal(Status.Success, Give(relic));
             Assert.True(inventory.HasRelic(relic));
-            giveRelic.Stop();
         }
 
         [Fact]
