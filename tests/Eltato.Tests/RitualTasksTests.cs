@@ -1,11 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using Eltato.Achievements;
 using Eltato.AI;
+using Eltato.ApplicationManager;
 using Eltato.Data;
 using Eltato.NodeCanvas.Rituals;
 using Eltato.NodeCanvas.Rituals.Arena;
 using Eltato.NodeCanvas.UI;
 using Eltato.Persistence;
 using NodeCanvas.Framework;
+using Steamworks;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -111,6 +116,23 @@ namespace Eltato.Tests
             {
                 arena.EnemyWave = waves;
             }
+        }
+
+        [Fact]
+        public void RitualAchievementIsReportedOnceTheFourthRitualIsDone()
+        {
+            PersistenceManager.NewSlot();
+            new GameObject("Manager").AddComponent<GameManager>();
+            var achievement = ScriptableObject.CreateInstance<AchievementData>().Set("steamApiName", "ACH_RITUALS_TASK");
+            int before = SteamUserStats.Achievements.Count;
+
+            foreach (var ritual in Enum.GetValues<CompleteRitual.Rituals>())
+            {
+                Assert.DoesNotContain("ACH_RITUALS_TASK", SteamUserStats.Achievements.Skip(before));
+                new CompleteRitual { ritual = ritual, achievement = achievement }.Execute(null, null);
+            }
+
+            Assert.Contains("ACH_RITUALS_TASK", SteamUserStats.Achievements.Skip(before));
         }
 
         private static TextMeshProUGUI Text() => new GameObject("Text").AddComponent<TextMeshProUGUI>();
