@@ -34,6 +34,13 @@ namespace Eltato.Tests
 
         public void Dispose()
         {
+            // A room load left running would drop the loads of the tests after this one.
+            SpinWait.SpinUntil(() =>
+            {
+                Thread.Sleep(1);
+                EngineLoop.Step(0.02f);
+                return !LevelManager.IsLoading;
+            }, 2000);
             GameSettings.Map.Set("mapData", shippedMap);
             Directory.Delete(folder, true);
         }
