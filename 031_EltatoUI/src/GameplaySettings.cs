@@ -11,7 +11,6 @@ using System;
 using UnityEngine;
 using Eltato.UIElements;
 using Eltato.Persistence;
-using Eltato.Shake;
 
 namespace Eltato.UI
 {
@@ -64,7 +63,6 @@ namespace Eltato.UI
             damagePopupNavigator.Init(ToggleText, gameplayData.damagePopup ? 1 : 0);
             screenShakeNavigator.Init(ToggleText, gameplayData.screenShake ? 1 : 0);
             gamepadVibrationNavigator.Init(ToggleText, gameplayData.gamepadVibration ? 1 : 0);
-            Shaker.ShakeActive = gameplayData.screenShake;
         }
 
         void OnDisable()
@@ -94,7 +92,6 @@ namespace Eltato.UI
         public void OnSetScreenShake(int enabled)
         {
             gameplayData.screenShake = enabled == 1 ? true : false;
-            Shaker.ShakeActive = gameplayData.screenShake;
         }
 
         public void OnSetGamepadVibration(int enabled)

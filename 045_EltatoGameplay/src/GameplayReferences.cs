@@ -52,9 +52,16 @@ namespace Eltato.Gameplay
             effectPopup.SpawnPooledObject(position).SetText(text, color);
         }
 
+        /// <summary>
+        /// The damage-popup option of the gameplay settings (GameplayOptionsData.damagePopup), on by
+        /// default as the option is; while it is off the player's damage shows no popup.
+        /// </summary>
+        public static bool DamagePopupActive { get; set; } = true;
+
         public void PlayerDamagePopup(Vector3 position, string text, DamageType damageType)
         {
-            damagePopup.SpawnPooledObject(position).SetText(text, GetDamageEffects(damageType)?.popupColor);
+            if (DamagePopupActive)
+                damagePopup.SpawnPooledObject(position).SetText(text, GetDamageEffects(damageType)?.popupColor);
         }
 
         /// <summary>

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Eltato.Data;
+using Eltato.Gameplay;
+using Eltato.Inputs;
 using Eltato.Persistence;
 using Eltato.Player.References;
 using Eltato.Shake;
@@ -43,6 +46,8 @@ namespace Eltato.Tests
         {
             scene.Dispose();
             Shaker.ShakeActive = true;
+            PlayerInputs.SubWeaponCombo = true;
+            GameplayReferences.DamagePopupActive = true;
             Directory.Delete(folder, true);
         }
 
@@ -137,7 +142,6 @@ namespace Eltato.Tests
             settings.OpenSettings(() => { });
             screenShake.Select();
             UIScene.MoveSelected(MoveDirection.Left);
-            Assert.False(Shaker.ShakeActive);
             settings.OnCloseSettings();
             GameplaySettings.OnChangeGameplaySettings -= heard;
 
@@ -145,6 +149,26 @@ namespace Eltato.Tests
             Assert.False(saved.screenShake);
             Assert.True(saved.subWeaponCombo && saved.damagePopup && saved.gamepadVibration);
             Assert.False(raised.screenShake);
+        }
+
+        [Fact]
+        public void SavedGameplayOptionsApplyWhenTheGameStartsAndThoseSavedOnCloseApplyThen()
+        {
+            PersistenceManager.SaveGlobalFile(new GameplayOptionsData { subWeaponCombo = false, damagePopup = false, screenShake = false });
+            typeof(GameplayOptions).GetMethod("Init", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            var damagePopup = scene.Make<TextPopup>();
+            damagePopup.gameObject.SetActive(false);
+
+            new GameplayReferences().Set("damagePopup", damagePopup).PlayerDamagePopup(Vector3.zero, "5", DamageType.Poison);
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<TextPopup>());
+            Assert.False(PlayerInputs.SubWeaponCombo || Shaker.ShakeActive);
+
+            var settings = scene.Make<UIManager>().Get<Settings>("settings");
+            settings.OpenSettings(() => { });
+            settings.Get<GameplaySettings>("gameplaySettings").OnSetScreenShake(1);
+            settings.OnCloseSettings();
+            Assert.True(Shaker.ShakeActive);
+            Assert.False(PlayerInputs.SubWeaponCombo);
         }
 
         [Fact]
