@@ -1,8 +1,9 @@
 using System.Linq;
 using System.Threading;
 using Eltato.Effects.Simulation;
+using Eltato.Level;
 using UnityEngine;
-using UnityEngine.SceneManagement;
+using UnityEngine.AddressableAssets;
 using Xunit;
 
 namespace Eltato.Tests
@@ -66,15 +67,25 @@ namespace Eltato.Tests
             Assert.Equal(pivot.position, line.GetPosition(0));
             Assert.True(line.GetPosition(3).x < 3f);
 
-            // A scene load (the character placed at its entrance) lays the chain out straight
-            // under the pivot again.
-            Object.DontDestroyOnLoad(go);
-            Object.DontDestroyOnLoad(pivot);
+            // A room load (the character placed at its entrance, here the world's centre) lays the
+            // chain out straight under the pivot again.
             body.velocity = Vector2.zero;
-            SceneManager.LoadScene("Next");
-            pivot.position = new Vector3(-4, 0);
+            var map = ScriptableObject.CreateInstance<MapData>();
+            map.SetSize(Vector2Int.one);
+            foreach (var index in new[] { new SlotIndex(-1, 1), new SlotIndex(-1, -1), new SlotIndex(1, -1) })
+                map[index] = new MapSlot(index);
+            map[SlotIndex.one] = new MapSlot(SlotIndex.one) { SlotType = SlotType.Room, RoomIndex = SlotIndex.one, Address = "Rooms/Cape" };
+            var room = new GameObject("Room");
+            room.SetActive(false);
+            var cell = new GameObject("Cell").AddComponent<MapReference>();
+            cell.transform.SetParent(room.transform);
+            room.AddComponent<Room>().FirstMap = cell;
+            Addressables.RegisterAsset("Rooms/Cape", room);
+            LevelManager.Initialize(map, new GameObject("Loader").AddComponent<RoomLoader>().Set("fadeAnimator", new GameObject("Fade").AddComponent<Animator>()), pivot);
+            LevelManager.LoadRoomAsync(SlotIndex.one);
+            Assert.Equal(Vector3.zero, pivot.position);
             StepAndSettle(solver);
-            Assert.Equal(-4f, solver.GetDotPosition(3).x, 3);
+            Assert.Equal(0f, solver.GetDotPosition(3).x, 3);
             Assert.True(solver.GetDotPosition(3).y < -0.7f);
         }
 

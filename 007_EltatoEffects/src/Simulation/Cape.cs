@@ -6,8 +6,8 @@
  * position constraint and copies the dot positions into the line. ApplyForce lets other code push
  * the whole cape.
  */
+using Eltato.Level;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Math = System.Math;
 
 namespace Eltato.Effects.Simulation
@@ -34,19 +34,19 @@ namespace Eltato.Effects.Simulation
 
         private void OnEnable()
         {
-            SceneManager.sceneLoaded += OnSceneLoaded;
+            LevelManager.OnLoadFinished += OnRoomLoaded;
         }
 
         private void OnDisable()
         {
-            SceneManager.sceneLoaded -= OnSceneLoaded;
+            LevelManager.OnLoadFinished -= OnRoomLoaded;
         }
 
         /// <summary>
-        /// A scene load moves the character at once, so the next step lays the chain out under the
-        /// pivot again instead of swinging it across the jump.
+        /// A room load places the character at its entrance at once, so the next step lays the chain
+        /// out under the pivot again instead of swinging it across the jump.
         /// </summary>
-        private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+        private void OnRoomLoaded(Room room, DoorDirection doorDirection)
         {
             sceneLoaded = true;
         }
