@@ -47,7 +47,7 @@ namespace Eltato.Timeline.Dialogue
 
         /// <summary>
         /// Keeps one character past the limit before adding the ellipsis: with 30, a 40-character
-        /// sentence becomes 31 characters plus "...". Sentences of 31 characters or fewer are
+        /// sentence becomes 31 characters plus "...". Sentences of 30 characters or fewer are
         /// returned unchanged.
         /// </summary>
         private string ShortSentence(string sentence, int maxCharacters)
