@@ -1,6 +1,6 @@
 // Stand-in for ParadoxNotion's NodeCanvas API, written for this project: an action as a graph runs it.
 // Execute starts it (OnInit once, then OnExecute) and, while it runs, calls OnUpdate on each later
-// call; EndAction ends it with success or failure and calls OnStop; Stop and Pause interrupt it.
+// call; EndAction ends it with success or failure and calls OnStop; Stop interrupts it.
 // elapsedTime counts engine time since it started.
 using UnityEngine;
 
@@ -43,16 +43,9 @@ namespace NodeCanvas.Framework
             OnStop();
         }
 
-        public void Pause()
-        {
-            if (!isRunning) return;
-            OnPause();
-        }
-
         protected virtual void OnExecute() { }
         protected virtual void OnUpdate() { }
         protected virtual void OnStop() { }
-        protected virtual void OnPause() { }
     }
 
     /// <summary>

@@ -39,12 +39,6 @@ namespace Eltato.Tests
             PersistenceManager.NewSlot();
         }
 
-        /// <summary>A scene object whose state a graph saves.</summary>
-        private class Lever : MonoBehaviour, IPersistentState
-        {
-            public void SaveState() => PersistenceManager.Save(name, true);
-        }
-
         [Fact]
         public void LoadRoomLoadsTheRoomAtTheOffsetFromTheCurrentOneSkippingIndexZero()
         {
@@ -91,13 +85,23 @@ namespace Eltato.Tests
         }
 
         [Fact]
-        public void SavePersistentStateAsksTheAgentToSave()
+        public void SavePersistentStateKeepsALeverThatSavesItsStateWhereLoadStateReadsIt()
         {
-            var lever = new GameObject("Lever01").AddComponent<Lever>();
+            LevelManager.CurrentRoomInfo.UpdateInfo("Cave01", GameArea.Cave, "Rooms/Cave01", new SlotIndex());
+            var saved = new GameObject("Lever01").AddComponent<Lever>();
+            saved.saveState = true;
+            var unsaved = new GameObject("Lever02").AddComponent<Lever>();
+            bool Load(Lever lever)
+            {
+                var load = new LoadState<bool> { defaultState = false };
+                load.Execute(lever.transform, null);
+                return load.currentState.value;
+            }
 
-            new SavePersistentState().Execute(lever.transform, null);
+            new SavePersistentState().Execute(saved.transform, null);
+            new SavePersistentState().Execute(unsaved.transform, null);
 
-            Assert.True(PersistenceManager.Load("Lever01", false));
+            Assert.Equal((true, false), (Load(saved), Load(unsaved)));
         }
 
         [Fact]

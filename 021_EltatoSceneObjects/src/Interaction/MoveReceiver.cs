@@ -1,8 +1,10 @@
+using Eltato.Level;
+using Eltato.Persistence;
 using UnityEngine;
 
 namespace Eltato.SceneObjects.Interaction
 {
-	public class MoveReceiver : MonoBehaviour
+	public class MoveReceiver : MonoBehaviour, IPersistentState
 	{
 		#region Enum
 		private enum BodyType
@@ -22,5 +24,17 @@ namespace Eltato.SceneObjects.Interaction
 		public float stopOffsetY;
 
 		public bool saveState;
+
+		/// <summary>
+		/// With saveState, keeps the receiver as used under the room and the object's name, the key the
+		/// graph's LoadState reads.
+		/// </summary>
+		public void SaveState()
+		{
+			if (saveState)
+			{
+				PersistenceManager.Save(PersistenceManager.GetTypeKey(LevelManager.CurrentRoomInfo.PrefabName, gameObject), true);
+			}
+		}
 	}
 }

@@ -1,9 +1,11 @@
 using Eltato.Data;
+using Eltato.Level;
+using Eltato.Persistence;
 using UnityEngine;
 
 namespace Eltato.SceneObjects.Interaction
 {
-	public class TriggerActivator : MonoBehaviour
+	public class TriggerActivator : MonoBehaviour, IPersistentState
 	{
 		#region Enum
 		private enum TriggerType
@@ -20,5 +22,17 @@ namespace Eltato.SceneObjects.Interaction
 		
 		public bool releaseOnExit;
 		public bool saveState;
+
+		/// <summary>
+		/// With saveState, keeps the trigger as used under the room and the object's name, the key the
+		/// graph's LoadState reads.
+		/// </summary>
+		public void SaveState()
+		{
+			if (saveState)
+			{
+				PersistenceManager.Save(PersistenceManager.GetTypeKey(LevelManager.CurrentRoomInfo.PrefabName, gameObject), true);
+			}
+		}
 	}
 }
