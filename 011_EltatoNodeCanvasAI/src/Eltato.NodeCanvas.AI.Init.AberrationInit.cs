@@ -41,11 +41,10 @@ namespace Eltato.NodeCanvas.AI
 
             maxEnemies.value = settings.MaxEnemies;
             enemies.value = settings.Enemies;
-            // Reads spawnCount as it stands at this point in the method.
+            spawnCount.value = settings.SpawnCount;
             maxEnemiesThreshold.value = maxEnemies.value - spawnCount.value;
             finalEnemies.value = settings.FinalEnemies;
             
-            spawnCount.value = settings.SpawnCount;
             delayBetweenSpawn.value = settings.DelayBetweenSpawn;
 
             // Works out the second-stage health as a whole number; for example, 1000 max health at

@@ -34,6 +34,7 @@ namespace Eltato.Tests
             Assert.Equal(10, ghost.CurrentHealth);
 
             // The Aberration keeps a quarter of its health for its second stage; its body takes the rest.
+            // Its spawn threshold leaves room under its most enemies for one more spawn.
             var aberration = MakeEnemy();
             var body = MakeEnemy();
             var aberrationInit = new AberrationInit { bodyEnemy = body };
@@ -41,6 +42,8 @@ namespace Eltato.Tests
             Assert.Equal(2, aberrationInit.healthSecondStage.value);
             Assert.Equal(8, body.MaxHealth);
             Assert.Equal(10, aberration.MaxHealth);
+            var settings = GameSettings.Areas.Temple.Aberration;
+            Assert.Equal(settings.MaxEnemies - settings.SpawnCount, aberrationInit.maxEnemiesThreshold.value);
         }
 
         [Fact]
