@@ -203,6 +203,12 @@ namespace Eltato.Player.References
                 if (Inventory.NoteItems.Count >= GameSettings.General.NotesCount)
                     collectAllNotesAchievement.Complete();
             }
+            else if (itemData is OrbItemData orb)
+            {
+                // An orb is not kept: it raises the maximum of its points for good.
+                PlayerReference.Attributes.AddOrb(orb.OrbType);
+                canAdd = true;
+            }
             else 
             {
                 // Any item type without a branch above is unsupported and throws instead of being

@@ -131,6 +131,18 @@ namespace Eltato.Tests
         }
 
         [Fact]
+        public void AnOrbPickedUpRaisesTheMaximumOfItsPoints()
+        {
+            var inventory = NewGameInventory();
+            PlayerAttributes attributes = new PlayerStatusData();
+            PlayerReference.SetReferences(null, attributes, null, inventory);
+            int maxHP = attributes.MaxHP;
+
+            Assert.True(inventory.AddItem(Item<OrbItemData>("HealthOrb")));
+            Assert.Equal(maxHP + 5, attributes.MaxHP);
+        }
+
+        [Fact]
         public void NewGameSlotFromTheDefaultInventoryRoundTripsThroughItsFile()
         {
             PersistenceManager.Save(nameof(GameSlotData), new GameSlotData(GameSettings.Player.DefaultInventory, null));
