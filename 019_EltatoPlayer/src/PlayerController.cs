@@ -84,6 +84,8 @@ namespace Eltato.Player
 			physics.Init();
 			animator.Init(characteristic);
 			sfx.Init(transform, Settings.Visual.Appearences[characteristic.appearenceIndex].male);
+			// The filter the last player's death put on every sound is lifted for the new one.
+			sfx.SetGameOverLPF(0);
 			ui.Init(sfx.NoItemNotify, sfx.LowMana);
 			status.Init(this);
 			arsenal.Init(this);

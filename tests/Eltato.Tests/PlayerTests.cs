@@ -10,6 +10,7 @@ using Eltato.Player;
 using Eltato.Player.References;
 using Eltato.Player.States;
 using Eltato.SceneObjects;
+using FMODUnity;
 using NodeCanvas.Framework;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -196,6 +197,13 @@ namespace Eltato.Tests
             Assert.Equal(0, attributes.CurrentHP);
             Assert.IsType<DyingPS>(player.CurrentState);
             Assert.IsNotType<DyingPS>(player.LastState);
+
+            // Dying muffles every sound until the next player (the reloaded save's) starts.
+            RuntimeManager.StudioSystem.getParameterByName("LPFmodulation", out float filter);
+            Assert.Equal(1f, filter);
+            NewPlayer();
+            RuntimeManager.StudioSystem.getParameterByName("LPFmodulation", out filter);
+            Assert.Equal(0f, filter);
         }
 
         [Fact]
