@@ -5,7 +5,8 @@
  * runs the state machine: a state asks for a switch and the switch is made after the state's check,
  * the last request of the step winning; a request from outside a step (an input, a hit) is made at
  * the start of the next one. For the battle system it is the player's body: it takes hits (the
- * shield passes on the blocked ones) and is told of the hits it lands.
+ * shield passes on the blocked ones), tells its health to the graphs that act on the player's
+ * damageable transform and is told of the hits it lands.
  */
 using System;
 using Eltato.BattleSystem;
@@ -20,7 +21,7 @@ using UnityEngine;
 
 namespace Eltato.Player
 {
-	public class PlayerController : MonoBehaviour, IAttacker, IHittable
+	public class PlayerController : MonoBehaviour, IAttacker, IDamageable
 	{
 		[SerializeField] private Transform pivot;
 		[SerializeField] private Transform center;
@@ -63,6 +64,8 @@ namespace Eltato.Player
 
 		public Transform Pivot => pivot;
 		public Transform Center => center;
+		public int CurrentHealth => PlayerReference.Attributes.CurrentHP;
+		public int MaxHealth => PlayerReference.Attributes.MaxHP;
 		/// <summary>
 		/// The body that carries every part of the player; a cut-scene moves the player with it.
 		/// </summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Eltato.AI;
+using Eltato.NodeCanvas.AI;
 using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.Gameplay;
@@ -236,6 +237,18 @@ namespace Eltato.Tests
             Assert.Equal(20f, attributes.CurrentMP);
             new DrainPlayerMana { amount = 5f }.Execute(null, null);
             Assert.Equal(15f, attributes.CurrentMP);
+        }
+
+        [Fact]
+        public void AGraphActingOnThePlayersDamageableTransformReadsAndTakesAShareOfItsHealth()
+        {
+            var transforms = new GetPlayerTransform();
+            transforms.Execute(null, null);
+            var damageable = transforms.damageableTransform.value;
+
+            new TakePercentageDamage { sender = damageable, damagePercentage = 50f }.Execute(damageable, null);
+            Assert.Equal(PlayerReference.Attributes.MaxHP / 2, PlayerReference.Attributes.CurrentHP);
+            Assert.True(new CheckLifePercentage { percentage = 50f }.Check(damageable, null));
         }
 
         [Fact]
