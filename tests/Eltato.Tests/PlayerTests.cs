@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Eltato.AI;
+using Eltato.NodeCanvas.AI;
 using Eltato.BattleSystem;
 using Eltato.Data;
 using Eltato.Gameplay;
@@ -10,6 +11,7 @@ using Eltato.Player;
 using Eltato.Player.References;
 using Eltato.Player.States;
 using Eltato.SceneObjects;
+using FMODUnity;
 using NodeCanvas.Framework;
 using UnityEngine;
 using UnityEngine.InputSystem;
@@ -196,6 +198,13 @@ namespace Eltato.Tests
             Assert.Equal(0, attributes.CurrentHP);
             Assert.IsType<DyingPS>(player.CurrentState);
             Assert.IsNotType<DyingPS>(player.LastState);
+
+            // Dying muffles every sound until the next player (the reloaded save's) starts.
+            RuntimeManager.StudioSystem.getParameterByName("LPFmodulation", out float filter);
+            Assert.Equal(1f, filter);
+            NewPlayer();
+            RuntimeManager.StudioSystem.getParameterByName("LPFmodulation", out filter);
+            Assert.Equal(0f, filter);
         }
 
         [Fact]
@@ -228,6 +237,18 @@ namespace Eltato.Tests
             Assert.Equal(20f, attributes.CurrentMP);
             new DrainPlayerMana { amount = 5f }.Execute(null, null);
             Assert.Equal(15f, attributes.CurrentMP);
+        }
+
+        [Fact]
+        public void AGraphActingOnThePlayersDamageableTransformReadsAndTakesAShareOfItsHealth()
+        {
+            var transforms = new GetPlayerTransform();
+            transforms.Execute(null, null);
+            var damageable = transforms.damageableTransform.value;
+
+            new TakePercentageDamage { sender = damageable, damagePercentage = 50f }.Execute(damageable, null);
+            Assert.Equal(PlayerReference.Attributes.MaxHP / 2, PlayerReference.Attributes.CurrentHP);
+            Assert.True(new CheckLifePercentage { percentage = 50f }.Check(damageable, null));
         }
 
         [Fact]
