@@ -1,10 +1,12 @@
 /*
  * A drop table: coin ranges and items and objects that each drop with their own percentage
  * chance. Built from a table, it rolls one drop: coins in their ranges, and (when the dropper
- * drops them at all) each item or object whose chance comes up, items in their amount range.
+ * drops them at all) each item or object whose chance comes up, items in their amount range. The
+ * player's drop multipliers (raised by equipment effects) scale the coins and the items' chances.
  */
 using System;
 using System.Collections.Generic;
+using Eltato.Player.References;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -38,15 +40,16 @@ namespace Eltato.Data
 
         public DropChanceData(DropChanceData chances, bool dropItems, bool dropObjects)
         {
-            bronzeCoins = Roll(chances.bronzeCoinsRange);
-            silverCoins = Roll(chances.silverCoinsRange);
-            goldCoins = Roll(chances.goldCoinsRange);
+            float goldMultiplier = PlayerReference.Attributes.GoldChanceMultiplier;
+            bronzeCoins = Mathf.RoundToInt(Roll(chances.bronzeCoinsRange) * goldMultiplier);
+            silverCoins = Mathf.RoundToInt(Roll(chances.silverCoinsRange) * goldMultiplier);
+            goldCoins = Mathf.RoundToInt(Roll(chances.goldCoinsRange) * goldMultiplier);
 
             if (dropItems)
             {
                 foreach (var itemChance in chances.itemChances)
                 {
-                    if (!Happens(itemChance.chance)) continue;
+                    if (!Happens(itemChance.chance * PlayerReference.Attributes.ItemChanceMultiplier)) continue;
                     // Only a stackable item drops in an amount; any other drops once.
                     int amount = itemChance.Quantity ? Roll(itemChance.amountRange) : 1;
                     droppedItems.Add(new ItemDropValue { item = itemChance.item, amount = amount });

@@ -13,6 +13,7 @@ using Eltato.NodeCanvas.SceneObjects;
 using Eltato.NodeCanvas.UI;
 using Eltato.Persistence;
 using Eltato.Persistence.QuestSystem;
+using Eltato.Player.References;
 using Eltato.SceneObjects;
 using Eltato.Shared.Enums;
 using Eltato.UI;
@@ -210,11 +211,15 @@ namespace Eltato.Tests
         }
 
         [Fact]
-        public void PotDropRollsTheTableOfItsWeightWithItsItemsOnlyIfThePotDropsThem()
+        public void PotDropRollsTheTableOfItsWeightScaledByThePlayersMultipliersWithItsItemsOnlyIfThePotDropsThem()
         {
             var potion = AssetManager.LoadAssetSync<PotionItemData>("Items/Potion");
             var table = new DropChanceData().Set("goldCoinsRange", new Vector2Int(2, 2))
-                .Set("itemChances", new List<ItemDropChance> { new ItemDropChance { item = potion, chance = 100f } });
+                .Set("itemChances", new List<ItemDropChance> { new ItemDropChance { item = potion, chance = 50f } });
+            // Equipment effects raised both drop multipliers by one: twice the coins, the item always.
+            AnalyticsTests.SetNewGamePlayer();
+            PlayerReference.Attributes.ModifyGoldDropChanceMultiplier(1f);
+            PlayerReference.Attributes.ModifyItemDropChanceMultiplier(1f);
             var potDrop = GameSettings.SceneObjects.Get<object>("potDrop");
             var heavy = potDrop.Get<DropChanceData>("potHeavyDrop");
             potDrop.Set("potHeavyDrop", table);
@@ -228,7 +233,7 @@ namespace Eltato.Tests
             try
             {
                 var drop = Drop(true);
-                Assert.Equal(2, drop.GoldCoins);
+                Assert.Equal(4, drop.GoldCoins);
                 Assert.Same(potion, drop.DroppedItems.Single().item);
                 Assert.Empty(Drop(false).DroppedItems);
             }
