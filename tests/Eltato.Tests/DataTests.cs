@@ -9,13 +9,6 @@ namespace Eltato.Tests
 {
     public class DataTests : EngineTest
     {
-        private static T Item<T>(string name) where T : ScriptableObject
-        {
-            var item = ScriptableObject.CreateInstance<T>();
-            item.name = name;
-            return item;
-        }
-
         [Fact]
         public void SettingsComeFromTheShippedAsset()
         {

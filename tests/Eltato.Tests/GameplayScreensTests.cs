@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Eltato.Achievements;
 using Eltato.AssetManagement;
 using Eltato.Data;
-using Eltato.Persistence;
 using Eltato.Player.References;
 using Eltato.Shared;
 using Eltato.UI;
@@ -26,18 +24,14 @@ namespace Eltato.Tests
     /// The in-game screens of 032 on a new game's player: level 1 and the default inventory (a sword
     /// and a stack of potions).
     /// </summary>
-    public class GameplayScreensTests : EngineTest, IDisposable
+    public class GameplayScreensTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
         private readonly UIScene scene;
         private readonly PlayerAttributes attributes = new PlayerStatusData();
         private readonly InventoryController inventory;
 
         public GameplayScreensTests()
         {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
             PlayerReference.Reset();
             scene = new UIScene();
             attributes.CalculateNextLevelXP();
@@ -47,11 +41,11 @@ namespace Eltato.Tests
             PlayerReference.SetReferences(null, attributes, null, inventory);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             scene.Dispose();
             Time.timeScale = 1f;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         [Fact]

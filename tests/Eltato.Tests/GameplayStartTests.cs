@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Threading;
 using Eltato.Gameplay;
@@ -18,21 +17,17 @@ namespace Eltato.Tests
     /// map of two one-cell rooms side by side, "Rooms/A" (the start room, its door on the right) at
     /// (-1, 1) and "Rooms/B" (its door on the left) at (1, 1). Each test saves into a fresh folder.
     /// </summary>
-    public class GameplayStartTests : EngineTest, IDisposable
+    public class GameplayStartTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
         private readonly MapData shippedMap = GameSettings.Map.MapData;
         private Collider2D body;
 
         public GameplayStartTests()
         {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
             AnalyticsTests.SetNewGamePlayer();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             // A room load left running would drop the loads of the tests after this one.
             SpinWait.SpinUntil(() =>
@@ -42,7 +37,7 @@ namespace Eltato.Tests
                 return !LevelManager.IsLoading;
             }, 2000);
             GameSettings.Map.Set("mapData", shippedMap);
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         /// <summary>A room prefab handed to the catalogue: one cell with one door, its spawn point a step inside.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Reflection;
 using Eltato.Data;
 using Eltato.Gameplay;
@@ -28,27 +27,23 @@ namespace Eltato.Tests
     /// <summary>
     /// The menus of 031, each test on a fresh save folder and a new game's slot.
     /// </summary>
-    public class MenuTests : EngineTest, IDisposable
+    public class MenuTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
         private readonly UIScene scene;
 
         public MenuTests()
         {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
             PlayerReference.Reset();
             scene = new UIScene();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             scene.Dispose();
             Shaker.ShakeActive = true;
             PlayerInputs.SubWeaponCombo = true;
             GameplayReferences.DamagePopupActive = true;
-            Directory.Delete(folder, true);
+            base.Dispose();
         }
 
         [Fact]

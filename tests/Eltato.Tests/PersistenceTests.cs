@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Eltato.Achievements;
 using Eltato.ApplicationManager;
@@ -18,22 +17,8 @@ namespace Eltato.Tests
     /// <summary>
     /// Each test saves into a fresh folder and starts on a new game's empty slot.
     /// </summary>
-    public class PersistenceTests : EngineTest, IDisposable
+    public class PersistenceTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
-
-        public PersistenceTests()
-        {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
         [Fact]
         public void SlotRoundTripsThroughItsFileAndEmptySlotLoadsAsNull()
         {

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Eltato.Achievements;
 using Eltato.AssetManagement;
 using Eltato.Data;
@@ -16,28 +14,12 @@ namespace Eltato.Tests
     /// The inventory starts as a new game's: the default inventory of the shipped settings (a sword
     /// and a full stack of potions in the primary build).
     /// </summary>
-    public class PlayerReferencesTests : EngineTest, IDisposable
+    public class PlayerReferencesTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
 
         public PlayerReferencesTests()
         {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
             PlayerReference.Reset();
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
-        private static T Item<T>(string name) where T : ScriptableObject
-        {
-            var item = ScriptableObject.CreateInstance<T>();
-            item.name = name;
-            return item;
         }
 
         private static InventoryController NewGameInventory(InventoryController inventory = null)

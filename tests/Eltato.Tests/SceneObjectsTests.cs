@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Eltato.Achievements;
 using Eltato.Data;
 using Eltato.ObjectPooling;
-using Eltato.Persistence;
 using Eltato.Player;
 using Eltato.Player.References;
 using Eltato.SceneObjects;
@@ -23,17 +21,13 @@ namespace Eltato.Tests
     /// The scene objects of 021 as a room holds them, met by a player body (a rigidbody with a
     /// collider and the item collector) with a new game's inventory.
     /// </summary>
-    public class SceneObjectsTests : EngineTest, IDisposable
+    public class SceneObjectsTests : SaveFolderTest
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "EltatoTests-" + Guid.NewGuid());
         private readonly GameObject room;
         private readonly InventoryController inventory;
 
         public SceneObjectsTests()
         {
-            Directory.CreateDirectory(folder);
-            Application.persistentDataPath = folder;
-            PersistenceManager.NewSlot();
             PlayerReference.Reset();
             room = new GameObject("Room");
             var highGold = ScriptableObject.CreateInstance<IntAchievementData>().Set("goal", 100000);
@@ -43,19 +37,12 @@ namespace Eltato.Tests
             PlayerReference.SetReferences(null, null, null, inventory);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             UnityEngine.Object.Destroy(room);
             EngineLoop.Step(0f);
             InputSystem.FindAction("Player/Move").Set(Vector2.zero);
-            Directory.Delete(folder, true);
-        }
-
-        private static T Item<T>(string name) where T : ScriptableObject
-        {
-            var item = ScriptableObject.CreateInstance<T>();
-            item.name = name;
-            return item;
+            base.Dispose();
         }
 
         /// <summary>An inactive object in the room, to be filled before it wakes.</summary>
