@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using Eltato.Player.References;
+using Eltato.Shared.ExtensionMethods;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -41,9 +42,9 @@ namespace Eltato.Data
         public DropChanceData(DropChanceData chances, bool dropItems, bool dropObjects)
         {
             float goldMultiplier = PlayerReference.Attributes.GoldChanceMultiplier;
-            bronzeCoins = Mathf.RoundToInt(Roll(chances.bronzeCoinsRange) * goldMultiplier);
-            silverCoins = Mathf.RoundToInt(Roll(chances.silverCoinsRange) * goldMultiplier);
-            goldCoins = Mathf.RoundToInt(Roll(chances.goldCoinsRange) * goldMultiplier);
+            bronzeCoins = Mathf.RoundToInt(chances.bronzeCoinsRange.RandomRange() * goldMultiplier);
+            silverCoins = Mathf.RoundToInt(chances.silverCoinsRange.RandomRange() * goldMultiplier);
+            goldCoins = Mathf.RoundToInt(chances.goldCoinsRange.RandomRange() * goldMultiplier);
 
             if (dropItems)
             {
@@ -51,7 +52,7 @@ namespace Eltato.Data
                 {
                     if (!Happens(itemChance.chance * PlayerReference.Attributes.ItemChanceMultiplier)) continue;
                     // Only a stackable item drops in an amount; any other drops once.
-                    int amount = itemChance.Quantity ? Roll(itemChance.amountRange) : 1;
+                    int amount = itemChance.Quantity ? itemChance.amountRange.RandomRange() : 1;
                     droppedItems.Add(new ItemDropValue { item = itemChance.item, amount = amount });
                 }
             }
@@ -64,8 +65,6 @@ namespace Eltato.Data
                 }
             }
         }
-
-        private static int Roll(Vector2Int range) => Random.Range(range.x, range.y + 1);
 
         /// <summary>
         /// The chance is a percentage: 25 comes up about once in four rolls, 100 always.
