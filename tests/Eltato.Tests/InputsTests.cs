@@ -8,12 +8,6 @@ namespace Eltato.Tests
 {
     public class InputsTests : EngineTest
     {
-        private static void Tap(string action)
-        {
-            InputSystem.FindAction(action).Press();
-            InputSystem.FindAction(action).Release();
-        }
-
         [Fact]
         public void PressedSubmitReachesTheMenuOnlyWhileItsInputsAreActive()
         {
@@ -22,15 +16,15 @@ namespace Eltato.Tests
             inputs.OnSubmitPressed += () => heard.Add("pressed");
             inputs.OnSubmitReleased += () => heard.Add("released");
 
-            Tap("UI/Submit");
+            UIScene.Tap("UI/Submit");
             inputs.SetActive();
-            Tap("UI/Submit");
+            UIScene.Tap("UI/Submit");
             inputs.SetActive(false);
-            Tap("UI/Submit");
+            UIScene.Tap("UI/Submit");
             inputs.SetActive();
             inputs.Dispose();
             inputs.SetActive();
-            Tap("UI/Submit");
+            UIScene.Tap("UI/Submit");
 
             Assert.Equal(new[] { "pressed", "released" }, heard);
         }

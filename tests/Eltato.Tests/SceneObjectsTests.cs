@@ -71,12 +71,6 @@ namespace Eltato.Tests
             return go.AddComponent<BoxCollider2D>();
         }
 
-        private static void Tap(string action)
-        {
-            InputSystem.FindAction(action).Press();
-            InputSystem.FindAction(action).Release();
-        }
-
         [Fact]
         public void PromptShowsWithThePlayerInsideAndInteractingRunsTheCallbackOnceWithInputLockedUntilTheEnd()
         {
@@ -89,8 +83,8 @@ namespace Eltato.Tests
 
             EngineLoop.DeliverTrigger(trigger, Player());
             Assert.True(icon.activeSelf);
-            Tap("Player/Interact");
-            Tap("Player/Interact");
+            UIScene.Tap("Player/Interact");
+            UIScene.Tap("Player/Interact");
 
             Assert.Equal(1, calls);
             Assert.False(icon.activeSelf || PlayerReference.InputActive);
@@ -135,7 +129,7 @@ namespace Eltato.Tests
 
             SavePoint.OnRestSave += rested;
             EngineLoop.DeliverTrigger(trigger, Player());
-            Tap("Player/Interact");
+            UIScene.Tap("Player/Interact");
             SavePoint.OnRestSave -= rested;
 
             Assert.Equal(1, rests);
