@@ -1,8 +1,10 @@
-// Stand-in for Unity's UnityEngine API, written for this project: physics is not simulated. A ray is
-// tested against the world boxes of the active 2D box colliders on the layers asked for (axis-aligned,
-// rotation ignored), so a floor made in code is ground; other queries find nothing. Contacts come from
-// EngineLoop.DeliverTrigger/DeliverCollision.
+// Stand-in for Unity's UnityEngine API, written for this project: physics is not simulated. A ray, an
+// overlap box and an overlap point are tested against the world boxes of the active 2D box colliders on
+// the layers asked for (axis-aligned, rotation ignored), so a floor or wall made in code is found; other
+// queries find nothing. Contacts come from EngineLoop.DeliverTrigger/DeliverCollision.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -40,9 +42,21 @@ namespace UnityEngine
 
         public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) => EngineLoop.Ignored(collider1, collider2);
 
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => null;
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask)
+            => Boxes(layerMask).FirstOrDefault(box => box.bounds.min.x <= point.x && point.x <= box.bounds.max.x
+                                                      && box.bounds.min.y <= point.y && point.y <= box.bounds.max.y);
 
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask) => new Collider2D[0];
+        /// <summary>The boxes that overlap the box at <paramref name="point"/> of <paramref name="size"/>; the angle is ignored.</summary>
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask)
+        {
+            Vector2 min = point - size / 2f, max = point + size / 2f;
+            return Boxes(layerMask).Where(box => box.bounds.min.x <= max.x && min.x <= box.bounds.max.x
+                                                 && box.bounds.min.y <= max.y && min.y <= box.bounds.max.y).ToArray<Collider2D>();
+        }
+
+        /// <summary>The active, enabled box colliders on the layers of the mask.</summary>
+        private static IEnumerable<BoxCollider2D> Boxes(int layerMask)
+            => Object.FindObjectsOfType<BoxCollider2D>().Where(box => box.enabled && (layerMask & (1 << box.gameObject.layer)) != 0);
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => Raycast(origin, direction, distance, DefaultRaycastLayers);
 
@@ -54,9 +68,8 @@ namespace UnityEngine
         {
             direction = direction.normalized;
             RaycastHit2D nearest = default;
-            foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
+            foreach (BoxCollider2D box in Boxes(layerMask))
             {
-                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
                 if (!Enter(box.bounds, origin, direction, distance, out float at, out Vector2 normal)) continue;
                 if (nearest && nearest.distance <= at) continue;
                 nearest = new RaycastHit2D { collider = box, distance = at, point = origin + direction * at, normal = normal };

@@ -143,6 +143,29 @@ namespace Eltato.Tests
         }
 
         [Fact]
+        public void WaveReturnsToThePoolOnceItsCheckPointIsInAWallOnItsStopLayers()
+        {
+            var prefab = Inactive("Wave").AddComponent<Rigidbody2D>();
+            var check = new GameObject("Check").transform;
+            check.SetParent(prefab.transform);
+            check.localPosition = new Vector3(1, 0, 0);
+            prefab.gameObject.AddComponent<WaveSpawner>().Set("rigidbod", prefab).Set("colliderCheck", check)
+                .Set("stopWhenCollides", (LayerMask)(1 << 8));
+            var wave = prefab.SpawnPooledObject(Vector3.zero);
+            wave.GetComponent<WaveSpawner>().Active(10f, 0f, null);
+            var wall = new GameObject("Wall") { layer = 9 };
+            wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 4);
+            wall.transform.position = new Vector3(1.2f, 0, 0);
+
+            EngineLoop.Step(0.02f);
+            Assert.True(wave.gameObject.activeSelf);
+            wall.layer = 8;
+            EngineLoop.Step(0.02f);
+            Assert.False(wave.gameObject.activeSelf);
+            Assert.Same(wave, prefab.SpawnPooledObject(Vector3.one));
+        }
+
+        [Fact]
         public void OneShotAnimationReturnsToThePoolAfterItsStateLength()
         {
             var animator = Inactive("Vfx").AddComponent<Animator>();

@@ -119,6 +119,20 @@ namespace Eltato.Tests
         }
 
         [Fact]
+        public void WithoutItsFloorThePlayerFallsAndLandsIdleOnAFloorUnderItsFeet()
+        {
+            var floor = GameObject.Find("Floor").transform;
+            floor.position = new Vector3(0f, -50f);
+            EngineLoop.Run(0.2f);
+            Assert.IsType<FallingPS>(player.CurrentState);
+
+            floor.position = new Vector3(0f, player.Physics.PlayerCollider.bounds.min.y - 0.5f);
+            EngineLoop.Step(0.02f);
+            EngineLoop.Step(0.02f);
+            Assert.IsType<IdlePS>(player.CurrentState);
+        }
+
+        [Fact]
         public void DashCostsStaminaBelowZeroThenStaminaComesBackEachStepAtTheLowThenTheDefaultRate()
         {
             var attributes = PlayerReference.Attributes;
