@@ -1,6 +1,7 @@
 using System;
 using Eltato.Audio;
 using Eltato.Effects;
+using Eltato.Level;
 using Eltato.ObjectPooling;
 using Eltato.Player.References;
 using Eltato.UI;
@@ -101,6 +102,13 @@ namespace Eltato.SceneObjects
 			
 			PlayerReference.Attributes.ResetAttributes();
 			OnCloseBonfireUI();
+		}
+
+		/// <summary>Fast travel screen's confirm: leaves the bonfire and loads the room at its save point.</summary>
+		public void OnFastTravel(string address)
+		{
+			OnFadeOutEnds();
+			LevelManager.LoadRoomAsyncAtSpecialPoint(address, ReferenceType.SavePoint);
 		}
 	}
 }

@@ -208,7 +208,7 @@ namespace Eltato.UI.Gameplay
             foreach (SlotIndex iter in slotRange)
             {
                 //Try to get a shorter way
-                Vector2 distance = iter - origin;
+                Vector2 distance = SlotIndex.FindOffset(iter, origin);
 
                 if (distance.sqrMagnitude < minNavigationDistance)
                 {
@@ -231,7 +231,7 @@ namespace Eltato.UI.Gameplay
                 if (iter == origin) //NOTE: the current point yields 0 values that are always considered in-range
                     continue;
 
-                Vector2 normalized = ((Vector2)(iter - origin)).normalized;
+                Vector2 normalized = SlotIndex.FindOffset(iter, origin).normalized;
                 float dot = Vector2.Dot(direction, normalized);
 
                 if (dot >= dotOffset)

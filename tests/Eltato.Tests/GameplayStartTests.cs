@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Eltato.Gameplay;
@@ -5,9 +6,12 @@ using Eltato.Level;
 using Eltato.Level.Map;
 using Eltato.Persistence;
 using Eltato.Player.References;
+using Eltato.SceneObjects;
 using Eltato.Shared.Enums;
+using Eltato.UI.Gameplay;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
+using UnityEngine.Events;
 using Xunit;
 
 namespace Eltato.Tests
@@ -75,6 +79,12 @@ namespace Eltato.Tests
             map[new SlotIndex(1, 1)] = new MapSlot(Room("Rooms/B", prefabs.transform, false), new SlotIndex(1, 1), "Rooms/B", "B");
             map[new SlotIndex(-1, -1)] = new MapSlot(new SlotIndex(-1, -1));
             map[new SlotIndex(1, -1)] = new MapSlot(new SlotIndex(1, -1));
+            return StartScene(map);
+        }
+
+        /// <summary>Makes the scene on the map given, and starts it.</summary>
+        private GameplayController StartScene(MapData map)
+        {
             GameSettings.Map.Set("mapData", map);
 
             body = new GameObject("Player").AddComponent<BoxCollider2D>();
@@ -128,6 +138,83 @@ namespace Eltato.Tests
 
             Assert.Equal("Rooms/B", LevelManager.CurrentRoomInfo.Address);
             Assert.True(MapManager.HasBeenDiscovered(new SlotIndex(1, 1)));
+        }
+
+        /// <summary>
+        /// The scene on a 4 x 4 map of three discovered one-cell rooms, each a save point: "Rooms/Low"
+        /// (the start room) at (1, -1), "Rooms/Side" beside it at (2, -1) and "Rooms/High" above it at
+        /// (1, 1); and the fast travel screen, opened at the start room.
+        /// </summary>
+        private FastTravelScreen StartAtASavePoint(UIScene scene, UnityEvent<string> onConfirmNewArea)
+        {
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var map = ScriptableObject.CreateInstance<MapData>();
+            map.SetSize(new Vector2Int(2, 2));
+            foreach (int x in new[] { -2, -1, 1, 2 })
+                foreach (int y in new[] { -2, -1, 1, 2 })
+                    map[new SlotIndex(x, y)] = new MapSlot(new SlotIndex(x, y));
+            map.StartRoom = "Rooms/Low";
+            var discovered = new List<Vector2>();
+            foreach (var (address, index) in new[] { ("Rooms/Low", new SlotIndex(1, -1)), ("Rooms/Side", new SlotIndex(2, -1)), ("Rooms/High", new SlotIndex(1, 1)) })
+            {
+                var room = Room(address, prefabs.transform, true);
+                var rest = new GameObject("Rest").transform;
+                rest.SetParent(room.FirstMap.transform);
+                rest.localPosition = new Vector3(2, 0);
+                room.FirstMap.Set("referenceType", ReferenceType.SavePoint).Set("specialPoint", rest);
+                map[index] = new MapSlot(room, index, address, address);
+                discovered.Add(index);
+            }
+            PersistenceManager.Save(nameof(GameSlotData), new GameSlotData { discoveredSlots = discovered });
+            StartScene(map);
+            // The body stands in the start room's cell.
+            EngineLoop.DeliverTrigger(UnityEngine.Object.FindObjectOfType<MapReference>().GetComponent<Collider2D>(), body);
+            return scene.Make<FastTravelScreen>(("onConfirmNewArea", onConfirmNewArea));
+        }
+
+        [Fact]
+        public void FastTravelToASavePointOfAnotherRoomLoadsItWithTheBodyAtItsSavePointAndTheInputOn()
+        {
+            using var scene = new UIScene();
+            var savePoint = scene.Make<SavePoint>();
+            var onConfirmNewArea = new UnityEvent<string>();
+            onConfirmNewArea.AddListener(savePoint.OnFastTravel);
+            StartAtASavePoint(scene, onConfirmNewArea);
+            EngineLoop.DeliverTrigger(savePoint.Get<Interactable>("interactable").gameObject.AddComponent<BoxCollider2D>(), body);
+            UIScene.Tap("Player/Interact");
+            Assert.False(PlayerReference.InputActive);
+
+            EngineLoop.Step(0.02f);
+            UIScene.Move(Vector2.right);
+            EngineLoop.Step(0.02f);
+            UIScene.Tap("UI/Submit");
+
+            Assert.True(SpinWait.SpinUntil(() =>
+            {
+                Thread.Sleep(1);
+                EngineLoop.Step(0.02f);
+                return LevelManager.CurrentRoomInfo.Address == "Rooms/Side";
+            }, 2000));
+            Assert.Equal(GameObject.Find("Rest").transform.position, body.transform.position);
+            Assert.True(PlayerReference.InputActive);
+        }
+
+        [Fact]
+        public void UpOnTheFastTravelScreenPicksThePointAboveNotTheOneBesideOnTheSameRow()
+        {
+            using var scene = new UIScene();
+            string chosen = null;
+            var onConfirmNewArea = new UnityEvent<string>();
+            onConfirmNewArea.AddListener(address => chosen = address);
+            StartAtASavePoint(scene, onConfirmNewArea);
+
+            EngineLoop.Step(0.02f);
+            UIScene.Move(Vector2.up);
+            EngineLoop.Step(0.02f);
+            UIScene.Tap("UI/Submit");
+
+            Assert.Equal("Rooms/High", chosen);
         }
     }
 }
