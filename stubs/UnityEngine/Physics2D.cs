@@ -42,17 +42,11 @@ namespace UnityEngine
 
         public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) => EngineLoop.Ignored(collider1, collider2);
 
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask)
-            => Boxes(layerMask).FirstOrDefault(box => box.bounds.min.x <= point.x && point.x <= box.bounds.max.x
-                                                      && box.bounds.min.y <= point.y && point.y <= box.bounds.max.y);
+        public static Collider2D OverlapPoint(Vector2 point, int layerMask) => Boxes(layerMask).FirstOrDefault(box => box.bounds.Contains(point));
 
         /// <summary>The boxes that overlap the box at <paramref name="point"/> of <paramref name="size"/>; the angle is ignored.</summary>
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask)
-        {
-            Vector2 min = point - size / 2f, max = point + size / 2f;
-            return Boxes(layerMask).Where(box => box.bounds.min.x <= max.x && min.x <= box.bounds.max.x
-                                                 && box.bounds.min.y <= max.y && min.y <= box.bounds.max.y).ToArray<Collider2D>();
-        }
+            => Boxes(layerMask).Where(box => box.bounds.Intersects(new Bounds(point, size))).ToArray<Collider2D>();
 
         /// <summary>The active, enabled box colliders on the layers of the mask.</summary>
         private static IEnumerable<BoxCollider2D> Boxes(int layerMask)
