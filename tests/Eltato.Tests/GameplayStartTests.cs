@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
@@ -34,15 +35,18 @@ namespace Eltato.Tests
         public override void Dispose()
         {
             // A room load left running would drop the loads of the tests after this one.
-            SpinWait.SpinUntil(() =>
-            {
-                Thread.Sleep(1);
-                EngineLoop.Step(0.02f);
-                return !LevelManager.IsLoading;
-            }, 2000);
+            StepUntil(() => !LevelManager.IsLoading);
             GameSettings.Map.Set("mapData", shippedMap);
             base.Dispose();
         }
+
+        /// <summary>Steps frames, a millisecond of real time apart, until the room load has done what is asked, for up to 2 s.</summary>
+        private static bool StepUntil(Func<bool> done) => SpinWait.SpinUntil(() =>
+        {
+            Thread.Sleep(1);
+            EngineLoop.Step(0.02f);
+            return done();
+        }, 2000);
 
         /// <summary>A room prefab handed to the catalogue: one cell with one door, its spawn point a step inside.</summary>
         private static Room Room(string address, Transform prefabs, bool doorOnRight)
@@ -116,12 +120,7 @@ namespace Eltato.Tests
             EngineLoop.DeliverTrigger(UnityEngine.Object.FindObjectOfType<MapReference>().GetComponent<Collider2D>(), body);
             EngineLoop.DeliverTrigger(UnityEngine.Object.FindObjectOfType<DoorMap>().GetComponent<Collider2D>(), body);
             // The old room is released about a fixed step of real time before the new one is placed.
-            Assert.True(SpinWait.SpinUntil(() =>
-            {
-                Thread.Sleep(1);
-                EngineLoop.Step(0.02f);
-                return LevelManager.CurrentRoomInfo.Address == "Rooms/B";
-            }, 2000));
+            Assert.True(StepUntil(() => LevelManager.CurrentRoomInfo.Address == "Rooms/B"));
             controller.OnGameSlotData();
 
             var slotData = PersistenceManager.Load<GameSlotData>();
@@ -190,12 +189,7 @@ namespace Eltato.Tests
             EngineLoop.Step(0.02f);
             UIScene.Tap("UI/Submit");
 
-            Assert.True(SpinWait.SpinUntil(() =>
-            {
-                Thread.Sleep(1);
-                EngineLoop.Step(0.02f);
-                return LevelManager.CurrentRoomInfo.Address == "Rooms/Side";
-            }, 2000));
+            Assert.True(StepUntil(() => LevelManager.CurrentRoomInfo.Address == "Rooms/Side"));
             Assert.Equal(GameObject.Find("Rest").transform.position, body.transform.position);
             Assert.True(PlayerReference.InputActive);
         }
