@@ -65,9 +65,9 @@ namespace Eltato.AssetManagement
                 var nextKey = ConvertToVariable<TKey>(key);
                 var nextValue = ConvertToVariable<TValue>(value);
 
-                // A value that yields no asset (empty address, or the loaded object is not
+                // A key or value that yields no asset (empty address, or the loaded object is not
                 // IAddressableSerialize) drops the entry instead of storing default.
-                if (nextValue != null)
+                if (nextKey != null && nextValue != null)
                 {
                     result.Add(nextKey, nextValue);
                 }

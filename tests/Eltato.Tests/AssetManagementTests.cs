@@ -85,6 +85,9 @@ namespace Eltato.Tests
 
             Assert.Equal("{\"Items/Potion\":\"3\"}", json);
             Assert.Equal(3, back[potion]);
+            // A stored key whose asset no longer loads is left out; the rest still loads.
+            back = JsonConvert.DeserializeObject<Dictionary<ItemData, int>>("{\"Items/Gone\":\"1\",\"Items/Potion\":\"3\"}", converter);
+            Assert.Equal(new[] { potion }, back.Keys);
         }
     }
 }
