@@ -155,7 +155,8 @@ namespace Eltato.AssetManagement
             if (LoadOperations.ContainsKey(address))
             {
                 Addressables.Release(LoadOperations[address]);
-                // Unlike ReleaseAssetsFromKey, this leaves the entry in LoadedAssets.
+                // Like ReleaseAssetsFromKey, this also drops the entry from LoadedAssets.
+                LoadedAssets.Remove(address);
                 LoadOperations.Remove(address);
             }
         }
