@@ -34,9 +34,9 @@ namespace Eltato.Effects
         private void FixedUpdate()
         {
             time += Time.fixedDeltaTime;
-            // PingPong runs from 0 up to duration and back; Color.Lerp clamps t to 0..1, so with
-            // duration 2 the color holds at secondaryColor while the value is above 1.
-            var lerp = Mathf.PingPong(time, duration);
+            // PingPong runs from 0 up to duration and back; InverseLerp maps that onto 0..1 so the
+            // color reaches secondaryColor once per half cycle for any duration.
+            var lerp = Mathf.InverseLerp(0f, duration, Mathf.PingPong(time, duration));
             spriteRenderer.color = Color.Lerp(defaultColor, secondaryColor, lerp);
         }
 

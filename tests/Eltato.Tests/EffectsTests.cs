@@ -82,9 +82,9 @@ namespace Eltato.Tests
             pulse.Setup(Color.red, 0.2f);
 
             EngineLoop.Run(0.1f);
-            Assert.Equal(0.9f, sprite.color.g, 3);
+            Assert.Equal(0.5f, sprite.color.g, 3);
             EngineLoop.Run(0.1f);
-            Assert.Equal(0.8f, sprite.color.g, 3);
+            Assert.Equal(0f, sprite.color.g, 3);
             EngineLoop.Run(0.2f);
             Assert.Equal(1f, sprite.color.g, 3);
 
