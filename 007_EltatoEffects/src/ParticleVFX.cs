@@ -26,7 +26,7 @@ namespace Eltato.Effects
         {
             // Unity only accepts a duration change on a stopped system, hence the order stop, set,
             // play.
-            particles.Stop();
+            particles.Stop(true, ParticleSystemStopBehavior.StopEmittingAndClear);
             var main = particles.main;
             main.duration = duration;
             particles.Play();

@@ -4,6 +4,8 @@ namespace UnityEngine
 {
     public class Gradient { }
 
+    public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
+
     public class ParticleSystem : Component
     {
         private readonly MainModuleData mainData = new MainModuleData();
@@ -13,6 +15,7 @@ namespace UnityEngine
 
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
+        public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior) => isPlaying = false;
 
         [System.Serializable]
         internal class MainModuleData
