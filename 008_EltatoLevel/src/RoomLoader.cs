@@ -39,6 +39,9 @@ namespace Eltato.Level
 
         public async UniTask FadeOut()
         {
+            if (!fadeAnimator.isActiveAndEnabled)
+                return;
+
             fadeAnimator.Play(fadeOutState);
             // Returns once the fade-out state has started playing, not once it has finished.
             await UniTask.WaitUntil(() => fadeAnimator.IsPlaying(fadeOutState));
