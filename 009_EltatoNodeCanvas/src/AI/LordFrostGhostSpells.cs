@@ -58,9 +58,12 @@ namespace Eltato.NodeCanvas.AI
         protected override void OnUpdate()
         {
             // Integer division drops the centre spike, so this counts pairs only. EndAction does
-            // not return, so the block below can still run this frame.
+            // not return, so the update is left here once every pair is placed.
             if (currentIndex >= spikesAmount.value / 2)
+            {
                 EndAction(true);
+                return;
+            }
 
             if (elapsedTime >= (currentIndex + centerTimerMod) * timeBetweenCasts.value)
             {
