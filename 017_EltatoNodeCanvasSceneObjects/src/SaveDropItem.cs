@@ -60,6 +60,7 @@ namespace Eltato.NodeCanvas.SceneObjects
 				// Collected items keep their old position. Only items still on the ground record
 				// where they came to rest, relative to the root.
 				if (save.collected) continue;
+				dropItem.OnItemCollected -= UpdateDropList;
 				save.position = (Vector2Data)(dropItem.transform.position - agent.transform.root.position);
 			}
 
