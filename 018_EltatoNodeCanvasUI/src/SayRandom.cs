@@ -26,10 +26,15 @@ namespace Eltato.NodeCanvas.UI
 
         protected override void OnExecute()
         {
+            if (sayRandomConfig.sentences.Count == 0)
+            {
+                EndAction(false);
+                return;
+            }
             // Subscribe before showing the sentence so its end event is not missed.
             DialogueManager.OnSentenceEnd += OnSentenceEnd;
             // Random.Range with ints excludes the max, so index runs 0 to Count-1. An empty list
-            // gives index 0 and the lookup throws.
+            // ends the action above before any lookup.
             var index = Random.Range(0, sayRandomConfig.sentences.Count);
             var sentence = sayRandomConfig.sentences[index];
             Singleton<DialogueManager>.Instance.NextSentence(sayRandomConfig.speaker, sentence);

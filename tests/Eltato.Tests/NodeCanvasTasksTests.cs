@@ -273,6 +273,8 @@ namespace Eltato.Tests
             sayRandom.Execute(null, null);
             ReadToTheEnd();
             Assert.Equal((Status.Success, "Herb"), (sayRandom.status, sentence.text));
+            // With no sentences to pick from, the random line fails at once.
+            Assert.Equal(Status.Failure, new SayRandom().Execute(null, null));
             close.Execute(null, null);
             EngineLoop.Step(0.02f);
 
