@@ -796,7 +796,7 @@ namespace Eltato.Player {
             if (setDefaultShieldPosition) {
 
                 shieldAutomation.OnSetShieldSpriteFront();
-                setShieldEnabled = true;
+                setShieldEnabled = false;
 
                 setDefaultShieldPosition = false;
 
