@@ -35,6 +35,7 @@ namespace Eltato.Player
         private void OnDisable()
         {
             collisions.Clear();
+            collisionDatas.Clear();
         }
 
         protected override void OnTriggerEnter2D(Collider2D collision)
