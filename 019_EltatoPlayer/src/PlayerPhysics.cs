@@ -461,9 +461,8 @@ namespace Eltato.Player
             origin.x -= playerCollider.bounds.size.x;
             var hitBack = Physics2D.Raycast(origin, Vector2.down, RayCastSlopDistance, groundLayer);
 
-            // Uses the higher of the two hit points; a missed ray has point y of zero, so a miss
-            // can win the comparison when the ground lies below zero.
-            var bestHit = hitBack.point.y > hitFront.point.y ? hitBack : hitFront;
+            // Uses the higher of the two hit points; a missed ray is never chosen over a hit.
+            var bestHit = hitBack && (!hitFront || hitBack.point.y > hitFront.point.y) ? hitBack : hitFront;
 
             if (bestHit)
             {
@@ -473,6 +472,8 @@ namespace Eltato.Player
                 var slopeAbsAngle = Mathf.Abs(slopeAngle);
                 // Slopes under 1 degree count as flat and return false with angle 0.
                 if (slopeAbsAngle >= MinSlopeAngle && slopeAbsAngle <= MaxSlopeAngle) return true;
+                // Slopes steeper than the max return false but keep their measured angle.
+                if (slopeAbsAngle > MaxSlopeAngle) return false;
             }
 
             slopeAngle = 0;
