@@ -349,6 +349,7 @@ namespace Eltato.Player
             // BonusHPRegen acts as HP per second and builds up fractionally across calls. At a
             // fixed delta of 0.02 and a bonus of 2, the stack grows by 0.04 per call, so one HP is
             // restored every 25 calls.
+            if (Dead) { return; }
             hpRegenerationStack += Time.fixedDeltaTime * Attributes.BonusHPRegen;
             // At most one point is restored per call, even when the stack is well above 1. The
             // stack keeps filling while HP is already full.

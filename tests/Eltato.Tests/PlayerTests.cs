@@ -212,6 +212,10 @@ namespace Eltato.Tests
             Assert.Equal(0, attributes.CurrentHP);
             Assert.IsType<DyingPS>(player.CurrentState);
             Assert.IsNotType<DyingPS>(player.LastState);
+            // Regeneration does not bring a dead player's HP back.
+            attributes.ModifyRegen(AttributePoints.Life, 5000);
+            EngineLoop.Run(0.1f);
+            Assert.Equal(0, attributes.CurrentHP);
 
             // Dying muffles every sound until the next player (the reloaded save's) starts.
             RuntimeManager.StudioSystem.getParameterByName("LPFmodulation", out float filter);
