@@ -33,7 +33,7 @@ namespace Eltato.Player
         private void PlayRandomAnimation()
         {
             var state = states[Random.Range(0, states.Count)];
-            animator.Play(state);
+            animator.Play(state, 0, 0f);
         }
     }
 }
