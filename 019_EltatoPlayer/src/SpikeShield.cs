@@ -14,7 +14,10 @@ namespace Eltato.Player
         {
             gameObject.SetActive(value);
             if (value)
+            {
+                time = 0;
                 collisions.Clear();
+            }
         }
         
         private void Start()
