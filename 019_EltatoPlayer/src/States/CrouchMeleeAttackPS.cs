@@ -136,6 +136,7 @@ namespace Eltato.Player.States
                 FacilitatorBuffer.SendToBuffer(Blackboard.AttackSequenceKB, attackMaxTime);
                 FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberAttack);
                 SwitchState<StandMeleeAttackPS>();
+                return;
             }
 
             //Transition to run
