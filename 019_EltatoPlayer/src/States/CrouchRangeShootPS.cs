@@ -127,6 +127,7 @@ namespace Eltato.Player.States
         public override void ExitState()
         {
             Animator.SetAirGroundBlend(1f);
+            base.ExitState();
         }
     }
 }
