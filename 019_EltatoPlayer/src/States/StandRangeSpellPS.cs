@@ -113,6 +113,7 @@ namespace Eltato.Player.States
 			{
 				SwitchState<StandMeleeAttackPS>();
 				FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberAttack);
+				return;
 			}
 
 			if (Animator.PassedFrames(rangedSpellActionWindow.FramesToOpenMovement) &&
@@ -120,6 +121,7 @@ namespace Eltato.Player.States
 			{
 				SwitchState<JumpPS>();
 				FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberJumpDuringAttack);
+				return;
 			}
 
 			// The buffered dash is consumed even when stamina is lacking. A dash first turns the
@@ -144,6 +146,7 @@ namespace Eltato.Player.States
 				else
 				{
 					SwitchState<DodgePS>();
+					return;
 				}
 			}
 
