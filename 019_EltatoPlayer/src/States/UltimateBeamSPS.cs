@@ -67,6 +67,7 @@ namespace Eltato.Player.States
             if (beamHitBox)
             {
                 beamHitBox.ReturnToPool();
+                beamHitBox = null;
             }
 
             if (beamVFX)
