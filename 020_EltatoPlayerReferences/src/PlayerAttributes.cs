@@ -153,7 +153,7 @@ namespace Eltato.Player.References
             // XP accumulates even past the level cap; only the level-up step is skipped.
             CurrentXP += xp;
 
-            if (Level > Settings.MaxLevel)
+            if (Level >= Settings.MaxLevel)
             {
                 return;
             }

@@ -106,6 +106,12 @@ namespace Eltato.Tests
             attributes.AddXP(51);
             Assert.Equal((2, 50, 1), (attributes.Level, attributes.CurrentXP, attributes.AttributePoints));
 
+            // At the maximum level XP still adds up, but no level or point comes with it.
+            PlayerAttributes maxed = new PlayerStatusData { level = GameSettings.Player.Status.MaxLevel };
+            maxed.CalculateNextLevelXP();
+            maxed.AddXP(1000000);
+            Assert.Equal((GameSettings.Player.Status.MaxLevel, 0), (maxed.Level, maxed.AttributePoints));
+
             int maxHP = attributes.MaxHP;
             attributes.AddAttribute(BaseAttribute.Vitality);
             Assert.Equal(maxHP + 5, attributes.MaxHP);
