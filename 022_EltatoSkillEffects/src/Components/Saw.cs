@@ -19,6 +19,7 @@ namespace Eltato.SkillEffects.Components
             this.damageDelay = damageDelay;
             this.collisionDuration = collisionDuration;
             // Unsubscribes after the first hit, so only one re-arm loop starts per Init.
+            hitBox.OnApplyDamage -= StartColliderCoroutine;
             hitBox.OnApplyDamage += StartColliderCoroutine;
             StartCoroutine(FinishCoroutine());
         }
