@@ -30,6 +30,7 @@ namespace Eltato.Timeline.Dialogue
             var dialogueCanvas = Object
                 .FindObjectsOfType<Canvas>()
                 .FirstOrDefault(c => c.name.ToLower().Contains("dialogue"));
+            if (dialogueCanvas == null) return;
 
             tempDialogue = Object.Instantiate(dialogueCanvas);
             tempDialogue.name = "Dialogue Temp Canvas (Timeline)";
@@ -44,7 +45,7 @@ namespace Eltato.Timeline.Dialogue
 
         public void Dispose()
         {
-            Object.DestroyImmediate(tempDialogue.gameObject);
+            if (tempDialogue != null) Object.DestroyImmediate(tempDialogue.gameObject);
         }
 
         public void ShowCutsceneDialogue(CutsceneDialogue dialogue, float start, float end)
@@ -165,6 +166,7 @@ namespace Eltato.Timeline.Dialogue
             }
             else
             {
+                dialogueGroup.alpha = weight;
                 sentenceCutscene.alpha = fadeValue;
             }
         }
