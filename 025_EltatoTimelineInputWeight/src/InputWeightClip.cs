@@ -6,7 +6,7 @@ namespace Eltato.Timeline.InputWeight
 {
     /// <summary>
     /// Required clip asset.
-    /// Creates a <see cref="ScriptPlayable{InputWeightBehaviour}"/> without owner.
+    /// Creates a plain <see cref="Playable"/> without owner.
     /// </summary>
     public class InputWeightClip : PlayableAsset, ITimelineClipAsset
     {
@@ -20,6 +20,6 @@ namespace Eltato.Timeline.InputWeight
         /// Clip playable has no inputs; only the track mixer reads weights.
         /// </summary>
         public override Playable CreatePlayable(PlayableGraph graph, GameObject owner) =>
-            ScriptPlayable<InputWeightBehaviour>.Create(graph, 0);
+            Playable.Create(graph, 0);
     }
 }
