@@ -53,7 +53,7 @@ namespace Eltato.Timeline.Player {
           return;
         }
       }
-      else if (playable.HasInputOfType<PlayerMovementBehaviour>())
+      if (playable.HasInputOfType<PlayerMovementBehaviour>())
         HandleSpaceBetweenMovementClips(playable, controller);
     }
 
