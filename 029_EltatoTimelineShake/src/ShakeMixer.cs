@@ -48,6 +48,12 @@ namespace Eltato.Timeline.Shake
 
             if (!Shaker.ShakeActive)
             {
+                if (currentChanel)
+                {
+                    currentChanel.m_FrequencyGain = 0f;
+                    currentChanel.m_AmplitudeGain = 0f;
+                }
+
                 return;
             }
 
