@@ -140,6 +140,7 @@ namespace Eltato.UI
         public void OpenSave(Action onClose)
         {
             title.SetTerm(saveGameText.mTerm);
+            EventSystem.current.SetSelectedGameObject(null);
 
             saveMode = true;
             OpenPanel(onClose);
