@@ -98,6 +98,7 @@ namespace Eltato.UI.Gameplay
 
             currentIngredients.Clear();
             allEquipments.Clear();
+            uiInputs.SetActive(false);
         }
 
         private void CreateEquipmentList()
