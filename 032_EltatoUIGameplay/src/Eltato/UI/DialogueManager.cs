@@ -178,9 +178,8 @@ namespace Eltato.UI
         {
             animator.Play(clipName);
 
-            // The wait uses the state info right after Play, so the length read is for whichever
-            // state the animator reports in that frame.
-            yield return new WaitForSeconds(animator.GetCurrentAnimatorStateInfo(0).length);
+            // The wait uses the duration of the requested clip, not the state info of this frame.
+            yield return new WaitForSeconds(animator.GetClipDuration(clipName));
 
             onAnimationEnd();
         }
