@@ -37,8 +37,8 @@ namespace Eltato.UI.Gameplay
                 itemNameString = itemNameString.AddRichTextColor(UISettings.NegativeAttributeColor);
             }
 
-            // The name text is written only when includeName is false.
-            if (!includeName)
+            // The name text is written only when includeName is true.
+            if (includeName)
             {
                 itemName.text = itemNameString;
             }
@@ -47,12 +47,18 @@ namespace Eltato.UI.Gameplay
         }
 
         /// <summary>
-        /// The order here is required/owned, the reverse of Setup; with 5 required, 3 crafts and 2
-        /// owned this shows 15/2.
+        /// The order here is owned/required, as in Setup; with 5 required, 3 crafts and 2
+        /// owned this shows 2/15.
         /// </summary>
         public void MultiplyQuantity(int times)
         {
-            quantity.text = $"{initialQuantity * times}/{playerQuantity}";
+            int requiredQuantity = initialQuantity * times;
+            string playerQuantityString = $"{playerQuantity}/{requiredQuantity}";
+            if (playerQuantity < requiredQuantity)
+            {
+                playerQuantityString = playerQuantityString.AddRichTextColor(UISettings.NegativeAttributeColor);
+            }
+            quantity.text = playerQuantityString;
         }
     }
 }
