@@ -44,7 +44,8 @@ namespace Eltato.UI.Gameplay
         private void OnEnable()
         {
             inputs.SetActive();
-            // Each opening resets to the default zoom; the zoomIsActive flag is not reset here.
+            // Each opening resets to the default zoom, together with the zoomIsActive flag.
+            zoomIsActive = false;
             mapDrawer.SetScale(MapSettings.DefaultZoomScale);
             CentralizeMap();
 
