@@ -260,7 +260,7 @@ namespace Eltato.UI.Gameplay
             // The welcome and defeat titles wait for different configured delays before appearing.
             var delay = welcomeDelay ? Settings.DelayForWelcomeMessage : Settings.DelayForDefeatMessage;
 
-            DisplayTitle(titleSound, title, delay);
+            DisplayTitle(welcomeDelay ? titleSound : defeatBossSound, title, delay);
         }
 
         private void DisplayTitle(SoundReference sfx, LocalizedString sceneryTitle, float titleDelay)
