@@ -109,7 +109,10 @@ namespace Eltato.UI.Gameplay
             noteTutorialCoroutine = null;
             yield return noteTutorial.PlayCoroutine(FadeOut);
 
-            displayingNoteTip = false;
+            if (noteTutorialCoroutine == null)
+            {
+                displayingNoteTip = false;
+            }
         }
         #endregion
 
