@@ -49,14 +49,15 @@ namespace Eltato.UI.Gameplay
             UpdatePlayerGold(PlayerGold);
             
             PlayerReference.OnUpdateGold += UpdatePlayerGold;
-            // Selection waits for the configured delay; this assumes the list is not empty, since
-            // list[0] throws otherwise.
+            // Selection waits for the configured delay; nothing is selected when the list is empty.
             StartCoroutine(DelayToSelect());
         }
 
         IEnumerator DelayToSelect()
         {
             yield return new WaitForSeconds(Settings.DelayToSelectButton);
+            if (list.Count == 0)
+                yield break;
             EventSystem.current.SetSelectedGameObject(list[0].gameObject);
             SelectListItem(list[0]);
         }
@@ -145,8 +146,10 @@ namespace Eltato.UI.Gameplay
 
             confirmedPurchase.PlaySound();
             
-            // Assumes at least one item remains; buying the only item leaves the list empty and
-            // list[-1] throws.
+            // Buying the only item leaves the list empty, so there is nothing to select.
+            if (list.Count == 0)
+                return;
+
             if (index == list.Count)
                 index--;
 
