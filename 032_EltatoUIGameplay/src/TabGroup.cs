@@ -43,8 +43,8 @@ namespace Eltato.UI.Gameplay
         public void SetActive(bool active)
         {
             tabSelection.gameObject.SetActive(active);
-            // The divider is optional; the null-conditional skips it when unassigned.
-            division?.SetActive(active);
+            // The divider is optional; it is skipped when unassigned.
+            if (division != null) division.SetActive(active);
         }
     }
 }
