@@ -16,7 +16,7 @@ namespace Eltato.Effects
             base.SetupParticles(duration);
             foreach (var particle in extraParticles)
             {
-                particle.Stop();
+                particle.Stop(true, ParticleSystemStopBehavior.StopEmittingAndClear);
                 var main = particle.main;
                 main.duration = duration;
                 particle.Play();
