@@ -46,5 +46,10 @@ namespace Eltato.NodeCanvas.UI
             DialogueManager.OnSentenceEnd -= OnSentenceEnd;
             EndAction(true);
         }
+
+        protected override void OnStop()
+        {
+            DialogueManager.OnSentenceEnd -= OnSentenceEnd;
+        }
     }
 }
