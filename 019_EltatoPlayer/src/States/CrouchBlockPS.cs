@@ -65,6 +65,7 @@ namespace Eltato.Player.States
             // over the pivot and the shielded flag.
             if(!NextStateIs<StandBlockPS>() && !NextStateIs<JumpBlockPS>() && !NextStateIs<FallingBlockPS>())
                Arsenal.SetActiveShield(false);
+            base.ExitState();
         }
     }
 }
