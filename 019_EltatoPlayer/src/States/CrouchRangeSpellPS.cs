@@ -100,6 +100,7 @@ namespace Eltato.Player.States
                 else SwitchState<StandMeleeAttackPS>();
 
                 FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberAttack);
+                return;
             }
 
             //Transition to run
