@@ -108,6 +108,7 @@ namespace Eltato.Player.States
 			{
 				SwitchState<JumpPS>();
 				FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberJumpDuringAttack);
+				return;
 			}
 
 			if (Animator.PassedFrames(actionWindow.FramesToOpenDash) &&
@@ -129,6 +130,7 @@ namespace Eltato.Player.States
 				else
 				{
 					SwitchState<DodgePS>();
+					return;
 				}
 			}
 
@@ -151,6 +153,7 @@ namespace Eltato.Player.States
 			{
 				SwitchState<StandMeleeAttackPS>();
 				FacilitatorBuffer.RemoveKey(Blackboard.TimeToRememberAttack);
+				return;
 			}
 
 			// The buffered ranged spell is consumed before TryStandSecondary is attempted, so a
