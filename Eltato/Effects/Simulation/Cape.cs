@@ -137,11 +137,11 @@ namespace Eltato.Effects.Simulation
 
             if (flipped)
             {
-                var pivotPos = (Vector3)solver.GetDotPosition(0);
+                var pivotPos = solver.GetDotPosition(0);
 
                 for (var i = 1; i < solver.DotsCount; i++)
                 {
-                    var relativePos = (Vector3)solver.GetDotPosition(i) - pivotPos;
+                    var relativePos = solver.GetDotPosition(i) - pivotPos;
                     relativePos.x *= -1;
                     var pos = relativePos + pivot.position;
                     solver.SetDotPosition(i, pos);

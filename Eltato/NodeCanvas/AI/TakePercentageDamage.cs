@@ -21,7 +21,7 @@ namespace Eltato.NodeCanvas.AI {
             // 10% gives floor(4.5) = 4.
             var damageValue = Mathf.FloorToInt(agent.CurrentHealth * damagePercentage.value * 0.01f);
             var damage = new Damage(sender.value, damageValue);
-            ((IHittable)agent).TakeDamage(damage);
+            agent.TakeDamage(damage);
 			EndAction(true);
 		}
 	}

@@ -39,7 +39,7 @@ namespace Eltato.NodeCanvas.Player
         protected override void OnStop()
         {
             StopCoroutine(checkCoroutine);
-            ((Interactable)agent).DisableInteraction();
+            agent.DisableInteraction();
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace Eltato.NodeCanvas.Player
                     yield return waitForFixedUpdate;
                 }
 
-                ((Interactable)agent).DisableInteraction();
+                agent.DisableInteraction();
                 agent.EnableInteraction(OnInteract, directionFilter.value, lockPlayerInput.value);
                 initialFilter = directionFilter.value;
             }

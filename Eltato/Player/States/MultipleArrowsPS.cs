@@ -55,7 +55,7 @@ namespace Eltato.Player.States
                 if (Time.time > startingTime)
                 {
                     // The arrow prefab's own position is used as an offset from the player.
-                    spawnPosition = Physics.Transform.position + ((MonoBehaviour) specialMove.Arrow).transform.position;
+                    spawnPosition = Physics.Transform.position + specialMove.Arrow.transform.position;
                     var newArrow = (ArrowProjectile) ObjectPool.SpawnPooledObject(arrow, spawnPosition, Physics.Transform.rotation);
                     newArrow.Init(Vector2.zero, 5, 0);
                     newArrow.SetForceImpactOnCollision(true);

@@ -20,7 +20,7 @@ namespace Eltato.NodeCanvas.Player.Inventory
         /// </summary>
         protected override bool OnCheck()
         {
-            return OperationTools.Compare(PlayerReference.Inventory.Gold, (int)value.value, checkType);
+            return OperationTools.Compare(PlayerReference.Inventory.Gold, value.value, checkType);
         }
     }
 }
