@@ -13,7 +13,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The boss specials of 009, run frame by frame as their graphs run them.
+    /// The boss specials, run frame by frame as their graphs run them.
     /// </summary>
     public class BossSpecialsTests : EngineTest
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The enemy init tasks of 011: each fills its graph's parameters from the area settings in
+    /// The enemy init tasks: each fills its graph's parameters from the area settings in
     /// Assets and sets up the enemy's health from them.
     /// </summary>
     public class EnemyInitTests : EngineTest

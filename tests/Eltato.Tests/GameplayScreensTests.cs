@@ -21,7 +21,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The in-game screens of 032 on a new game's player: level 1 and the default inventory (a sword
+    /// The in-game screens (Eltato.UI.Gameplay) on a new game's player: level 1 and the default inventory (a sword
     /// and a stack of potions).
     /// </summary>
     public class GameplayScreensTests : SaveFolderTest

@@ -13,7 +13,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// 008's map on a 4 x 4 map (xSize and ySize 2): a two-cell cave room across the top middle,
+    /// The level's map on a 4 x 4 map (xSize and ySize 2): a two-cell cave room across the top middle,
     /// (-1, 1) and (1, 1), and a one-cell forest room at (-1, -1); every other cell empty.
     /// </summary>
     public class MapTests : EngineTest, IDisposable

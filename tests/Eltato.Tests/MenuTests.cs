@@ -25,7 +25,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The menus of 031, each test on a fresh save folder and a new game's slot.
+    /// The menus (Eltato.UI), each test on a fresh save folder and a new game's slot.
     /// </summary>
     public class MenuTests : SaveFolderTest
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The enemy graph tasks of 010, run on an enemy as its graph runs them.
+    /// The enemy graph tasks (Eltato.NodeCanvas.AI), run on an enemy as its graph runs them.
     /// </summary>
     public class NodeCanvasAITests : EngineTest
     {

@@ -19,7 +19,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The player graph tasks of 014 on a new game's player (the default inventory: a sword and a
+    /// The player graph tasks (Eltato.NodeCanvas.Player) on a new game's player (the default inventory: a sword and a
     /// stack of potions), in a scene with the game's UI.
     /// </summary>
     public class NodeCanvasPlayerTasksTests : EngineTest, IDisposable

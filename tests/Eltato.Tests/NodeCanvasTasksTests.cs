@@ -31,7 +31,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The game-controller, persistence, scene-object and UI graph tasks of 012, 013, 017 and 018.
+    /// The game-controller, persistence, scene-object and UI graph tasks.
     /// </summary>
     public class NodeCanvasTasksTests : EngineTest
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The projectile graph tasks of 015: shots, setups and hit-box damage.
+    /// The projectile graph tasks (Eltato.NodeCanvas.Projectiles): shots, setups and hit-box damage.
     /// </summary>
     public class ProjectileTasksTests : EngineTest
     {

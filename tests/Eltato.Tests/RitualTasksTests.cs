@@ -18,7 +18,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The ritual and arena graph tasks of 016, with the settings from Assets.
+    /// The ritual and arena graph tasks, with the settings from Assets.
     /// </summary>
     public class RitualTasksTests : EngineTest
     {

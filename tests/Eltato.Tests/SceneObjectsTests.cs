@@ -18,7 +18,7 @@ using Xunit;
 namespace Eltato.Tests
 {
     /// <summary>
-    /// The scene objects of 021 as a room holds them, met by a player body (a rigidbody with a
+    /// The scene objects (Eltato.SceneObjects) as a room holds them, met by a player body (a rigidbody with a
     /// collider and the item collector) with a new game's inventory.
     /// </summary>
     public class SceneObjectsTests : SaveFolderTest
