@@ -28,12 +28,9 @@ namespace Eltato.UI.Gameplay
             this.playerQuantity = playerQuantity;
 
             string itemNameString = item.craftItem.ItemName;
-            // Shown as owned/required, for example 2/5 when the player holds 2 of 5 needed.
-            string playerQuantityString = $"{playerQuantity}/{initialQuantity}";
             
             if (playerQuantity < item.quantity)
             {
-                playerQuantityString = playerQuantityString.AddRichTextColor(UISettings.NegativeAttributeColor);
                 itemNameString = itemNameString.AddRichTextColor(UISettings.NegativeAttributeColor);
             }
 
@@ -43,16 +40,24 @@ namespace Eltato.UI.Gameplay
                 itemName.text = itemNameString;
             }
             
-            quantity.text = playerQuantityString;
+            ShowQuantity(initialQuantity);
         }
 
         /// <summary>
-        /// The order here is owned/required, as in Setup; with 5 required, 3 crafts and 2
-        /// owned this shows 2/15.
+        /// The quantity needed for several crafts; with 5 required, 3 crafts and 2 owned this
+        /// shows 2/15.
         /// </summary>
         public void MultiplyQuantity(int times)
         {
-            int requiredQuantity = initialQuantity * times;
+            ShowQuantity(initialQuantity * times);
+        }
+
+        /// <summary>
+        /// Shown as owned/required, for example 2/5 when the player holds 2 of 5 needed, and tinted
+        /// when the player has too few.
+        /// </summary>
+        private void ShowQuantity(int requiredQuantity)
+        {
             string playerQuantityString = $"{playerQuantity}/{requiredQuantity}";
             if (playerQuantity < requiredQuantity)
             {
