@@ -69,8 +69,8 @@ namespace Eltato.Player
             // Input left with no allowed component is ignored and leaves the interaction active.
             if (direction.sqrMagnitude > 0)
             {
-                callback.Invoke(direction);
                 OnInteract();
+                callback.Invoke(direction);
             }
         }
     }

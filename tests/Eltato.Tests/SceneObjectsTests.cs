@@ -113,6 +113,28 @@ namespace Eltato.Tests
         }
 
         [Fact]
+        public void ADirectionalCallbackThatEnablesTheInteractionAgainStaysArmedForTheNextDirection()
+        {
+            var go = New("Lever");
+            var trigger = go.AddComponent<BoxCollider2D>();
+            var interactable = Wake(go.AddComponent<DirectionalInteractable>());
+            var pushed = new List<Vector2>();
+            void Rearm(Vector2 direction)
+            {
+                pushed.Add(direction);
+                interactable.EnableInteraction(Rearm, DirectionFilter.Left | DirectionFilter.Right, false);
+            }
+            interactable.EnableInteraction(Rearm, DirectionFilter.Left | DirectionFilter.Right, false);
+            EngineLoop.DeliverTrigger(trigger, Player());
+            var move = InputSystem.FindAction("Player/Move");
+
+            move.Set(Vector2.left);
+            move.Set(Vector2.right);
+
+            Assert.Equal(new[] { Vector2.left, Vector2.right }, pushed);
+        }
+
+        [Fact]
         public void RestingRaisesOnRestSaveAndOpensTheBonfireWhoseSaveButtonStopsTimeUntilTheSaveScreenCloses()
         {
             using var scene = new UIScene();
