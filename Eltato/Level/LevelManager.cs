@@ -65,7 +65,7 @@ namespace Eltato.Level
             }
 
             // Fading out sets timeScale to 0, and only LoadNewRoom puts it back to 1. An exception
-            // between here and there leaves the game paused.
+            // before LoadNewRoom starts leaves the game paused.
             await FadeOut();
 
             var newRoom = await roomLoader.GetLoadedRoom(mapSlot.Address);
@@ -122,26 +122,33 @@ namespace Eltato.Level
         {
             IsLoading = true;
             
-            // The old room is released before the new one is placed, so both rooms never exist at
-            // once.
-            if (currentRoom != null)
+            try
             {
-                await roomLoader.ReleaseRoomInstance(currentRoom);
+                // The old room is released before the new one is placed, so both rooms never exist
+                // at once.
+                if (currentRoom != null)
+                {
+                    await roomLoader.ReleaseRoomInstance(currentRoom);
+                }
+
+                var worldOffset = LevelPositionController.GetRoomOffset(pivotPosition);
+                currentRoom = await roomLoader.InstantiateRoom(mapSlot.Address, worldOffset);
+                // Previous info must be copied before the current info is overwritten.
+                PreviousRoomInfo.UpdateInfo(CurrentRoomInfo);
+                CurrentRoomInfo.UpdateInfo(currentRoom.name, currentRoom.RoomArea, mapSlot.Address, mapSlot.RoomIndex);
+                // The body is moved only after the room is placed, so the room offset is computed
+                // from the position held before the move.
+                LevelPositionController.UpdateBodyPosition();
+                Time.timeScale = 1;
+                OnLoadFinished.Invoke(currentRoom, doorDirection);
+                roomLoader.FadeIn();
             }
-
-            var worldOffset = LevelPositionController.GetRoomOffset(pivotPosition);
-            currentRoom = await roomLoader.InstantiateRoom(mapSlot.Address, worldOffset);
-            // Previous info must be copied before the current info is overwritten.
-            PreviousRoomInfo.UpdateInfo(CurrentRoomInfo);
-            CurrentRoomInfo.UpdateInfo(currentRoom.name, currentRoom.RoomArea, mapSlot.Address, mapSlot.RoomIndex);
-            // The body is moved only after the room is placed, so the room offset is computed from
-            // the position held before the move.
-            LevelPositionController.UpdateBodyPosition();
-            Time.timeScale = 1;
-            OnLoadFinished.Invoke(currentRoom, doorDirection);
-            roomLoader.FadeIn();
-
-            IsLoading = false;
+            finally
+            {
+                // Also on an exception, so the game is not left paused with every later load dropped.
+                Time.timeScale = 1;
+                IsLoading = false;
+            }
         }
 
         private static async UniTask FadeOut()

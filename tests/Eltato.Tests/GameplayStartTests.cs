@@ -139,6 +139,28 @@ namespace Eltato.Tests
             Assert.True(MapManager.HasBeenDiscovered(new SlotIndex(1, 1)));
         }
 
+        [Fact]
+        public void ALoadThatThrowsOnTheWayStillLetsTheNextDoorLoadItsRoom()
+        {
+            int loads = 0;
+            Action<Room, DoorDirection> failOnce = (room, door) => { if (loads++ == 0) throw new InvalidOperationException(); };
+            LevelManager.OnLoadFinished += failOnce;
+            try
+            {
+                StartScene();
+                EngineLoop.Step(0.02f);
+
+                EngineLoop.DeliverTrigger(UnityEngine.Object.FindObjectOfType<MapReference>().GetComponent<Collider2D>(), body);
+                EngineLoop.DeliverTrigger(UnityEngine.Object.FindObjectOfType<DoorMap>().GetComponent<Collider2D>(), body);
+
+                Assert.True(StepUntil(() => LevelManager.CurrentRoomInfo.Address == "Rooms/B"));
+            }
+            finally
+            {
+                LevelManager.OnLoadFinished -= failOnce;
+            }
+        }
+
         /// <summary>
         /// The scene on a 4 x 4 map of three discovered one-cell rooms, each a save point: "Rooms/Low"
         /// (the start room) at (1, -1), "Rooms/Side" beside it at (2, -1) and "Rooms/High" above it at
